@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BetController : MonoBehaviour {
+    
+	private void ControllerBy102 (string str)
+	{
+
+	}
+}
