@@ -1,5 +1,5 @@
 using UnityEngine;
-using UIElement_Phone;
+using static UIElement_Phone;
 
 public class Btn_ApplicantionInfo : MonoBehaviour {
 

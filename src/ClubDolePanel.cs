@@ -1,6 +1,6 @@
 using UnityEngine;
 using LitJson;
-using UIElement_Phone;
+using static UIElement_Phone;
 
 public class ClubDolePanel : MonoBehaviour, IEventListener
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using GameUtility;
-using UIElement_Phone;
+using static UIElement_Phone;
 
 public class ClubTipsPanel : MonoBehaviour {
 

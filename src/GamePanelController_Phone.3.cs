@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using UMGames;
 using UnityEngine.SceneManagement;
-using Sem;
 
 public partial class GamePanelController_Phone : MonoBehaviour {
 

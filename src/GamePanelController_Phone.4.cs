@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using UMGA;
 using LitJson;
 
 public partial class GamePanelController_Phone : MonoBehaviour {

@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UIElement_Phone;
+using static UIElement_Phone;
 using System;
 using LitJson;
 using System.Net.Sockets;
-using GlobalClass;
+using static GlobalClass;
 
 public partial class GamePanelController_Phone : MonoBehaviour {
 

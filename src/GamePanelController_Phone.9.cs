@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using UIElement_Phone;
-using GlobalClass;
+using static UIElement_Phone;
+using static GlobalClass;
 
 
 public partial class GamePanelController_Phone : MonoBehaviour {

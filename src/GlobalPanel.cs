@@ -344,7 +344,7 @@ public class GlobalPanel : MonoBehaviour
             Debug.Log("Message == " + uid);
             if (code == "200")
             {
-                LoginEvent.LoginGame(uid, EncryptClass.md5EncryptClass.Md5Hash(uid), GlobalClass.GameInfoForConfig.UniqueSerial, null);
+                LoginEvent.LoginGame(uid, ToMD5.Encrypt(uid), GlobalClass.GameInfoForConfig.UniqueSerial, null);
             }
             else
             {
@@ -393,7 +393,7 @@ public class GlobalPanel : MonoBehaviour
             string data = ret["Data"].ToString();
             if (code == "200")
             {
-                LoginEvent.LoginGame(uid, EncryptClass.md5EncryptClass.Md5Hash(openid + AES.EncryptBase64(ts, data)), GlobalClass.GameInfoForConfig.UniqueSerial, null);
+                LoginEvent.LoginGame(uid, ToMD5.Encrypt(openid + AES.EncryptBase64(ts, data)), GlobalClass.GameInfoForConfig.UniqueSerial, null);
             }
             else
             {
@@ -421,7 +421,7 @@ public class GlobalPanel : MonoBehaviour
                 Debug.Log("LoginMidasGameMessage == " + uid);
                 if (code == "200")
                 {
-                    LoginEvent.LoginGame(uid, EncryptClass.md5EncryptClass.Md5Hash(uid), GlobalClass.GameInfoForConfig.UniqueSerial, null);
+                    LoginEvent.LoginGame(uid, ToMD5.Encrypt(uid), GlobalClass.GameInfoForConfig.UniqueSerial, null);
                 }
                 else
                 {

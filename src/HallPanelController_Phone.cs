@@ -1,6 +1,6 @@
 using SocketClass;
-using SocketWork;
-using UIElement_Phone;
+using static SocketWork;
+using static UIElement_Phone;
 using UnityEngine;
 using System.Collections;
 using Client.UIScript;

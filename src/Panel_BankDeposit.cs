@@ -2,7 +2,7 @@ using Client.UIScript;
 using UnityEngine;
 using DataCtrl;
 
-public class Panel_BankDeposit : UIPanel
+public class Panel_BankDeposit : Client.UIScript.UIPanel
 {
     UIInfo uiInfo = new UIInfo();
 

@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 using DataCtrl;
 
-public class Panel_BankDrawMoney : UIPanel
+public class Panel_BankDrawMoney : Client.UIScript.UIPanel
 {
     UIInfo uiInfo = new UIInfo();
  

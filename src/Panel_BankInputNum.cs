@@ -1,7 +1,7 @@
 using Client.UIScript;
 using UnityEngine;
 
-public class Panel_BankInputNum : UIPanel
+public class Panel_BankInputNum : Client.UIScript.UIPanel
 {
 
     public Panel_BankInputNum(UIBaseWindow window, string path = "") : base(window, path)

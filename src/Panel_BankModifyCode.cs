@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using Client.UIScript;
 using UnityEngine;
 
-public class Panel_BankModifyCode : UIPanel
+public class Panel_BankModifyCode : Client.UIScript.UIPanel
 {
     public Panel_BankModifyCode(UIBaseWindow window, string path = "") : base(window, path)
     {

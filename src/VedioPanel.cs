@@ -1,7 +1,7 @@
 using LitJson;
 using System;
 using System.Collections.Generic;
-using UIElement_Phone;
+using static UIElement_Phone;
 using UnityEngine;
 
 /// <summary>

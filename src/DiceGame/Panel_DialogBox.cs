@@ -8,7 +8,7 @@ namespace DiceGame
     /// <summary>
     /// 对话框
     /// </summary>
-    public class Panel_DialogBox:UIPanel
+    public class Panel_DialogBox:Client.UIScript.UIPanel
     {
         public class UIInfo
         {

@@ -10,7 +10,7 @@ using LitJson;
 
 namespace DiceGame
 {
-    public class Panel_Help : UIPanel
+    public class Panel_Help : Client.UIScript.UIPanel
     {
 
         static Dictionary<string, int> dr = null;

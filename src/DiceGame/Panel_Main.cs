@@ -2,8 +2,6 @@ using Client.UIScript;
 using System;
 using UnityEngine;
 using LitJson;
-using GameAnalyticsSDK;
-using UM_GameLoading;
 
 namespace DiceGame
 {

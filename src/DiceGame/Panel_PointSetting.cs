@@ -9,7 +9,7 @@ namespace DiceGame
 	/// Stake keypad. Keys are named "1" to "12": 1-9 add that digit, 11 adds a "0", 10 ("万") adds
 	/// four zeros, 12 confirms.
 	/// </summary>
-	public class Panel_PointSetting : UIPanel
+	public class Panel_PointSetting : Client.UIScript.UIPanel
 	{
 		private bool 							isFirstInput = false;
 		

@@ -7,7 +7,7 @@ namespace DiceGame
 	/// Countdown panel: the label shows the seconds left, the ring fill shrinks toward 0 and the
 	/// last three seconds shake.
 	/// </summary>
-	public class Panel_TimeTips : UIPanel
+	public class Panel_TimeTips : Client.UIScript.UIPanel
 	{
 		private int						mCount = 60;
 		private float					mInterval = 1;

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Client.UIScript;
+using SocketClass;
+using UnityEngine;
+using Xunit;
+
+public class FrameworkTests
+{
+	public FrameworkTests()
+	{
+		EngineHost.Reset();
+		typeof(UIMgr).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	// --- the socket frame ---
+	[Fact]
+	public void FrameRoundTrip()
+	{
+		byte[] frame = SocketCalculate.PackageMyMessage(101, 0, Encoding.UTF8.GetBytes("a%b"));
+		Assert.Equal(15, frame.Length);
+		Assert.Equal(15, System.BitConverter.ToInt32(frame, 0));
+		MessageStruct m = SocketCalculate.UnzipMyMessage(frame);
+		Assert.Equal(101, m.MainID);
+		Assert.Equal("a%b", Encoding.UTF8.GetString(m.Data));
+	}
+
+	// Feeds reads to the socket's receive callback, then lets Update hand the whole frames out.
+	static List<MessageStruct> Receive(params byte[][] reads)
+	{
+		var s = new SocketClass.SocketClass("127.0.0.1", 1, false);
+		s.socketStruct.lst_byReceiveMsg = new List<byte[]>();
+		var got = new List<MessageStruct>();
+		s.dCallBackReceive = b => got.Add(SocketCalculate.UnzipMyMessage(b));
+		MethodInfo cb = typeof(SocketClassHelp).GetMethod("ReceiveMsgFunctionCallBack", BindingFlags.NonPublic | BindingFlags.Instance);
+		foreach (byte[] r in reads)
+		{
+			byte[] buf = new byte[2048];
+			r.CopyTo(buf, 0);
+			cb.Invoke(s, new object[] { buf, r.Length });
+		}
+		for (int i = 0; i < 4; i++) s.Update();
+		return got;
+	}
+
+	[Fact]
+	public void FrameSplitOverTwoReads()
+	{
+		byte[] f = SocketCalculate.PackageMyMessage(7, 0, Encoding.UTF8.GetBytes("hello world"));
+		var got = Receive(f.Take(7).ToArray(), f.Skip(7).ToArray());
+		Assert.Single(got);
+		Assert.Equal(7, got[0].MainID);
+		Assert.Equal("hello world", Encoding.UTF8.GetString(got[0].Data));
+	}
+
+	[Fact]
+	public void TwoFramesInOneRead()
+	{
+		byte[] a = SocketCalculate.PackageMyMessage(1, 0, Encoding.UTF8.GetBytes("first"));
+		byte[] b = SocketCalculate.PackageMyMessage(2, 0, Encoding.UTF8.GetBytes("second!"));
+		var got = Receive(a.Concat(b).ToArray());
+		Assert.Equal(new[] { 1, 2 }, got.Select(m => m.MainID));
+		Assert.Equal(new[] { "first", "second!" }, got.Select(m => Encoding.UTF8.GetString(m.Data)));
+	}
+
+	// --- UIMgr window rules ---
+	public class WinA : UIBaseWindow { }
+	public class WinB : UIBaseWindow { }
+	public class PanelA : Client.UIScript.UIPanel { public PanelA(UIBaseWindow w, string p = "") : base(w, p) { } }
+	public class PanelB : Client.UIScript.UIPanel { public PanelB(UIBaseWindow w, string p = "") : base(w, p) { } }
+
+	[Fact]
+	public void StartWindowReplacesOtherAndReusesSameType()
+	{
+		UIMgr mgr = UIMgr.GetInstance();
+		mgr.StartWindow(new Intent(typeof(WinA)));
+		UIBaseWindow b = mgr.StartWindow(new Intent(typeof(WinB)));
+		Assert.Same(b, mgr.GetCurrentWindow());
+		Assert.Null(mgr.ContainsWindow(typeof(WinA)));
+		Assert.Equal(new[] { b }, mgr.CurrentWindow_List);
+		Assert.Same(b, mgr.StartWindow(new Intent(typeof(WinB))));
+		Assert.Single(mgr.HistoryWindow_List);
+	}
+
+	[Fact]
+	public void AddNewWindowKeepsCurrent()
+	{
+		UIMgr mgr = UIMgr.GetInstance();
+		UIBaseWindow a = mgr.StartWindow(new Intent(typeof(WinA)));
+		UIBaseWindow b = mgr.AddNewWindow(new Intent(typeof(WinB)));
+		Assert.Same(b, mgr.GetCurrentWindow());
+		Assert.Equal(new[] { a, b }, mgr.CurrentWindow_List);
+		Assert.True(a.WinParent.activeSelf);
+	}
+
+	[Fact]
+	public void DepthCounterRestartsAfterClear()
+	{
+		UIMgr mgr = UIMgr.GetInstance();
+		UIBaseWindow w = mgr.StartWindow(new Intent(typeof(WinA)));
+		Assert.Equal(110, w.GetUIPanel<PanelA>().Depth);
+		Assert.Equal(120, w.GetUIPanel<PanelB>().Depth);
+		mgr.DestroyWindow(w);
+		Assert.Equal(100, mgr.CurrentLayerNum);
+		Assert.Equal(110, mgr.StartWindow(new Intent(typeof(WinB))).GetUIPanel<PanelA>().Depth);
+	}
+
+	// --- UItool.FindDeepChild ---
+	static GameObject Child(GameObject parent, string name)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	[Fact]
+	public void FindDeepChildByNameAndPath()
+	{
+		var root = new GameObject("root");
+		GameObject deep = Child(Child(Child(root, "A"), "B"), "Target");
+		Child(Child(root, "C"), "X");
+		GameObject x = Child(Child(Child(root, "D"), "Label"), "X");
+		x.AddComponent<UILabel>();
+		Assert.Same(deep.transform, GameUtility.UItool.FindDeepChild(root, "Target"));
+		Assert.Same(x.transform, GameUtility.UItool.FindDeepChild(root, "Label/X"));
+		Assert.Same(x.GetComponent<UILabel>(), GameUtility.UItool.FindDeepChild<UILabel>(root, "Label/X"));
+	}
+}
