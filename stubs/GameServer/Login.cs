@@ -14,7 +14,7 @@ namespace GameServer
 	{
 		// The config of the 91 reply (ServerMsg.Login_91).
 		public bool IsRelease, IsDebug;
-		public int UpdateType = 1, LoginWay, ButtonType, PayWay, QuitGameType, SDKType;
+		public int UpdateType = 1, LoginWay = 3, ButtonType = 0x020100, PayWay = 0x02010003, QuitGameType, SDKType;
 		public string UpdateContent = "发现新版本，请更新后进入游戏。", UpdateURL = "http://127.0.0.1/update", ServiceQQ = "客服QQ：10000";
 		/// <summary>Points and VIP days a new account starts with.</summary>
 		public long NewAccountPoints = 10000;

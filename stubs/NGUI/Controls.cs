@@ -230,13 +230,11 @@ public class UIPlaySound : MonoBehaviour
 
 public static class NGUITools
 {
-	public static float soundVolume = 1f;
 	static AudioSource mSource;
 
 	/// <summary>Plays the clip once through an audio source on the listener's object, as NGUI does.</summary>
 	public static AudioSource PlaySound (AudioClip clip, float volume = 1f)
 	{
-		volume *= soundVolume;
 		if (clip == null || volume <= 0.01f) return null;
 		if (mSource == null)
 		{

@@ -10,7 +10,6 @@ public abstract class UITweener : MonoBehaviour
 	bool mStarted;
 	float mStartTime, mFactor, mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 	float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; } }
 
 	protected virtual void Start () { Update(); }

@@ -87,6 +87,7 @@ namespace UnityEngine
 	}
 
 	// Real HTTP with System.Net, on a worker thread; a coroutine that yields it resumes once isDone.
+	// Only this machine is reached: a request to any other host fails as an unreachable one would.
 	public class WWW
 	{
 		volatile bool done;
@@ -104,6 +105,7 @@ namespace UnityEngine
 		{
 			try
 			{
+				if (!new Uri(url).IsLoopback) throw new WebException("Cannot resolve destination host (the stand-in reaches this machine only)");
 				var req = (HttpWebRequest)WebRequest.Create(url);
 				req.Proxy = null;
 				if (postData != null)
