@@ -176,6 +176,8 @@ public class ClubPanel : MonoBehaviour
         UIEventListener.Get(ClubUI.Btn_ClosePostionSetting).onClick = OnBtn_ClosePostionSettingClick;
         UIEventListener.Get(ClubUI.Btn_PostionSetting).onClick = OnBtn_PostionSettingClick;
         UIEventListener.Get(ClubUI.Btn_MemberSignOut).onClick = OnBtn_MemberSignOutClick;
+        UIEventListener.Get(GameUtility.UItool.FindDeepChild(ClubUI.Go_ClubJoinMsg, "Btn_CloseClubJoin").gameObject).onClick = OnBtn_CloseClubJoinClick;
+        EventDelegate.Add(ClubUI.UIP_JurisdictionControl.onChange, ChangeVerifyType);
         #endregion
     }
 
@@ -280,7 +282,7 @@ public class ClubPanel : MonoBehaviour
     void OnBtn_CloseClubJoinClick(GameObject _go)
     {
         ClubUI.ClubJoinPanel.SetActive(false);
-        ClubUI.MyClubPanel.SetActive(false);
+        ClubUI.MyClubPanel.SetActive(true);
         ClubUI.Go_ClubJoinMsg.SetActive(false);
         ClubUI.Go_ClubListInfo.SetActive(true);
     }

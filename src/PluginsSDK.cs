@@ -420,6 +420,7 @@ public class PluginsSDK
 
     public static void SendMsgGetiOSUUID()
     {
+        AnonymousTipsPanel.AnonymousUI.AnonymousTipsPanel.SendMessage("GetiOSUUIDCallback", SystemInfo.deviceUniqueIdentifier);
     }
 
     /// <summary>

@@ -1024,9 +1024,9 @@ public class StoneController_Phone : MonoBehaviour {
 
     public void ChangeInputCount()
     {
-        if (int.Parse(StoneUI.Input_Count.value) > int.Parse(GlobalClass.UserInfo.str_Hall_totalScore))
+        if (int.Parse(StoneUI.Input_Count.value) > GlobalClass.StoneClass.int_currentTotalScore)
         {
-			StoneUI.Input_Count.value = GlobalClass.UserInfo.str_Hall_totalScore;
+			StoneUI.Input_Count.value = GlobalClass.StoneClass.int_currentTotalScore.ToString();
         }
     }
     /// <summary>
@@ -1483,8 +1483,8 @@ public class StoneController_Phone : MonoBehaviour {
             case "309":
 				GlobalClass.StoneClass.int_currentPage=0;
                 // The two leading fields are not list rows, so the row count is _Array.Length - 2.
-                // For example, 12 fields give 10 arenas. A reply with no rows leaves
-                // isshowArenaList false, so the list panel is not rebuilt.
+                // For example, 12 fields give 10 arenas. A reply with no rows still rebuilds the
+                // list panel, clearing the old rows and their buttons.
                 GlobalClass.StoneClass.str_listData = new string[_Array.Length-2][];
                 if (GlobalClass.StoneClass.str_listData.Length != 0)
                 {
@@ -1496,8 +1496,8 @@ public class StoneController_Phone : MonoBehaviour {
                         // back empty.
                         GlobalClass.StoneClass.str_listData[i] = _Array[i + 2].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    stoneClass.isshowArenaList = true;
                 }
+                stoneClass.isshowArenaList = true;
                 break;
             case "310":
                 if (_Array.Length > 2)

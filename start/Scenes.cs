@@ -53,8 +53,34 @@ public static class Scenes
 			Make(null, "fireball", typeof(Rigidbody), typeof(fireball));
 			Make(null, "UI Root", typeof(SearchPanelController_Phone));
 		});
-		EngineHost.RegisterScene("5_Stone", () => Make(null, "UI Root", typeof(StoneController_Phone)));
-		EngineHost.RegisterScene("6_WXHH", () => Make(null, "UI Root", typeof(FivePanelController_Phone)));
+		// The arena: its gesture toggles, one group for posting (none chosen) and one for a challenge (stone chosen).
+		EngineHost.RegisterScene("5_Stone", () =>
+		{
+			GameObject ui = Make(null, "UI Root"), stone = Make(ui, "StonePanel");
+			foreach (GameObject p in new[] { Make(Make(stone, "Panel_Arena"), "Arena_Challenge0"), Make(Make(stone, "Panel_Challenge"), "Arena_Challenge4") })
+				foreach (string g in new[] { "Stone", "Scissor", "Paper" })
+				{
+					UIToggle t = Make(p, (p.name == "Arena_Challenge0" ? "Toggle_Arena_" : "Toggle_Challenge_") + g, typeof(UIToggle)).GetComponent<UIToggle>();
+					t.group = p.name == "Arena_Challenge0" ? 1 : 2;
+					t.startsActive = t.group == 2 && g == "Stone";
+				}
+			ui.AddComponent<StoneController_Phone>();
+		});
+		// The five-star table: the stake toggles and the board toggles are groups whose first is on; the statistics
+		// popup (counts or ratio) calls UpdateLabel_Inning on change.
+		EngineHost.RegisterScene("6_WXHH", () =>
+		{
+			GameObject ui = Make(null, "UI Root", typeof(FivePanelController_Phone)), five = Make(ui, "FivePanel");
+			GameObject counts = Make(five, "Go_CountToggle"), boards = Make(Make(ui, "RanklingPanel"), "Toggle23");
+			for (int i = 0; i < 3; i++)
+			{
+				UIToggle t = Make(counts, "Toggle_Count" + i, typeof(UIToggle)).GetComponent<UIToggle>(), b = Make(boards, "Toggle_Ranklist" + i, typeof(UIToggle)).GetComponent<UIToggle>();
+				t.group = 1; b.group = 2; t.value = b.value = i == 0;
+			}
+			var pop = Make(five, "UIP_LnningControl", typeof(UIPopupList)).GetComponent<UIPopupList>();
+			pop.items.AddRange(new[] { "次数", "比率" }); pop.value = "次数";
+			pop.onChange.Add(new EventDelegate(ui.GetComponent<FivePanelController_Phone>().UpdateLabel_Inning));
+		});
 		EngineHost.RegisterScene("DiceGame", () => Make(null, "DiceGameController", typeof(DiceGame.DiceGameController)));
 
 		// The global panels GlobalPanel instantiates (each sets its static instance in Awake), the 360 online-time

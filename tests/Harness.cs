@@ -52,7 +52,7 @@ public sealed class Game : IDisposable
 	public string Tip(double seconds = 5)
 	{
 		string t = null;
-		Until(() => (t = TipsPanel.tipsPanel != null && TipsPanel.TipsUI.TipsPanel.activeInHierarchy ? TipsPanel.TipsUI.Label_Tips.text : null) != null, seconds);
+		Until(() => !string.IsNullOrEmpty(t = TipsPanel.tipsPanel != null && TipsPanel.TipsUI.TipsPanel.activeInHierarchy ? TipsPanel.TipsUI.Label_Tips.text : null), seconds);
 		return t;
 	}
 

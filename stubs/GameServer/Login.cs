@@ -91,7 +91,7 @@ namespace GameServer
 			if (why == null)
 			{
 				var a = NewAccount(name, pwd.ToLowerInvariant(), nick);
-				j["Code"] = 200; j["Msg"] = "注册成功"; j["Value"] = a.Name; j["Data"] = a.Id.ToString();
+				j["Code"] = 200; j["Msg"] = "注册成功！"; j["Value"] = a.Name; j["Data"] = a.Id.ToString();
 			}
 			else { j["Code"] = 1; j["Msg"] = why; j["Value"] = name ?? ""; j["Data"] = ""; }
 			return j.ToJson();
