@@ -786,6 +786,7 @@ public class FivePanelController_Phone : MonoBehaviour
             FiveUI.Go_Sprite_PokerBorder.SetActive(false);
         }
 
+        StopCoroutine("Timeinfo");
         StartCoroutine("Timeinfo");
     }
 

@@ -69,6 +69,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 
         /*调试帧率*/
         Application.targetFrameRate = 40;
+        PieceSpeed.SetSlowSpeed();
         /*调试帧率*/
         /*统计场景时间段*/
         PluginsSDK.StartLevel("Game_Phone");

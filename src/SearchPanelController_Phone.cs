@@ -232,6 +232,7 @@ public class SearchPanelController_Phone : MonoBehaviour
     {
         //禁用按钮按下
         SearchUI.Btn_BeginSearch.SetActive(false);
+        searchClass.isbeginListen = false;
         //关闭宝石转动
         foreach (Transform item in searchClass.Go_Jewel_Objs.transform)
         {

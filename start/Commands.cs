@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Commands
 {
-	public const string Help = "commands: show [NAME], click NAME|PATH, set NAME|PATH VALUE, key KEYCODE, wait SECONDS, scene, quit";
+	public const string Help = "commands: show [NAME], click NAME|PATH[#N], set NAME|PATH[#N] VALUE, key KEYCODE, wait SECONDS, scene, quit";
 	/// <summary>Set by `quit`: the program ends.</summary>
 	public static bool QuitTyped;
 	static readonly Stopwatch clock = Stopwatch.StartNew();
@@ -70,28 +70,30 @@ public static class Commands
 		for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).gameObject.activeSelf) Show(t.GetChild(i), depth + 1, sb);
 	}
 
-	/// <summary>The first active object, depth first, named NAME or ending in the path a/b/c (a clone answers to its prefab's name).</summary>
+	/// <summary>The first active object, depth first, named NAME or ending in the path a/b/c (a clone answers to its prefab's name); KEY#N the Nth such.</summary>
 	public static GameObject Find(string key)
 	{
+		int h = key.LastIndexOf('#'), n;
+		if (h <= 0 || !int.TryParse(key.Substring(h + 1), out n)) n = 1; else key = key.Substring(0, h);
 		string[] parts = key.Trim('/').Split('/');
 		foreach (GameObject r in EngineHost.Roots())
 		{
-			GameObject g = Search(r.transform, parts);
+			GameObject g = Search(r.transform, parts, ref n);
 			if (g != null) return g;
 		}
 		return null;
 	}
 
-	static GameObject Search(Transform t, string[] parts)
+	static GameObject Search(Transform t, string[] parts, ref int n)
 	{
 		if (!t.gameObject.activeSelf) return null;
 		Transform p = t;
 		int i = parts.Length - 1;
 		for (; i >= 0 && p != null && (p.name == parts[i] || p.name == parts[i] + "(Clone)"); i--) p = p.parent;
-		if (i < 0) return t.gameObject;
+		if (i < 0 && --n == 0) return t.gameObject;
 		for (int k = 0; k < t.childCount; k++)
 		{
-			GameObject g = Search(t.GetChild(k), parts);
+			GameObject g = Search(t.GetChild(k), parts, ref n);
 			if (g != null) return g;
 		}
 		return null;

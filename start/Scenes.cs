@@ -3,6 +3,7 @@
 // everything else a script finds by name is a blank placeholder (stubs/UnityEngine). Prefabs whose script
 // nothing looks up are registered with the scripts they hold.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -45,7 +46,10 @@ public static class Scenes
 			Make(ui, "VedioPanel", typeof(VedioPanel));
 			Make(ui, "BindingPanel", typeof(BindingPanel));
 			Make(Make(ui, "Go_NewBie"), "Go_Arrow_NewBie", typeof(Renderer), typeof(NewBie));
-			ui.AddComponent<GamePanelController_Phone>();
+			// The stake slider's change calls ControllerCount; the help shows 5 pages.
+			var stake = Make(Make(ui, "GamePanel"), "Slider_Count", typeof(UISlider), typeof(BoxCollider)).GetComponent<UISlider>();
+			Make(Make(ui, "HelpPanel"), "Label_Pages", typeof(UILabel)).GetComponent<UILabel>().text = "5";
+			stake.onChange.Add(new EventDelegate(ui.AddComponent<GamePanelController_Phone>().ControllerCount));
 		});
 		EngineHost.RegisterScene("4_LZTB", () =>
 		{
@@ -67,19 +71,21 @@ public static class Scenes
 			ui.AddComponent<StoneController_Phone>();
 		});
 		// The five-star table: the stake toggles and the board toggles are groups whose first is on; the statistics
-		// popup (counts or ratio) calls UpdateLabel_Inning on change.
+		// popup (counts or ratio) calls UpdateLabel_Inning on change; the card's flight is a clip of the scene.
 		EngineHost.RegisterScene("6_WXHH", () =>
 		{
 			GameObject ui = Make(null, "UI Root", typeof(FivePanelController_Phone)), five = Make(ui, "FivePanel");
+			var c = ui.GetComponent<FivePanelController_Phone>();
+			c.PockerAnim = new AnimationClip();
 			GameObject counts = Make(five, "Go_CountToggle"), boards = Make(Make(ui, "RanklingPanel"), "Toggle23");
 			for (int i = 0; i < 3; i++)
 			{
-				UIToggle t = Make(counts, "Toggle_Count" + i, typeof(UIToggle)).GetComponent<UIToggle>(), b = Make(boards, "Toggle_Ranklist" + i, typeof(UIToggle)).GetComponent<UIToggle>();
+				UIToggle t = Make(counts, "Toggle_Count" + i, typeof(UIToggle)).GetComponent<UIToggle>(), b = Make(boards, "Toggle_Ranklist" + i, typeof(UIToggle), typeof(UIButton)).GetComponent<UIToggle>();
 				t.group = 1; b.group = 2; t.value = b.value = i == 0;
 			}
 			var pop = Make(five, "UIP_LnningControl", typeof(UIPopupList)).GetComponent<UIPopupList>();
 			pop.items.AddRange(new[] { "次数", "比率" }); pop.value = "次数";
-			pop.onChange.Add(new EventDelegate(ui.GetComponent<FivePanelController_Phone>().UpdateLabel_Inning));
+			pop.onChange.Add(new EventDelegate(c.UpdateLabel_Inning));
 		});
 		EngineHost.RegisterScene("DiceGame", () => Make(null, "DiceGameController", typeof(DiceGame.DiceGameController)));
 
@@ -90,6 +96,18 @@ public static class Scenes
 			EngineHost.RegisterPrefab(t.Name, t);
 		EngineHost.RegisterPrefab("WebAddictionBy360", typeof(WebAddiction));
 		EngineHost.RegisterPrefab("effect_blow", typeof(Renderer), typeof(AnimatedTextureUV));
+		// The bank's prefabs (SkinConfig.GetBankSkinPath()): the buttons their panels wire clicks over when built and the
+		// labels they write (a part named Label* holds a UILabel; a child marked ! starts hidden). Kept after the RegisterPrefab
+		// calls, which drop loaded prefabs.
+		foreach (string p in new[] { "Panel_BankDeposit AllMoneyBtn DrawToggle OKBtn CloseBtn ProtectPoints/Label UsedPoints/Label PassWord/Label",
+			"Panel_BankDrawMoney !HelpTips AllMoneyBtn CloseBtn HelpBtn ModifyPassWordBtn OKBtn ProtectPoints/Label UsedPoints/Label InputPassWord/Tips/Label",
+			"Panel_BankInputNum CloseBtn Input/Label KeyBoard/Sprite/Label", "Panel_BankModifyCode CloseBtn OKBtn Tips/Label", "Panel_DialogBox Btn_Close Label_Title Label_Content" })
+			foreach (string c in p.Split(' ').Skip(1))
+			{
+				Transform t = ((GameObject)Resources.Load(SkinConfig.getInstance().GetBankSkinPath() + p.Split(' ')[0])).transform.Find(c.TrimStart('!'));
+				if (t.name.StartsWith("Label")) t.GetComponent<UILabel>();
+				t.gameObject.SetActive(c[0] != '!');
+			}
 	}
 
 	// A new object under parent (a root when null) holding the scripts.

@@ -15,7 +15,7 @@ public class EventTests
 	public EventTests()
 	{
 		EngineHost.Reset();
-		typeof(Singleton<TimerMgr>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Game.ResetSingletons();
 	}
 
 	// One frame as the game server reads it: MainID and UTF-8 body.

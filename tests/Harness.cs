@@ -16,6 +16,7 @@ public sealed class Game : IDisposable
 	public Game(Action<GameServer.Server> setup = null, bool boot = true, string prefs = null, string device = null)
 	{
 		EngineHost.Reset();
+		ResetSingletons();
 		Server = new GameServer.Server(0, 0) { Log = s => { } };
 		setup?.Invoke(Server);
 		Server.Start();
@@ -25,7 +26,16 @@ public sealed class Game : IDisposable
 		Scenes.Register();
 		EngineHost.AndroidHandler = Launcher.Handle;
 		Application.LoadLevel("0_Awake");
-		if (boot) Assert(Until(() => Scene == "1_Login"), "boot reaches 1_Login");
+		if (boot) { Assert(Until(() => Scene == "1_Login"), "boot reaches 1_Login"); Commands.Tick(); } // the next frame starts the scene's scripts
+	}
+
+	/// <summary>A new run of the program starts with no event listeners, timers or windows of an earlier one.</summary>
+	public static void ResetSingletons()
+	{
+		const System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+		typeof(Singleton<EventMgr>).GetField("instance", f).SetValue(null, null);
+		typeof(Singleton<TimerMgr>).GetField("instance", f).SetValue(null, null);
+		typeof(UIMgr).GetField("instance", f).SetValue(null, null);
 	}
 
 	public string Scene { get { return Application.loadedLevelName; } }
@@ -83,6 +93,8 @@ public sealed class Game : IDisposable
 		SocketWork.PySocket = null;
 		Server.Stop();
 		EngineHost.Reset();
+		// The scripts' EventMgr outlives the scene (kept panels listen on it): a new game starts with none.
+		typeof(Singleton<EventMgr>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		try { File.Delete(Prefs); } catch { }
 	}
 }

@@ -56,9 +56,9 @@ namespace GameServer
 			for (int i = 0; i < FivePastRounds; i++) FiveDraw();
 			OnUser(202, (s, a, p) =>
 			{
+				if (Five.Timer == null) FiveRound();
 				if (!Five.Players.Contains(s)) Five.Players.Add(s);
 				a.Game = 201;
-				if (Five.Timer == null) FiveRound();
 				double left = Math.Max(0, (Five.Ends - DateTime.UtcNow).TotalSeconds);
 				string time = Five.Betting ? string.Join(",", (int)left, (int)FiveDrawSeconds, Five.Suit, Five.Rank) : string.Join(",", 0, Math.Max(1, (int)Math.Ceiling(left)), Five.Suit, Five.Rank);
 				s.Reply(202, FiveOdds, FiveStakes, time, FiveInning(), string.Join(",", Five.History), a.Points, string.Join(",", Five.Mine(a)), FiveTotals());

@@ -31,24 +31,24 @@ namespace GameServer
 	public partial class Server
 	{
 		public readonly Dictionary<int, Guild> Guilds = new Dictionary<int, Guild>();
-		public long GuildCreateCost = 50000;
+		public long GuildCreateCost = 2000;
 		public int GuildCreateLevel = 1, GuildMaxLevel = 5;
 		int nextGuildId = 10001;
 		/// <summary>Positions: id, name, may manage (1/0), sees everyone's totals (1/0).</summary>
 		public readonly object[][] GuildPositions = { new object[] { 1, "会长", 1, 1 }, new object[] { 2, "副会长", 1, 1 }, new object[] { 3, "精英", 0, 0 }, new object[] { 4, "会员", 0, 0 } };
 		/// <summary>A level's rules: member limit, fund limit, cost to reach the next level.</summary>
 		public int GuildMaxMembers(int level) { return 10 * level; }
-		public long GuildPoolLimit(int level) { return 100000L * level; }
-		public long GuildUpgradeCost(int level) { return 50000L * level; }
+		public long GuildPoolLimit(int level) { return 50000L * level; }
+		public long GuildUpgradeCost(int level) { return 5000L * level; }
 		/// <summary>A position's rules at a level: [limit, claims a month, points a claim, points a donation].</summary>
 		public long[] GuildRule(int level, int pos)
 		{
 			switch (pos)
 			{
-				case 1: return new long[] { 1, 10, 2000, 10000 };
-				case 2: return new long[] { level, 6, 1000, 5000 };
-				case 3: return new long[] { 2 * level + 1, 3, 500, 2000 };
-				default: return new long[] { GuildMaxMembers(level), 0, 0, 1000 };
+				case 1: return new long[] { 1, 10, 1000, 2000 };
+				case 2: return new long[] { level, 6, 500, 1000 };
+				case 3: return new long[] { 2 * level + 1, 3, 300, 500 };
+				default: return new long[] { GuildMaxMembers(level), 0, 0, 200 };
 			}
 		}
 

@@ -15,8 +15,8 @@ public static class NGUIHost
 		return (col == null || col.enabled) && (btn == null || btn.isEnabled);
 	}
 
-	/// <summary>A click: the OnClick message to the object's scripts (UIEventListener.onClick, UIButton.onClick when enabled, UIToggle...).</summary>
-	public static void Click (GameObject go) { if (Reachable(go)) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver); }
+	/// <summary>A click as NGUI's camera sends it: press, release, then OnClick to the object's scripts (UIEventListener.onPress/onClick, UIButton.onClick when enabled, UIToggle...).</summary>
+	public static void Click (GameObject go) { if (Reachable(go)) { Press(go, true); Press(go, false); go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver); } }
 
 	public static void Press (GameObject go, bool pressed) { if (Reachable(go)) go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver); }
 

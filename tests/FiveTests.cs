@@ -1,0 +1,184 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The five-star card game (issue 13, scene 6_WXHH): entering, stakes and bets, the draw and the win, the next round,
+// the statistics, rankings and their reward, the shop/bank/guild-fund buttons, leave; then the refusals.
+[Collection("Engine")]
+public class FiveTests
+{
+	static FivePanelController_Phone C { get { return FivePanelController_Phone.fivepanelcontroller; } }
+
+	// Logs in, opens the table from the hall's button and waits for its state (202).
+	static Game Enter(long points = 100000, Action<GameServer.Server> setup = null)
+	{
+		var g = new Game(s => { s.FiveBetSeconds = 20; s.FiveDrawSeconds = 3; setup?.Invoke(s); });
+		g.Account("bob", "123456", points);
+		g.LoginToHall("bob");
+		g.Do("click Btn_Five");
+		Game.Assert(g.Until(() => g.Scene == "6_WXHH" && g.Text("Label_MyCount") == points.ToString()), "the table opens");
+		g.Wait(0.6);
+		return g;
+	}
+
+	// The table's own tip after the commands (its label is cleared first so a repeated tip is seen).
+	static string Tip(Game g, params string[] commands)
+	{
+		C.TipsUI.Label_Tips.text = "";
+		foreach (string c in commands) g.Do(c);
+		g.Until(() => C.TipsUI.TipsPanel.activeSelf && C.TipsUI.Label_Tips.text != "", 3);
+		return C.TipsUI.Label_Tips.text;
+	}
+
+	[Fact]
+	public void EnteringShowsOddsStakesCountdownHistoryAndBalance()
+	{
+		using (var g = Enter())
+		{
+			Assert.Equal("x3.8倍", g.Text("Lb_Odds0"));
+			Assert.Equal("x20倍", g.Text("Lb_Odds4"));
+			Assert.Equal("1000", g.Text("Toggle_Count1/Label"));
+			Assert.InRange(int.Parse(g.Text("Label_Time")), 15, 20);
+			Assert.Equal(g.Server.Five.History.Count, g.Find("Go_LotteryInfo").transform.childCount);
+			Assert.Equal(g.Server.Five.Rounds.ToString(), g.Text("Label_Inning0"));
+			Assert.Equal("100000", g.Text("Label_MyCount"));
+		}
+	}
+
+	[Fact]
+	public void ABetAddsToMyStakeAndTakesItFromTheBalance()
+	{
+		using (var g = Enter())
+		{
+			g.Do("click Toggle_Count1");
+			g.Do("click Btn_bet2");
+			Assert.True(g.Until(() => g.Text("Label_BetCount2") == "1000" && g.Text("Label_AllCount2") == "1000"));
+			Assert.Equal("99000", g.Text("Label_MyCount"));
+			Assert.Contains(g.Server.Requests, r => r.MainID == 203 && r.Payload.Contains("\"PokerID\":\"2\"") && r.Payload.Contains("\"BetID\":\"1\""));
+			Assert.Equal(99000, g.Server.Accounts["bob"].Points);
+		}
+	}
+
+	[Fact]
+	public void TheDrawGreysLosersPaysTheWinAndTheNextRoundStarts()
+	{
+		using (var g = Enter(setup: s => { s.FiveBetSeconds = 4; s.FiveDrawSeconds = 5; }))
+		{
+			var five = g.Server.Five;
+			int history = five.History.Count;
+			for (int i = 0; i < 5; i++) g.Do("click Btn_bet" + i);
+			Assert.True(g.Until(() => g.Text("Label_BetCount4") == "100"));
+			Assert.True(g.Until(() => g.Active("Go_WinInfo"), 8), "the win shows");
+			for (int i = 0; i < 5; i++)
+				Assert.Equal(five.Suit != 4 && i != five.Suit, g.Find("Label_BetCount" + i).GetComponent<UILabel>().color.r < 0.5f);
+			Assert.Equal(history + 1, g.Find("Go_LotteryInfo").transform.childCount);
+			Assert.False(g.Find("Btn_bet0").GetComponent<UIButton>().isEnabled);
+			long points = g.Server.Accounts["bob"].Points;
+			Assert.Equal((points - 99500).ToString("#,###"), g.Text("Label_WinCount"));
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == points.ToString(), 3));
+			// The next round by itself: stakes cleared, betting open.
+			Assert.True(g.Until(() => g.Find("Btn_bet0").GetComponent<UIButton>().isEnabled && g.Text("Label_BetCount4") == "0", 8));
+		}
+	}
+
+	[Fact]
+	public void TheStatisticsSwitchBetweenCountsAndPercentages()
+	{
+		using (var g = Enter())
+		{
+			var f = g.Server.Five;
+			g.Do("set UIP_LnningControl 比率");
+			Assert.Equal((f.Count[0] * 100f / f.Rounds).ToString("F1") + "%", g.Text("Label_Inning1"));
+			g.Do("set UIP_LnningControl 次数");
+			Assert.Equal(f.Count[0].ToString(), g.Text("Label_Inning1"));
+		}
+	}
+
+	[Fact]
+	public void RankingsListTheBoardsAndATopThreePlayerClaimsOnce()
+	{
+		using (var g = Enter(setup: s =>
+		{
+			var amy = s.NewAccount("amy", "", "nick_amy");
+			amy.FiveWinTotal = 9000; amy.FiveWinToday = 9000; amy.FiveWinDay = DateTime.Now.Date;
+		}))
+		{
+			g.Server.Accounts["bob"].FiveWinTotal = 3000;
+			g.Do("click Btn_Ranking");
+			Assert.True(g.Until(() => g.Text("RanklistPanel0/Grid/1/Label_NickName") == "nick_amy"));
+			g.Do("click Toggle_Ranklist1");
+			Assert.Equal("nick_bob", g.Text("RanklistPanel1/Grid/2/Label_NickName"));
+			Assert.Equal("3000", g.Text("RanklistPanel1/Grid/2/Label_Count"));
+			Assert.Equal("奖励领取成功，\r\n您已获得20000点数", Tip(g, "click Btn_Receive"));
+			Assert.Equal(120000, g.Server.Accounts["bob"].Points);
+			Assert.False(g.Find("Btn_Receive").GetComponent<UIButton>().isEnabled);
+			Assert.Equal("已领取", g.Text("Btn_Receive/Label"));
+		}
+	}
+
+	[Fact]
+	public void ShopBankAndGuildFundButtonsOpenTheirPanels()
+	{
+		using (var g = Enter(setup: s => s.FiveBetSeconds = 2))
+		{
+			g.Do("click Btn_Pay");
+			Assert.True(PropsPanel.PropsUI.Go_PropsPanel.activeSelf);
+			// The bank and the fund open after betting (the buttons are off while bets are taken).
+			Assert.True(g.Until(() => g.Find("Btn_MyBank").GetComponent<UIButton>().isEnabled, 5));
+			g.Do("click Btn_MyBank");
+			Assert.IsType<Win_Bank>(UIMgr.GetInstance().GetCurrentWindow());
+			UIMgr.GetInstance().DestroyAllWindow(); // its listeners outlive the test otherwise
+			Assert.Equal("请先加入公会", Tip(g, "click Btn_ClubDole"));
+		}
+		// The config (SDKType bits 12-14) hides the three buttons.
+		try
+		{
+			using (var g = Enter(setup: s => s.SDKType = 7 << 12))
+				Assert.False(g.Active("Btn_Pay") || g.Active("Btn_MyBank") || g.Active("Btn_ClubDole"));
+		}
+		finally { GlobalClass.SDKType.bShowShop = GlobalClass.SDKType.bShowBank2 = GlobalClass.SDKType.bShowClub2 = true; }
+	}
+
+	[Fact]
+	public void LeaveReturnsToTheHall()
+	{
+		using (var g = Enter())
+		{
+			g.Do("click Btn_QuitFive");
+			Assert.True(g.Until(() => g.Scene == "2_Hall"));
+			Assert.Equal(0, g.Server.Accounts["bob"].Game);
+			Assert.Empty(g.Server.Five.Players);
+		}
+	}
+
+	// Bets refused (over the area's cap, points short, out of time) and the reward refused (not in the top three, twice).
+	[Fact]
+	public void RefusedBetsAndClaimsShowTheirTips()
+	{
+		using (var g = Enter(250, s => { s.FiveAreaCap = 150; s.NewAccount("amy", GameServer.Server.Md5("123456"), "nick_amy").FiveWinTotal = 500; }))
+		{
+			g.Do("click Btn_bet0");
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == "150"));
+			Assert.Equal("该花色已达可投注上限！", Tip(g, "click Btn_bet0"));
+			g.Do("click Btn_bet1");
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == "50"));
+			Assert.Equal("点数不足，无法投注！", Tip(g, "click Btn_bet1"));
+			lock (g.Server.Sync) g.Server.Five.Betting = false;
+			Assert.Equal("不是投注时间，不可投注！", Tip(g, "click Btn_bet2"));
+			Assert.Equal(50, g.Server.Accounts["bob"].Points);
+
+			g.Account("carl");
+			using (Peer amy = new Peer(g.Server), carl = new Peer(g.Server))
+			{
+				amy.Login("amy"); carl.Login("carl");
+				carl.Send(209, "{\"KEY\":\"2\"}");
+				Assert.EndsWith("%1", carl.Read(209));
+				amy.Send(209, "{\"KEY\":\"2\"}");
+				Assert.EndsWith("%0%50000", amy.Read(209));
+				amy.Send(209, "{\"KEY\":\"2\"}");
+				Assert.EndsWith("%2", amy.Read(209));
+			}
+		}
+	}
+}
