@@ -67,9 +67,11 @@ public class AndroidEvent : MonoBehaviour {
             Debug.LogWarning("Android初始化唯一码为空");
             MyAnySDK myAnySDK = new GameObject("MyAnySDK").AddComponent<MyAnySDK>();
             myAnySDK.getStart(int.Parse(j["AnySDK"].ToString()));           
+            DontDestroyOnLoad(myAnySDK); // the launcher's pay answers (IAPExternalCall) reach it in the hall
         }
         //话费渠道
         GlobalClass.GameInfoForConfig.UniqueSerial = j["UniqueSerial"].ToString();
+        gameObject.AddComponent<TestinInit>(); // the crash report's channel is known from here on
         //服务器渠道
         string serverservice = j["ServerName"].ToString();
         //替换服务器

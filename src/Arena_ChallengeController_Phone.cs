@@ -11,7 +11,6 @@ public class Arena_ChallengeController_Phone : MonoBehaviour {
 	
 	void OnClick () {
 
-		if (GlobalClass.StoneClass.int_currentPage * 8 + int_index >= GlobalClass.StoneClass.str_listData.Length) return;
 		GlobalClass.StoneClass.int_listindex = GlobalClass.StoneClass.int_currentPage * 8 + int_index;
 		GlobalClass.StoneClass.str_loginID = GlobalClass.StoneClass.str_listData[GlobalClass.StoneClass.int_listindex][0];
         for (int i = 0; i < StoneController_Phone.ButtonList.Count; i++)

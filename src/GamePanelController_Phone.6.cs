@@ -444,6 +444,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         }
         // Set before OnPayPress so the first spin already runs as autoplay.
         gameClass.isAutoPay = true;
+        PieceSpeed.SetQuickSpeed();
         OnPayPress();
     }
 
@@ -455,6 +456,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         GameBtnDisPlay();
         GameUI.Go_Bg_Trusteeship.SetActive(false);
         gameClass.isAutoPay = false;
+        PieceSpeed.SetSlowSpeed();
     }
     void OnBtn_CloseTrusteeshipClick(GameObject _go)
     {

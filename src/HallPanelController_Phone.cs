@@ -1724,8 +1724,8 @@ public class HallPanelController_Phone : MonoBehaviour
             case 301:
 
 
-                // "0" enters the stone scene. "1" shows the give-up-points tip; "2" passes this
-                // check but leaves the previous error code in place.
+                // "0" enters the stone scene. "1" shows the give-up-points tip; "2" the level-too-low
+                // tip.
                 if (Sstr[2] == "0")
                 {
                     hallClass.isloadStone = true;
@@ -1736,9 +1736,9 @@ public class HallPanelController_Phone : MonoBehaviour
                     {
                         hallClass.str_errorCause = "12";
                     }
-                    else if (Sstr[2] == "1")
+                    else if (Sstr[2] == "2")
                     {
-                        hallClass.str_errorCause = "12";
+                        hallClass.str_errorCause = "15";
                     }
                     hallClass.f_publicTime = 0;
                     hallClass.isshowTip = true;

@@ -23,7 +23,8 @@ public abstract class IView : IEventListener
 
 	public virtual void Hide()
 	{
-		View.SetActive(false);
+		// A panel destroyed by its window's close (e.g. from its own button's callback) has nothing left to hide.
+		if (View != null) View.SetActive(false);
 	}
 
 	public virtual void Destroy()

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Commands
 {
-	public const string Help = "commands: show [NAME], click NAME|PATH[#N], set NAME|PATH[#N] VALUE, key KEYCODE, wait SECONDS, scene, quit";
+	public const string Help = "commands: show [NAME], click NAME|PATH[#N], set NAME|PATH[#N] VALUE, hold NAME|PATH SECONDS, key KEYCODE, wait SECONDS, scene, quit";
 	/// <summary>Set by `quit`: the program ends.</summary>
 	public static bool QuitTyped;
 	static readonly Stopwatch clock = Stopwatch.StartNew();
@@ -47,6 +47,13 @@ public static class Commands
 					if ((go = Find(string.Join(" ", w, 1, k - 1))) != null)
 						return NGUIHost.SetValue(go, string.Join(" ", w, k, w.Length - k)) ? "" : "nothing to set on " + go.name;
 				return "not found: " + rest;
+			case "hold":
+				// A press held for the seconds given (the last word), then released.
+				double held;
+				if (w.Length < 3 || !double.TryParse(w[w.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) return "hold NAME|PATH SECONDS";
+				if ((go = Find(string.Join(" ", w, 1, w.Length - 2))) == null) return "not found: " + rest;
+				NGUIHost.Press(go, true); Run("wait " + w[w.Length - 1]); NGUIHost.Press(go, false);
+				return "";
 			case "key":
 				KeyCode key;
 				if (!Enum.TryParse(rest, true, out key)) return "unknown key: " + rest;

@@ -18,7 +18,6 @@ public static class Scenes
 			Make(null, "MusicSwitch", typeof(MusicSwitch)).GetComponent<MusicSwitch>().BGClip =
 				new[] { (AudioClip)Resources.Load("MusicPrefabs/BG"), (AudioClip)Resources.Load("MusicPrefabs/BG2") };
 			Make(Make(null, "UI Root"), "UpdatePanel", typeof(UpdatePanel));
-			Make(null, "TestinInit", typeof(TestinInit));
 			Make(null, "GlobalPanel", typeof(GlobalPanel), typeof(SocketWork), typeof(ServerMsg), typeof(GlobalUpdate));
 		});
 		EngineHost.RegisterScene("1_Login", () =>
@@ -87,7 +86,22 @@ public static class Scenes
 			pop.items.AddRange(new[] { "次数", "比率" }); pop.value = "次数";
 			pop.onChange.Add(new EventDelegate(c.UpdateLabel_Inning));
 		});
-		EngineHost.RegisterScene("DiceGame", () => Make(null, "DiceGameController", typeof(DiceGame.DiceGameController)));
+		// The dice prefabs (SkinConfig.GetDiceGameSkinPath()): the buttons clicked by name and the children taken by index before a
+		// look-up would make them, and the labels the panels write (a part named Label* holds a UILabel; one marked ! starts hidden).
+		EngineHost.RegisterScene("DiceGame", () =>
+		{
+			Make(null, "DiceGameController", typeof(DiceGame.DiceGameController));
+			foreach (string p in new[] { "Main/Panel_Main HelpBtn BackBtn CloseFirstDiceBtn RoomNum/RoomCode RoomNum/BtnRoomNum Opponent/Name/Label InputRoomPoints/Label" +
+				" InputAllPoints/Label CallDiceBtn/Label !Win Win/Label !Lost Lost/Label" + string.Concat(Enumerable.Range(1, 5).Select(i => " Owner/Result/" + i + " Opponent/Result/" + i)),
+				"Main/Panel_PointSetting CloseBtn AllInBtn PassWord/Label !KeyBoard/Sprite KeyBoard/Sprite/Label", "Main/Panel_CallDice Count/Label", "Main/Panel_TimeTips Label",
+				"Main/Panel_Help CloseBtn", "Common/Panel_DialogBox Btn_Close Label_Title Label_Content", "Login/Panel_JoinPrivateRoom RoomNumInput" })
+				foreach (string c in p.Split(' ').Skip(1))
+				{
+					Transform t = ((GameObject)Resources.Load(SkinConfig.getInstance().GetDiceGameSkinPath() + p.Split(' ')[0])).transform.Find(c.TrimStart('!'));
+					if (t.name.StartsWith("Label")) t.GetComponent<UILabel>(); else if (t.name == "RoomNumInput") t.GetComponent<UIInput>();
+					t.gameObject.SetActive(c[0] != '!');
+				}
+		});
 
 		// The global panels GlobalPanel instantiates (each sets its static instance in Awake), the 360 online-time
 		// view the hall instantiates, and the gem burst effect (an animated sprite sheet).
@@ -108,6 +122,17 @@ public static class Scenes
 				if (t.name.StartsWith("Label")) t.GetComponent<UILabel>();
 				t.gameObject.SetActive(c[0] != '!');
 			}
+		// The shop's prop row (PropsPanel's BuyPropsInfo, cloned for each prop; GlobalPanel loads the panel from the default
+		// skin's folder, its pages first): its count label holds AccountController, which the +/- buttons of the row clicked call.
+		Transform props = ((GameObject)Resources.Load("GlobalPanelPrefabs/BSFB_LHDB/PropsPanel")).transform, row = null;
+		foreach (string c in new[] { "Props0", "Props1", "Props2", "Props3", "BuyPropsInfo" }) row = props.Find(c);
+		row.Find("Label_PropsAccount").GetComponent<AccountController>().GetComponent<UILabel>().text = "1";
+		foreach (string b in new[] { "Btn_AddPropsAccount", "Btn_MinusPropsAccount" })
+			row.Find(b).GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+			{
+				var count = UIButton.current.transform.parent.GetComponentInChildren<AccountController>();
+				if (b == "Btn_AddPropsAccount") count.AddAccount(); else count.MinusAccount();
+			}));
 	}
 
 	// A new object under parent (a root when null) holding the scripts.

@@ -93,8 +93,7 @@ public sealed class Game : IDisposable
 		SocketWork.PySocket = null;
 		Server.Stop();
 		EngineHost.Reset();
-		// The scripts' EventMgr outlives the scene (kept panels listen on it): a new game starts with none.
-		typeof(Singleton<EventMgr>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ResetSingletons(); // kept panels' listeners don't outlive the game (EventTests deliver without one)
 		try { File.Delete(Prefs); } catch { }
 	}
 }

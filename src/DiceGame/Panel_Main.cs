@@ -63,7 +63,7 @@ namespace DiceGame
             public const string HelpBtn = "HelpBtn";
             public const string BackBtn = "BackBtn";
             public const string ModifyRoomBtn = "ModifyRoomBtn";
-            public const string AddBtn = "AddBtn";
+            public const string AddBtn = "Btn_PropShop";
             public const string ReadyBtn = "ReadyBtn";
             public const string AutoBtn = "AutoBtn";
 
