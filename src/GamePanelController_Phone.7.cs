@@ -532,6 +532,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		if(!SaveDate.HasKey(GlobalClass.GameClass.str_Game_DataBy102Key))
 		{
 			SaveDate.SetString(GlobalClass.GameClass.str_Game_DataBy102Key,GlobalClass.GameClass.str_Game_DataBy102Value);
+			VedioKeyList = new List<string>(SaveDate.GetString(GlobalClass.UserInfo.str_lastUserAccount+"MyVedioKey").Split(new char[]{'&'},System.StringSplitOptions.RemoveEmptyEntries));
 			// Reverse, add, reverse puts the new key at the front. With [B,A] and new C: [A,B],
 			// then [A,B,C], then [C,B,A], serialised as "C&B&A&" with a trailing '&'.
 			VedioKeyList.Reverse();
@@ -543,11 +544,10 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				ss += str+"&";
 			}
 			GlobalClass.GameClass.str_Game_VedioKey = ss;
-
+			// The key list is saved under the account name plus "MyVedioKey", so each account keeps
+			// its own recordings.
+			SaveDate.SetString(GlobalClass.UserInfo.str_lastUserAccount+"MyVedioKey",GlobalClass.GameClass.str_Game_VedioKey);
 		}
-		// The key list is saved under the account name plus "MyVedioKey", so each account keeps
-		// its own recordings. It is rewritten even when nothing new was added.
-		SaveDate.SetString(GlobalClass.UserInfo.str_lastUserAccount+"MyVedioKey",GlobalClass.GameClass.str_Game_VedioKey);
 	}
 	
 	

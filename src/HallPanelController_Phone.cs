@@ -184,6 +184,7 @@ public class HallPanelController_Phone : MonoBehaviour
             if (GlobalClass.UserInfo.isAnonymous)
             {
                 GlobalClass.UserInfo.isAnonymous = false;
+                AnonymousPanel.AnonymousUI.AnonymousPanel.SetActive(true);
             }
         }
 

@@ -147,6 +147,10 @@ public class SocketWork : MonoBehaviour {
         {
             DiceGame.DiceGameController.Instance.TestConnection();
         }
+        else if (Application.loadedLevelName == "2_Hall" && cet != ConnectErrorType.CloseSocket)
+        {
+            HallPanelController_Phone.hallpanelcontroller.TestConnection();
+        }
 	}
 	
 	

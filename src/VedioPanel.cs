@@ -305,6 +305,8 @@ public class VedioPanel : MonoBehaviour
                     {
                         GamePanelController_Phone.gamepanelcontroller.gameClass.str_errorCause = "65";
                         GamePanelController_Phone.gamepanelcontroller.gameClass.isShowPropsTips = true;
+                        GlobalClass.GameClass.isShowPlay = false;
+                        VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled = true;
                     }
                     else
                     {

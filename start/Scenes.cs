@@ -34,6 +34,10 @@ public static class Scenes
 			GameObject ui = Make(null, "UI Root");
 			Make(ui, "BindingPanel", typeof(BindingPanel));
 			Make(ui, "ClubPanel", typeof(ClubPanel));
+			// The level bar fills from empty; its VIP badge shows once a 158 reply says VIP.
+			GameObject bar = Make(Make(ui, "HallPanel"), "Pro_LevelExp", typeof(UISlider));
+			bar.GetComponent<UISlider>().value = 0;
+			Make(bar, "Sprite_VIP").SetActive(false);
 			ui.AddComponent<HallPanelController_Phone>();
 		});
 		// The jewel slot: the gem camera fits the screen (Piece reads the scale); the tutorial's arrow scrolls.
@@ -45,6 +49,10 @@ public static class Scenes
 			Make(ui, "VedioPanel", typeof(VedioPanel));
 			Make(ui, "BindingPanel", typeof(BindingPanel));
 			Make(Make(ui, "Go_NewBie"), "Go_Arrow_NewBie", typeof(Renderer), typeof(NewBie));
+			// The rank board's tabs and its two jackpot views are toggle groups.
+			GameObject rank = Make(ui, "RanklistPanel");
+			foreach (string t in new[] { "Toggle_Ranklist0", "Toggle_Ranklist1", "Toggle_Ranklist2", "Toggle_Ranklist3", "Toggle_JackPot", "Toggle_AwardFixed" })
+				Make(rank, t, typeof(UIToggle), typeof(UIButton)).GetComponent<UIToggle>().group = t.Contains("Ranklist") ? 31 : 32;
 			// The stake slider's change calls ControllerCount; the help shows 5 pages.
 			var stake = Make(Make(ui, "GamePanel"), "Slider_Count", typeof(UISlider), typeof(BoxCollider)).GetComponent<UISlider>();
 			Make(Make(ui, "HelpPanel"), "Label_Pages", typeof(UILabel)).GetComponent<UILabel>().text = "5";

@@ -11,10 +11,10 @@ public class FiveTests
 	static FivePanelController_Phone C { get { return FivePanelController_Phone.fivepanelcontroller; } }
 
 	// Logs in, opens the table from the hall's button and waits for its state (202).
-	static Game Enter(long points = 100000, Action<GameServer.Server> setup = null)
+	static Game Enter(long points = 100000, Action<GameServer.Server> setup = null, Action<Game, GameServer.Account> bob = null)
 	{
 		var g = new Game(s => { s.FiveBetSeconds = 20; s.FiveDrawSeconds = 3; setup?.Invoke(s); });
-		g.Account("bob", "123456", points);
+		bob?.Invoke(g, g.Account("bob", "123456", points));
 		g.LoginToHall("bob");
 		g.Do("click Btn_Five");
 		Game.Assert(g.Until(() => g.Scene == "6_WXHH" && g.Text("Label_MyCount") == points.ToString()), "the table opens");
@@ -120,7 +120,12 @@ public class FiveTests
 	[Fact]
 	public void ShopBankAndGuildFundButtonsOpenTheirPanels()
 	{
-		using (var g = Enter(setup: s => s.FiveBetSeconds = 2))
+		// bob leads a guild, so the guild-fund button opens the fund.
+		using (var g = Enter(setup: s => s.FiveBetSeconds = 2, bob: (game, a) =>
+		{
+			var guild = new GameServer.Guild { Id = 10001, Name = "team" };
+			guild.Members.Add(a.Id); game.Server.Guilds[guild.Id] = guild; a.GuildId = guild.Id; a.GuildPosition = 1;
+		}))
 		{
 			g.Do("click Btn_Pay");
 			Assert.True(PropsPanel.PropsUI.Go_PropsPanel.activeSelf);
@@ -129,7 +134,9 @@ public class FiveTests
 			g.Do("click Btn_MyBank");
 			Assert.IsType<Win_Bank>(UIMgr.GetInstance().GetCurrentWindow());
 			UIMgr.GetInstance().DestroyAllWindow(); // its listeners outlive the test otherwise
-			Assert.Equal("请先加入公会", Tip(g, "click Btn_ClubDole"));
+			g.Do("click Btn_ClubDole");
+			Assert.True(g.Until(() => ClubDolePanel.ClubDoleUI.ClubDolePanel.activeSelf, 3));
+			Assert.Equal("100000", ClubDolePanel.ClubDoleUI.Lb_MyPoint.text);
 		}
 		// The config (SDKType bits 12-14) hides the three buttons.
 		try

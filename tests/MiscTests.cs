@@ -18,7 +18,7 @@ public class MiscTests
 	[Fact]
 	public void TheGemCamerasFitA4To3ScreenAndTheEffectsAnimate()
 	{
-		using (var g = new Game(s => s.JewelDragonChance = 1))
+		using (var g = new Game(s => { s.JewelDragonChance = 1; s.JewelDiggerChance = 1; }))
 		{
 			EngineHost.ScreenWidth = 1024; EngineHost.ScreenHeight = 768;
 			g.Account("bob").Newbie = false;
@@ -30,9 +30,10 @@ public class MiscTests
 			Assert.Equal(3.8f, cam.orthographicSize);
 			Assert.Equal(new Vector3(0.92f, 0.03f, -10), cam.transform.localPosition);
 			Assert.Equal(g.Find("UI Root").transform.localScale, cam.transform.localScale);
+			Assert.Same(cam, g.Find("UI Root/Camera").GetComponent<UIViewport>().sourceCamera);
 			g.Do("click Btn_MakeSure");
-			GameObject blow = null;
-			Assert.True(g.Until(() => (blow = EngineHost.Roots().FirstOrDefault(o => o.name == "effect_blow(Clone)")) != null && Tex(blow, "_MainTex_offset") != null, 30));
+			GameObject blow = null; // the digger's burst, a clone of effect_blow
+			Assert.True(g.Until(() => (blow = EngineHost.Roots().FirstOrDefault(o => o.GetComponents<AnimatedTextureUV>().Any())) != null && Tex(blow, "_MainTex_offset") != null, 30));
 			Assert.Equal(new Vector2(1, 1), Tex(blow, "_MainTex_scale"));
 			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
 			g.Wait(0.5);
@@ -49,9 +50,9 @@ public class MiscTests
 			g.Account("bob");
 			g.LoginToHall("bob");
 			g.Do("click Btn_Start");
-			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Active("Go_Arrow_NewBie")));
+			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Active("Go_Arrow_NewBie") && g.Text("Label_NewBie").Contains("选择线数到5")));
 			GameObject arrow = g.Find("Go_Arrow_NewBie");
-			g.Wait(0.3);
+			g.Wait(0.2);
 			var a = (Vector2)Tex(arrow, "_MainTex_offset");
 			g.Wait(0.3);
 			Assert.True(((Vector2)Tex(arrow, "_MainTex_offset")).x < a.x);
@@ -99,7 +100,7 @@ public class MiscTests
 			var a = g.Account("bob");
 			g.LoginToHall("bob");
 			a.Points = 123456;
-			Launcher.AnswerPay(false);
+			g.Do("click Btn_VIPHall"); g.Do("click Btn_RenewVIP"); g.Do("click Btn_PayClick0"); // the launcher answers unpaid
 			Assert.True(g.Until(() => g.Text("HallPanel/Label_UserScore") == "123456"));
 			Assert.Equal(new[] { 113, 158 }, g.Server.Requests.Select(r => r.MainID).Where(m => m == 113 || m == 158).Distinct());
 			g.Do("click Btn_SettingHall");

@@ -53,14 +53,14 @@ namespace GameServer
 		void RegisterFive()
 		{
 			Five = new FiveTable();
-			for (int i = 0; i < FivePastRounds; i++) FiveDraw();
 			OnUser(202, (s, a, p) =>
 			{
+				if (Five.Rounds == 0) for (int i = 0; i < Math.Max(1, FivePastRounds); i++) FiveDraw();
 				if (Five.Timer == null) FiveRound();
 				if (!Five.Players.Contains(s)) Five.Players.Add(s);
 				a.Game = 201;
 				double left = Math.Max(0, (Five.Ends - DateTime.UtcNow).TotalSeconds);
-				string time = Five.Betting ? string.Join(",", (int)left, (int)FiveDrawSeconds, Five.Suit, Five.Rank) : string.Join(",", 0, Math.Max(1, (int)Math.Ceiling(left)), Five.Suit, Five.Rank);
+				string time = Five.Betting ? string.Join(",", Secs(left), Secs(FiveDrawSeconds), Five.Suit, Five.Rank) : string.Join(",", 0, Secs(Math.Ceiling(left)), Five.Suit, Five.Rank);
 				s.Reply(202, FiveOdds, FiveStakes, time, FiveInning(), string.Join(",", Five.History), a.Points, string.Join(",", Five.Mine(a)), FiveTotals());
 			});
 			OnUser(203, (s, a, p) =>
@@ -125,7 +125,7 @@ namespace GameServer
 		{
 			Five.Stakes.Clear(); Five.Betting = true;
 			FiveAfter(FiveBetSeconds, FiveEndBetting);
-			FivePush(205, string.Join(",", (int)FiveBetSeconds, (int)FiveDrawSeconds), FiveMaintenance ? 0 : 1);
+			FivePush(205, Secs(FiveBetSeconds) + "," + Secs(FiveDrawSeconds), FiveMaintenance ? 0 : 1);
 		}
 
 		/// <summary>The end of betting: the card (204) to everyone at the table, then each staker's win (206).</summary>
@@ -134,7 +134,7 @@ namespace GameServer
 			Five.Betting = false;
 			FiveDraw();
 			FiveAfter(FiveDrawSeconds, FiveRound);
-			FivePush(204, Five.Suit + "," + Five.Rank, FiveInning(), string.Join(",", Five.History), string.Join(",", 0, (int)FiveDrawSeconds, Five.Suit, Five.Rank));
+			FivePush(204, Five.Suit + "," + Five.Rank, FiveInning(), string.Join(",", Five.History), string.Join(",", 0, Secs(FiveDrawSeconds), Five.Suit, Five.Rank));
 			var odds = FiveOddsList;
 			foreach (var st in Five.Stakes)
 			{
@@ -158,6 +158,8 @@ namespace GameServer
 			if (Five.History.Count > FiveHistory) Five.History.RemoveAt(0);
 		}
 
+		/// <summary>Whole seconds of a countdown as the table shows them (0 would mean the card is drawn).</summary>
+		static int Secs(double s) { return Math.Max(1, (int)s); }
 		void FivePush(int mainId, params object[] fields) { foreach (var s in Five.Players.ToList()) s.Reply(mainId, fields); }
 		string FiveInning() { return Five.Rounds + "," + string.Join(",", Five.Count); }
 		string FiveTotals() { return string.Join(";", Enumerable.Range(0, 5).Select(i => i + "," + Five.Total(i))); }

@@ -57,7 +57,8 @@ namespace GameServer
 			OnUser(104, (s, a, p) => { a.Game = 0; });
 			OnUser(116, (s, a, p) => Log(a.Name + " confirms giving up the jewel points"));
 			OnUser(114, (s, a, p) => { JewelReset(a); a.Game = 0; });
-			OnUser(108, (s, a, p) => { if (a.JewelBricks == "0,0,0") JewelReset(a); a.JewelDragon = null; a.Game = 0; });
+			// 108: back to the hall from the clearing panel (the run was reset with its last round) or from the bonus (the run goes on).
+			OnUser(108, (s, a, p) => { a.JewelDragon = null; a.Game = 0; });
 			OnUser(103, (s, a, p) =>
 			{
 				if (a.JewelDragon == null) { Log("103 without a bonus"); return; }
@@ -157,8 +158,8 @@ namespace GameServer
 					Fall(grid, gone, refill, used, tier);
 				}
 				grid = start;
-				// A luck card or the tutorial asks for a win; a few draws are enough.
-				if (groups.Count > 0 || !(tutorial || a.JewelLucky) || tries >= 50) { if (hasDigger) bricks[level]--; break; }
+				// A luck card asks for a win, the tutorial for one that pays the stake back; a few draws are enough.
+				if ((tutorial ? win >= cost : groups.Count > 0) || !(tutorial || a.JewelLucky) || tries >= 50) { if (hasDigger) bricks[level]--; break; }
 			}
 			a.JewelLucky = false;
 			for (int x = 0; x < g; x++) while (refill[x].Count <= used[x]) refill[x].Add(tier + 1 + Rng.Next(5));

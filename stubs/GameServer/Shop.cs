@@ -39,6 +39,8 @@ namespace GameServer
 				if (code == 0) { a.Points -= cost; a.AddProp(int.Parse(id), n); }
 				s.Reply(152, id ?? "0", n, code);
 			});
+			// 189: the client's notice after its billing answered paid; the points or VIP days come with the billing service's own notice (PayOrder).
+			OnUser(189, (s, a, p) => Log(a.Name + " reports a paid order"));
 			OnWeb("SendPayAndroid", NewOrder);
 			OnWeb("Sendpay", NewOrder);
 		}
