@@ -14,7 +14,8 @@ public class FiveTests
 	static Game Enter(long points = 100000, Action<GameServer.Server> setup = null, Action<Game, GameServer.Account> bob = null)
 	{
 		var g = new Game(s => { s.FiveBetSeconds = 20; s.FiveDrawSeconds = 3; setup?.Invoke(s); });
-		bob?.Invoke(g, g.Account("bob", "123456", points));
+		var a = g.Account("bob", "123456", points);
+		bob?.Invoke(g, a);
 		g.LoginToHall("bob");
 		g.Do("click Btn_Five");
 		Game.Assert(g.Until(() => g.Scene == "6_WXHH" && g.Text("Label_MyCount") == points.ToString()), "the table opens");
