@@ -32,6 +32,7 @@ namespace GameServer
 		/// <summary>Rewards of yesterday's luck board by rank (ranks beyond get none); likes a day; rows a board shows; replays and comments a page.</summary>
 		public long[] RankRewards = { 50000, 30000, 20000, 10000, 8000, 6000, 5000, 4000, 3000, 2000, 1000, 1000, 1000, 1000, 1000, 1000, 1000, 1000, 1000, 1000 };
 		public int LikesPerDay = 3, RankRows = 50, ReplayPage = 5, CommentPage = 10;
+		int nextReplayId = 1;
 		public readonly List<Replay> Replays = new List<Replay>();
 		/// <summary>Comments (newest last): nickname, text.</summary>
 		public readonly List<string[]> Comments = new List<string[]>();
@@ -125,7 +126,7 @@ namespace GameServer
 				string bad = title == "" ? "标题不能为空" : title.Length > 20 || title.IndexOfAny("%#;&".ToCharArray()) >= 0 ? "标题不能超过20个字，不能含有%#;&"
 					: f.Length != 18 || f[0] != "102" || f[1] != a.Id.ToString() || code.Contains("%") ? "视频格式出错" : Replays.Any(x => x.Code == code) ? "该视频已上传过" : null;
 				if (bad != null) { s.Reply(184, 1, bad); return; }
-				var r = new Replay { Id = Replays.Count + 1, Owner = a, Title = title, Code = code };
+				var r = new Replay { Id = nextReplayId++, Owner = a, Title = title, Code = code };
 				Replays.Add(r);
 				s.Reply(184, 0, "视频上传成功");
 				Broadcast(186, "186%" + r.Id, x => x != s && x.Account.Game == 100);
