@@ -38,6 +38,9 @@ public static class Scenes
 			GameObject bar = Make(Make(ui, "HallPanel"), "Pro_LevelExp", typeof(UISlider));
 			bar.GetComponent<UISlider>().value = 0;
 			Make(bar, "Sprite_VIP").SetActive(false);
+			// The VIP plans are one toggle group: the clicked plan is the one bought.
+			GameObject vip = Make(ui, "VIPPanel");
+			foreach (string t in new[] { "Btn_VIPMonth", "Btn_VIPQuarter", "Btn_VIPYear" }) Make(vip, t, typeof(UIToggle)).GetComponent<UIToggle>().group = 41;
 			ui.AddComponent<HallPanelController_Phone>();
 		});
 		// The jewel slot: the gem camera fits the screen (Piece reads the scale); the tutorial's arrow scrolls.

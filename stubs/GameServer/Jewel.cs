@@ -100,9 +100,6 @@ namespace GameServer
 				if (nl != null) Speaker(a, nl, "FFFF00", 0);
 			});
 			OnUser(161, (s, a, p) => { if (IsVip(a)) Speaker(a, "VIP玩家" + a.Nickname + "进入了连环夺宝", "FF9900", 1); });
-			// The prop list (150) is the shop area's; while no area answers it, this plain list (id, price, type, name, VIP price;
-			// coin packs id, price, name, type) lets the props be used (their ids and prices come from it).
-			Connected += s => { if (!handlers.ContainsKey(150)) On(150, (c, p) => c.Reply(150, "1,1000,1,大喇叭,800;2,2000,1,幸运卡,1600", "1,6,60000,1;2,30,300000,1")); };
 		}
 
 		/// <summary>154 to every player: account, text, color, type (0 loudspeaker, 1 notice, 2 big win), VIP flag.</summary>
