@@ -136,18 +136,24 @@ public class GuildTests
 		}
 	}
 
+	// The leader of a new guild that bob joined opens bob's member panel.
+	static void LeaderOpensMemberBob(Game g)
+	{
+		int id = Create(g, "龙腾");
+		g.Server.Guilds[id].VerifyType = 2;
+		Member(g, "bob", 1004, Id(id)).Dispose();
+		g.Do("click Btn_CloseClubInfo");
+		Open(g);
+		Assert.True(g.Until(() => g.Active("Btn_Modify")));
+		g.Do("click Btn_Modify");
+	}
+
 	[Fact]
 	public void LeaderSetsAMembersPosition()
 	{
 		using (var g = Hall())
 		{
-			int id = Create(g, "龙腾");
-			g.Server.Guilds[id].VerifyType = 2;
-			Member(g, "bob", 1004, Id(id)).Dispose();
-			g.Do("click Btn_CloseClubInfo");
-			Open(g);
-			Assert.True(g.Until(() => g.Active("Btn_Modify")));
-			g.Do("click Btn_Modify");
+			LeaderOpensMemberBob(g);
 			Assert.Equal("0/3", g.Text("PostionSettingInfo/Lb_Num#3"));
 			g.Do("click Tg_PositionSetting#3");
 			g.Do("click Btn_PostionSetting");
@@ -162,13 +168,7 @@ public class GuildTests
 	{
 		using (var g = Hall())
 		{
-			int id = Create(g, "龙腾");
-			g.Server.Guilds[id].VerifyType = 2;
-			Member(g, "bob", 1004, Id(id)).Dispose();
-			g.Do("click Btn_CloseClubInfo");
-			Open(g);
-			Assert.True(g.Until(() => g.Active("Btn_Modify")));
-			g.Do("click Btn_Modify");
+			LeaderOpensMemberBob(g);
 			g.Do("click Btn_MemberSignOut");
 			Tip(g, "成功踢出成员");
 			Assert.True(g.Until(() => g.Text("Lb_MyClubMemberCount") == "1/10"));
