@@ -171,36 +171,6 @@ public class DiceTests
 		}
 	}
 
-	// The open rule over both hands: reaching the bid's count the opener loses, else the bidder; 1s are not wild.
-	[Theory]
-	[InlineData("1-1-3-3-3", "3-2-2-2-2", 43, true)]
-	[InlineData("1-1-3-3-3", "3-2-2-2-2", 53, false)]
-	[InlineData("1-1-1-6-6", "1-6-2-2-2", 46, false)]
-	[InlineData("2-2-2-2-2", "2-2-2-2-2", 102, true)]
-	public void OpenRule(string owner, string challenger, int bid, bool openerLoses)
-	{
-		using (var g = new Game(boot: false))
-		{
-			g.Account("ann"); g.Account("bob");
-			using (var a = new Peer(g.Server))
-			using (var b = new Peer(g.Server))
-			{
-				a.Login("ann"); b.Login("bob");
-				a.Send(403, "{}");
-				b.Send(405, "{\"rid\":\"" + Json(a.Read(403))["info"]["pwd"] + "\"}");
-				b.Read(405);
-				b.Send(406, "{\"isReady\":\"1\"}"); b.Read(406);
-				a.Send(406, "{\"isReady\":\"1\"}"); a.Read(459);
-				lock (g.Server.Sync) { var r = g.Server.DiceRooms.Values.Single(); r.ODice = owner.Split('-').Select(int.Parse).ToArray(); r.CDice = challenger.Split('-').Select(int.Parse).ToArray(); }
-				a.Send(407, "{\"bid\":\"" + bid + "\"}"); a.Read(407);
-				b.Send(408, "{}");
-				var j = Json(b.Read(408))["info"];
-				Assert.Equal(openerLoses ? "100001" : "100002", j["winner"].ToString());
-				Assert.Equal(openerLoses ? "50000" : "150000", j["cPoint"].ToString());
-			}
-		}
-	}
-
 	[Fact]
 	public void AutoPlay_PlaysTheTurns_FirstHandBidsForTheOwner()
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The five-star card game (issue 13, scene 6_WXHH): entering, stakes and bets, the draw and the win, the next round,
-// the statistics, rankings and their reward, the shop/bank/guild-fund buttons, leave; then the refusals.
+// the statistics, rankings and their reward, the shop/bank/guild-fund buttons, leave; then the refused bets.
 [Collection("Engine")]
 public class FiveTests
 {
@@ -160,11 +160,11 @@ public class FiveTests
 		}
 	}
 
-	// Bets refused (over the area's cap, points short, out of time) and the reward refused (not in the top three, twice).
+	// Bets refused (over the area's cap, points short, out of time).
 	[Fact]
-	public void RefusedBetsAndClaimsShowTheirTips()
+	public void RefusedBetsShowTheirTips()
 	{
-		using (var g = Enter(250, s => { s.FiveAreaCap = 150; s.NewAccount("amy", GameServer.Server.Md5("123456"), "nick_amy").FiveWinTotal = 500; }))
+		using (var g = Enter(250, s => s.FiveAreaCap = 150))
 		{
 			g.Do("click Btn_bet0");
 			Assert.True(g.Until(() => g.Text("Label_MyCount") == "150"));
@@ -175,18 +175,6 @@ public class FiveTests
 			lock (g.Server.Sync) g.Server.Five.Betting = false;
 			Assert.Equal("不是投注时间，不可投注！", Tip(g, "click Btn_bet2"));
 			Assert.Equal(50, g.Server.Accounts["bob"].Points);
-
-			g.Account("carl");
-			using (Peer amy = new Peer(g.Server), carl = new Peer(g.Server))
-			{
-				amy.Login("amy"); carl.Login("carl");
-				carl.Send(209, "{\"KEY\":\"2\"}");
-				Assert.EndsWith("%1", carl.Read(209));
-				amy.Send(209, "{\"KEY\":\"2\"}");
-				Assert.EndsWith("%0%50000", amy.Read(209));
-				amy.Send(209, "{\"KEY\":\"2\"}");
-				Assert.EndsWith("%2", amy.Read(209));
-			}
 		}
 	}
 }

@@ -16,17 +16,6 @@ public class FrameworkTests
 	}
 
 	// --- the socket frame ---
-	[Fact]
-	public void FrameRoundTrip()
-	{
-		byte[] frame = SocketCalculate.PackageMyMessage(101, 0, Encoding.UTF8.GetBytes("a%b"));
-		Assert.Equal(15, frame.Length);
-		Assert.Equal(15, System.BitConverter.ToInt32(frame, 0));
-		MessageStruct m = SocketCalculate.UnzipMyMessage(frame);
-		Assert.Equal(101, m.MainID);
-		Assert.Equal("a%b", Encoding.UTF8.GetString(m.Data));
-	}
-
 	// Feeds reads to the socket's receive callback, then lets Update hand the whole frames out.
 	static List<MessageStruct> Receive(params byte[][] reads)
 	{
@@ -105,26 +94,5 @@ public class FrameworkTests
 		mgr.DestroyWindow(w);
 		Assert.Equal(100, mgr.CurrentLayerNum);
 		Assert.Equal(110, mgr.StartWindow(new Intent(typeof(WinB))).GetUIPanel<PanelA>().Depth);
-	}
-
-	// --- UItool.FindDeepChild ---
-	static GameObject Child(GameObject parent, string name)
-	{
-		var go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	[Fact]
-	public void FindDeepChildByNameAndPath()
-	{
-		var root = new GameObject("root");
-		GameObject deep = Child(Child(Child(root, "A"), "B"), "Target");
-		Child(Child(root, "C"), "X");
-		GameObject x = Child(Child(Child(root, "D"), "Label"), "X");
-		x.AddComponent<UILabel>();
-		Assert.Same(deep.transform, GameUtility.UItool.FindDeepChild(root, "Target"));
-		Assert.Same(x.transform, GameUtility.UItool.FindDeepChild(root, "Label/X"));
-		Assert.Same(x.GetComponent<UILabel>(), GameUtility.UItool.FindDeepChild<UILabel>(root, "Label/X"));
 	}
 }

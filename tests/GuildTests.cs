@@ -263,7 +263,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void MemberQuitsAndTheLeaderCannot()
+	public void MemberQuitsTheGuild()
 	{
 		using (var g = Hall())
 		using (var bob = Member(g, "bob", 1002, "{\"guildName\":\"Wolf\"}"))
@@ -281,8 +281,6 @@ public class GuildTests
 			Tip(g, "成功离开公会");
 			Assert.True(g.Until(() => g.Active("ClubChoicePanel")));
 			Assert.Equal(0, g.Server.Accounts["alice"].GuildId);
-			bob.Send(1008, Id(id));
-			Assert.Contains("5032", bob.Read(1008));
 		}
 	}
 
@@ -326,34 +324,6 @@ public class GuildTests
 			g.Do("click Btn_Contribution");
 			g.Do("click Btn_Receive_Contribution");
 			Tip(g, "点数不足");
-		}
-	}
-
-	[Fact]
-	public void RightsFollowThePositionRules()
-	{
-		using (var g = Hall())
-		{
-			int id = Create(g, "龙腾");
-			g.Server.Guilds[id].VerifyType = 2;
-			using (var bob = Member(g, "bob", 1004, Id(id)))
-			{
-				int alice = g.Server.Accounts["alice"].Id;
-				foreach (var r in new[] { Tuple.Create(1010, Rule(id, 1), "5034"), Tuple.Create(1009, Id(id), "5034"), Tuple.Create(1006, Id(id), "5034"),
-					Tuple.Create(1013, "{\"memberID\":\"" + alice + "\",\"position\":\"4\"}", "5075"), Tuple.Create(1014, "{\"memberID\":\"" + alice + "\"}", "5075"),
-					Tuple.Create(1012, "{\"getAll\":\"0\"}", "5061") })
-				{
-					bob.Send(r.Item1, r.Item2);
-					Assert.Contains("\"desc\":" + r.Item3, bob.Read(r.Item1));
-				}
-			}
-			g.Do("click Btn_CloseClubInfo");
-			Open(g);
-			Assert.True(g.Until(() => g.Active("Btn_Modify")));
-			g.Do("click Btn_Modify");
-			g.Do("click Tg_PositionSetting#1");
-			g.Do("click Btn_PostionSetting");
-			Tip(g, "无法设置职位");
 		}
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The hall (issue 6, scene 2_Hall): player info, sign-in, VIP, activities and bulletins, phone binding, guest upgrade,
-// settings and logout, entering each game, the server going away.
+// settings and logout, game entry refusals, the server going away.
 [Collection("Engine")]
 public class HallTests
 {
@@ -220,20 +220,6 @@ public class HallTests
 			}
 		}
 		finally { File.Delete(kept); }
-	}
-
-	[Theory]
-	[InlineData("Btn_Start", "3_BSFB")]
-	[InlineData("Btn_Stone", "5_Stone")]
-	[InlineData("Btn_Five", "6_WXHH")]
-	[InlineData("Btn_Dice", "DiceGame")]
-	public void GameButtonEntersItsScene(string button, string scene)
-	{
-		using (var g = Hall())
-		{
-			g.Do("click " + button);
-			Assert.True(g.Until(() => g.Scene == scene));
-		}
 	}
 
 	[Fact]

@@ -93,7 +93,7 @@ public sealed class Game : IDisposable
 		SocketWork.PySocket = null;
 		Server.Stop();
 		EngineHost.Reset();
-		ResetSingletons(); // kept panels' listeners don't outlive the game (EventTests deliver without one)
+		ResetSingletons(); // kept panels' listeners don't outlive the game
 		try { File.Delete(Prefs); } catch { }
 	}
 }

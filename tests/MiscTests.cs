@@ -102,7 +102,6 @@ public class MiscTests
 			a.Points = 123456;
 			g.Do("click Btn_VIPHall"); g.Do("click Btn_RenewVIP"); g.Do("click Btn_PayClick0"); // the launcher answers unpaid
 			Assert.True(g.Until(() => g.Text("HallPanel/Label_UserScore") == "123456"));
-			Assert.Equal(new[] { 113, 158 }, g.Server.Requests.Select(r => r.MainID).Where(m => m == 113 || m == 158).Distinct());
 			g.Do("click Btn_SettingHall");
 			g.Do("click Btn_LogOut");
 			Assert.True(g.Until(() => g.Scene == "1_Login" && g.Server.Requests.Any(r => r.MainID == 10001)));

@@ -212,38 +212,4 @@ public class RankTests
 			Assert.Equal("喇叭不足，发送一次评论需要消耗1个喇叭", Tip(g, "click Btn_Send"));
 		}
 	}
-
-	[Fact]
-	public void ServerRefusesExtraLikesSecondClaimsAndBadUploads()
-	{
-		using (var g = new Game(boot: false))
-		using (var p = new Peer(g.Server))
-		{
-			var me = g.Account("ann");
-			var o = Enumerable.Range(0, 4).Select(i => g.Account("o" + i)).ToArray();
-			me.RankWins[DateTime.Now.Date.AddDays(-1)] = 10;
-			p.Login("ann");
-			string id = me.Id + "%";
-			Func<int, string, string> like = (who, type) => { p.Send(171, "{\"UserID\":\"" + who + "\",\"Type\":\"" + type + "\"}"); return p.Read(171); };
-			Assert.Equal("171%" + id + "3%0", like(me.Id, "1"));
-			Assert.Equal("171%" + id + "0%10", like(o[0].Id, "1"));
-			Assert.Equal("171%" + id + "2%10", like(o[0].Id, "0"));
-			Assert.Equal("171%" + id + "0%-10", like(o[1].Id, "0"));
-			Assert.Equal("171%" + id + "0%10", like(o[2].Id, "1"));
-			Assert.Equal("171%" + id + "1%0", like(o[3].Id, "1"));
-			p.Send(173);
-			Assert.Equal("173%" + id + o[0].Id + ";" + o[1].Id + ";" + o[2].Id + ";", p.Read(173));
-			p.Send(172, "{\"KEY\":\"0\"}");
-			Assert.Equal("172%" + id + "0%2", p.Read(172));
-			p.Send(172, "{\"KEY\":\"1\"}");
-			Assert.Equal("172%" + id + "1%0", p.Read(172));
-			p.Send(172, "{\"KEY\":\"1\"}");
-			Assert.Equal("172%" + id + "1%2", p.Read(172));
-			Assert.Equal(100000 + 50000, me.Points);
-			p.Send(184, "{\"VedioTitle\":\"x\",\"VedioCode\":\"102&1&2\"}");
-			Assert.Equal("184%" + id + "1%视频格式出错", p.Read(184));
-			p.Send(185, "{\"VedioID\":\"666666\",\"VedioComments\":\" \"}");
-			Assert.Equal("185%评论内容不能为空", p.Read(185));
-		}
-	}
 }

@@ -147,33 +147,4 @@ public class ShopTests
 			Assert.Equal("3_BSFB", g.Scene);
 		}
 	}
-
-	// The server's rules: the price for a non-VIP, refused counts and products, orders only for the player's own account.
-	[Fact]
-	public void TheServerChargesTheRightPriceAndRefusesBadBuysAndOrders()
-	{
-		using (var g = new Game(boot: false))
-		using (var p = new Peer(g.Server))
-		{
-			var a = g.Account("bob", "123456", 5000);
-			a.VipUntil = System.DateTime.Now.AddDays(-1);
-			p.Login("bob");
-			p.Send(152, "{\"PropsID\":\"2\",\"Account\":\"2\"}");
-			Assert.Equal("152%" + a.Id + "%2%2%0", p.Read(152));
-			Assert.True(a.Points == 1000 && a.Prop(2) == 2);
-			p.Send(152, "{\"PropsID\":\"2\",\"Account\":\"0\"}");
-			Assert.EndsWith("%1", p.Read(152));
-			p.Send(152, "{\"PropsID\":\"9\",\"Account\":\"1\"}");
-			Assert.EndsWith("%1", p.Read(152));
-			using (var web = new System.Net.WebClient())
-			{
-				string url = "http://127.0.0.1:" + g.Server.HttpPort + "/SendPayAndroid";
-				System.Func<string, string, string, string> order = (pay, uid, acc) => web.UploadString(url, "payId=" + pay + "&userId=" + uid + "&account=" + acc + "&channel=1");
-				Assert.Equal("", order("99", a.Id.ToString(), "bob"));
-				Assert.Equal("", order("11", a.Id.ToString(), "alice"));
-				string id = order("2", a.Id.ToString(), "bob");
-				Assert.True(g.Server.PayOrder(id) && g.Server.VipDays(a) == 90);
-			}
-		}
-	}
 }

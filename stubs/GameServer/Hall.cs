@@ -1,10 +1,9 @@
 // Stand-in for the game server's hall messages: balance, level, VIP, hall settings, sign-in, activities, bulletins,
-// phone binding, guest upgrade and the replies that let a player into a game (100/301/201/401).
+// phone binding, guest upgrade and the replies that let a player into a game (301/201).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using LitJson;
 
 namespace GameServer
 {
@@ -144,7 +143,6 @@ namespace GameServer
 				s.Reply(181, code);
 			});
 
-			OnUser(100, (s, a, p) => { Enter(s, a, 100); s.Reply(100, a.Points, a.JewelToday, a.JewelLevel, a.JewelBricks, a.JewelSlot, a.JewelPending ? 1 : 0); });
 			OnUser(301, (s, a, p) =>
 			{
 				if (a.JewelPending) s.Reply(301, 1);
@@ -156,14 +154,6 @@ namespace GameServer
 				if (FiveMaintenance) s.Reply(201, 3);
 				else if (a.JewelPending) s.Reply(201, 2);
 				else { Enter(s, a, 201); s.Reply(201, 0); }
-			});
-			OnUser(401, (s, a, p) =>
-			{
-				var j = new JsonData(); j["code"] = 401; j["info"] = new JsonData();
-				if (a.JewelPending) { j["ret"] = "0"; j["info"]["reasonType"] = "1009"; }
-				else { j["ret"] = "1"; j["info"]["ownP"] = a.Points.ToString(); }
-				s.Send(401, j.ToJson());
-				if (!a.JewelPending) Enter(s, a, 401);
 			});
 		}
 

@@ -1,5 +1,5 @@
-// Stand-in for the game server's jewel slot messages (scene 3_BSFB) and its bonus (4_LZTB): entry (100, in place of the hall's
-// reply), rounds (102/105), the tutorial's rounds (188/180), the daily task (127), prop counts and use (151/153, loudspeaker 154),
+// Stand-in for the game server's jewel slot messages (scene 3_BSFB) and its bonus (4_LZTB): entry (100),
+// rounds (102/105), the tutorial's rounds (188/180), the daily task (127), prop counts and use (151/153, loudspeaker 154),
 // the VIP entry notice (161), leaving (104/116/114/108) and the bonus prize (103). Round outcomes come from System.Random.
 using System;
 using System.Collections.Generic;

@@ -180,28 +180,10 @@ public class UIPopupList : MonoBehaviour
 	}
 }
 
-/// <summary>Lays its active children out in cells, in child order, when started, enabled again or asked to.</summary>
+/// <summary>A grid asked to reposition is enabled again; no script reads the cells.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public float cellWidth = 200f, cellHeight = 200f;
-	public int maxPerLine;
 	public bool repositionNow { set { if (value) enabled = true; } }
-	void Start () { Reposition(); enabled = false; }
-	void Update () { Reposition(); enabled = false; }
-	public void Reposition ()
-	{
-		int x = 0, y = 0;
-		for (int i = 0; i < transform.childCount; ++i)
-		{
-			Transform t = transform.GetChild(i);
-			if (!t.gameObject.activeSelf) continue;
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
-	}
 }
 
 /// <summary>Keeps the last paragraphs added and shows them in its label.</summary>

@@ -39,10 +39,8 @@ public abstract class UITweener : MonoBehaviour
 		else OnUpdate(mFactor, false);
 	}
 
-	public void SetOnFinished (EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished (EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 	public void PlayForward () { Play(true); }
-	public void PlayReverse () { Play(false); }
 	public void Play (bool forward) { mDirection = forward ? 1f : -1f; enabled = true; Update(); }
 	public void ResetToBeginning () { mStarted = false; mFactor = mDirection < 0f ? 1f : 0f; OnUpdate(mFactor, false); }
 	protected abstract void OnUpdate (float factor, bool isFinished);

@@ -424,15 +424,9 @@ namespace UnityEngine
 	}
 }
 
+// The namespace of the scripts' `using UnityEngine.SceneManagement`; none of them calls its types, and a namespace
+// exists in an assembly only through a type.
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
-	public static class SceneManager
-	{
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
-		public static void LoadScene(string name) { Application.LoadLevel(name); }
-	}
+	static class Namespace { }
 }
