@@ -4,13 +4,22 @@ using System.Collections.Generic;
 public delegate void Callback();
 public delegate void ArgCallback(object arg);
 
-public enum EventID { QuitDiceGame }
+public enum EventID
+{
+	QuitDiceGame
+}
 
 public static class Singleton<T> where T : class, new()
 {
 	static T instance;
-	public static T Instance { get { return instance ?? (instance = new T()); } }
-	public static bool HaveInstance() { return instance != null; }
+	public static T Instance
+	{
+		get { return instance ?? (instance = new T()); }
+	}
+	public static bool HaveInstance()
+	{
+		return instance != null;
+	}
 }
 
 /// <summary>
@@ -24,23 +33,43 @@ public class EventMgr
 	public void AddListener(IEventListener listener, string eventName)
 	{
 		List<IEventListener> list;
-		if (!listeners.TryGetValue(eventName, out list)) listeners[eventName] = list = new List<IEventListener>();
-		if (!list.Contains(listener)) list.Add(listener);
+		if (!listeners.TryGetValue(eventName, out list))
+		{
+			listeners[eventName] = list = new List<IEventListener>();
+		}
+		if (!list.Contains(listener))
+		{
+			list.Add(listener);
+		}
 	}
 
 	public void RemoveListener(IEventListener listener, string eventName)
 	{
 		List<IEventListener> list;
-		if (listeners.TryGetValue(eventName, out list)) list.Remove(listener);
+		if (listeners.TryGetValue(eventName, out list))
+		{
+			list.Remove(listener);
+		}
 	}
 
-	public void SendEvent(EventID id, object eventData1) { SendEvent(id.ToString(), eventData1); }
+	public void SendEvent(EventID id, object eventData1)
+	{
+		SendEvent(id.ToString(), eventData1);
+	}
 
 	public void SendEvent(string eventName, object eventData1)
 	{
 		List<IEventListener> list;
-		if (!listeners.TryGetValue(eventName, out list)) return;
+		if (!listeners.TryGetValue(eventName, out list))
+		{
+			return;
+		}
 		foreach (IEventListener listener in list.ToArray())
-			if (list.Contains(listener)) listener.HandleEvent(eventName, eventData1);
+		{
+			if (list.Contains(listener))
+			{
+				listener.HandleEvent(eventName, eventData1);
+			}
+		}
 	}
 }

@@ -22,7 +22,9 @@ public static class GameObjectExtend
 	public static void ClearAllChild(this GameObject go)
 	{
 		for (int i = go.transform.childCount - 1; i >= 0; i--)
+		{
 			UnityEngine.Object.Destroy(go.transform.GetChild(i).gameObject);
+		}
 	}
 
 	/// <summary>Fills each public field of info (GameObject or UIItem) from the child named as the field, or at the path of its [AssignInChild].</summary>
@@ -32,9 +34,18 @@ public static class GameObjectExtend
 		{
 			AssignInChildAttribute a = (AssignInChildAttribute)Attribute.GetCustomAttribute(f, typeof(AssignInChildAttribute));
 			Transform t = GameUtility.UItool.FindDeepChild(go, a != null ? a.Path : f.Name);
-			if (t == null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(info, t.gameObject);
-			else if (f.FieldType == typeof(UIItem)) f.SetValue(info, new UIItem(t.gameObject));
+			if (t == null)
+			{
+				continue;
+			}
+			if (f.FieldType == typeof(GameObject))
+			{
+				f.SetValue(info, t.gameObject);
+			}
+			else if (f.FieldType == typeof(UIItem))
+			{
+				f.SetValue(info, new UIItem(t.gameObject));
+			}
 		}
 	}
 
@@ -54,7 +65,10 @@ public static class GameObjectExtend
 public class AssignInChildAttribute : Attribute
 {
 	public readonly string Path;
-	public AssignInChildAttribute(string path) { Path = path; }
+	public AssignInChildAttribute(string path)
+	{
+		Path = path;
+	}
 }
 
 public static class ResourcesMgr

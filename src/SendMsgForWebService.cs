@@ -21,14 +21,20 @@ using System.Threading;
 /// </summary>
 public static class SendMsgForWebService
 {
-	public static void GetData_ServerIp(string uniqueSerial, GlobalPanel.ServiceBallCall callback) { Post("GetData_ServerIp", callback, "UniqueSerial", uniqueSerial); }
+	public static void GetData_ServerIp(string uniqueSerial, GlobalPanel.ServiceBallCall callback)
+	{
+		Post("GetData_ServerIp", callback, "UniqueSerial", uniqueSerial);
+	}
 
 	public static void UserReg(string account, string nickname, string password, string uniqueSerial, GlobalPanel.ServiceBallCall callback)
 	{
 		Post("UserReg", callback, "account", account, "nickname", nickname, "password", ToMD5.Encrypt(password), "UniqueSerial", uniqueSerial);
 	}
 
-	public static void ThirdLogin(string json, GlobalPanel.ServiceBallCall callback) { Post("ThirdLogin", callback, "json", json); }
+	public static void ThirdLogin(string json, GlobalPanel.ServiceBallCall callback)
+	{
+		Post("ThirdLogin", callback, "json", json);
+	}
 
 	public static void SendPayAndroid(string payId, string userId, string account, int channel, GlobalPanel.ServiceBallCall callback = null)
 	{
@@ -50,12 +56,26 @@ public static class SendMsgForWebService
 			try
 			{
 				NameValueCollection form = new NameValueCollection();
-				for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+				for (int i = 0; i < fields.Length; i += 2)
+				{
+					form[fields[i]] = fields[i + 1];
+				}
 				using (WebClient web = new WebClient { Proxy = null })
+				{
 					reply = Encoding.UTF8.GetString(web.UploadValues(url, form));
+				}
 			}
-			catch (Exception e) { reply = "本地报错: " + e.Message; }
-			if (callback != null) LoopHost.Post(delegate { callback(reply); });
+			catch (Exception e)
+			{
+				reply = "本地报错: " + e.Message;
+			}
+			if (callback != null)
+			{
+				LoopHost.Post(delegate
+				{
+					callback(reply);
+				});
+			}
 		});
 	}
 }
@@ -65,6 +85,9 @@ namespace sz
 	/// <summary>The platform sign-in check over the web service (see SendMsgForWebService).</summary>
 	public static class ServiceBS
 	{
-		public static void LoginHeGame(string hash, GlobalPanel.ServiceBallCall callback) { SendMsgForWebService.Post("LoginHeGame", callback, "hash", hash); }
+		public static void LoginHeGame(string hash, GlobalPanel.ServiceBallCall callback)
+		{
+			SendMsgForWebService.Post("LoginHeGame", callback, "hash", hash);
+		}
 	}
 }

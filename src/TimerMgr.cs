@@ -8,15 +8,32 @@ using UnityEngine;
 /// </summary>
 public class TimerMgr
 {
-	class Timer { public float interval, left; public int repeat; public Delegate callback; }
+	class Timer
+	{
+		public float interval, left;
+		public int repeat;
+		public Delegate callback;
+	}
 	readonly List<Timer> timers = new List<Timer>();
 
-	public void AddTimer(float seconds, Callback callback) { Add(seconds, callback, 1); }
-	public void AddTimer(float seconds, ArgCallback callback) { Add(seconds, callback, 1); }
+	public void AddTimer(float seconds, Callback callback)
+	{
+		Add(seconds, callback, 1);
+	}
+	public void AddTimer(float seconds, ArgCallback callback)
+	{
+		Add(seconds, callback, 1);
+	}
 	// The last argument is not read.
-	public void AddTimer(float interval, Callback callback, int repeat, int mode) { Add(interval, callback, repeat); }
+	public void AddTimer(float interval, Callback callback, int repeat, int mode)
+	{
+		Add(interval, callback, repeat);
+	}
 
-	public void CancelAll(string callbackMethodName) { timers.RemoveAll(t => t.callback.Method.Name == callbackMethodName); }
+	public void CancelAll(string callbackMethodName)
+	{
+		timers.RemoveAll(t => t.callback.Method.Name == callbackMethodName);
+	}
 
 	void Add(float seconds, Delegate callback, int repeat)
 	{
@@ -28,10 +45,23 @@ public class TimerMgr
 	{
 		foreach (Timer t in timers.ToArray())
 		{
-			if (!timers.Contains(t) || (t.left -= deltaTime) > 0) continue;
+			if (!timers.Contains(t) || (t.left -= deltaTime) > 0)
+			{
+				continue;
+			}
 			t.left += t.interval;
-			if (--t.repeat <= 0) timers.Remove(t);
-			if (t.callback is Callback) ((Callback)t.callback)(); else ((ArgCallback)t.callback)(null);
+			if (--t.repeat <= 0)
+			{
+				timers.Remove(t);
+			}
+			if (t.callback is Callback)
+			{
+				((Callback)t.callback)();
+			}
+			else
+			{
+				((ArgCallback)t.callback)(null);
+			}
 		}
 	}
 }
@@ -47,21 +77,40 @@ public class LoopHost : MonoBehaviour
 
 	internal static void Ensure()
 	{
-		if (host != null) return;
+		if (host != null)
+		{
+			return;
+		}
 		GameObject go = new GameObject("LoopHost");
 		DontDestroyOnLoad(go);
 		host = go.AddComponent<LoopHost>();
 	}
 
-	internal static void Post(Action action) { lock (mainThread) mainThread.Enqueue(action); }
+	internal static void Post(Action action)
+	{
+		lock (mainThread)
+		{
+			mainThread.Enqueue(action);
+		}
+	}
 
 	void Update()
 	{
-		if (Singleton<TimerMgr>.HaveInstance()) Singleton<TimerMgr>.Instance.Tick(Time.deltaTime);
+		if (Singleton<TimerMgr>.HaveInstance())
+		{
+			Singleton<TimerMgr>.Instance.Tick(Time.deltaTime);
+		}
 		Action action;
 		while (true)
 		{
-			lock (mainThread) { if (mainThread.Count == 0) break; action = mainThread.Dequeue(); }
+			lock (mainThread)
+			{
+				if (mainThread.Count == 0)
+				{
+					break;
+				}
+				action = mainThread.Dequeue();
+			}
 			action();
 		}
 	}

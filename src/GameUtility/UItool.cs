@@ -24,8 +24,13 @@ namespace GameUtility
 			{
 				Transform c = t.GetChild(i), r = c.name == path[0] ? c : null;
 				for (int k = 1; k < path.Length && r != null; k++)
+				{
 					r = Child(r, path[k]);
-				if (r != null || (r = Deep(c, path)) != null) return r;
+				}
+				if (r != null || (r = Deep(c, path)) != null)
+				{
+					return r;
+				}
 			}
 			return null;
 		}
@@ -33,7 +38,12 @@ namespace GameUtility
 		static Transform Child(Transform t, string name)
 		{
 			for (int i = 0; i < t.childCount; i++)
-				if (t.GetChild(i).name == name) return t.GetChild(i);
+			{
+				if (t.GetChild(i).name == name)
+				{
+					return t.GetChild(i);
+				}
+			}
 			return null;
 		}
 	}
