@@ -357,6 +357,8 @@ public partial class GamePanelController_Phone : MonoBehaviour
 
     void OnBtn_RanklistClick(GameObject _go)
     {
+        // The rows already liked today (173) are asked again, so the rebuilt board disables them.
+        JsonEvent.SendJsonMsg(173);
         RanklistUI.Go_RanklistPanel.SetActive(true);
         RanklistUI.Toggle_Ranklist[3].value = true;
         OnToggle_RanklistClick(RanklistUI.Toggle_Ranklist[3].gameObject);

@@ -98,8 +98,13 @@ public class VedioPanel : MonoBehaviour
     private void OnBtn_LoadMorePublicVedioClick(GameObject go)
     {
         // The page number is advanced before sending, so it always names the page being requested
-        // next. It is reset to 0 only on close.
+        // next. It is reset to 0 only on close. Page 1 starts the list again, so the button comes back.
         int_Page++;
+        if (int_Page == 1)
+        {
+            VedioUI.Btn_LoadMorePublicVedio.GetComponent<UIButton>().isEnabled = true;
+            VedioUI.Btn_LoadMorePublicVedio.transform.Find("Label").GetComponent<UILabel>().text = "加载更多";
+        }
         JsonEvent.getInstance().SendJsonMsg("Page", int_Page.ToString(), 182);
     }
 
@@ -150,8 +155,13 @@ public class VedioPanel : MonoBehaviour
     private void OnBtn_LoadMoreCommentClick(GameObject go)
     {
         // Reply 187 clears the label only when this counter equals 1, so later pages append to the
-        // comments already shown.
+        // comments already shown. Page 1 starts the comments again, so the button comes back.
         int_CommentPage++;
+        if (int_CommentPage == 1)
+        {
+            VedioUI.Btn_LoadMoreComment.GetComponent<UIButton>().isEnabled = true;
+            VedioUI.Btn_LoadMoreComment.transform.Find("Label").GetComponent<UILabel>().text = "加载更多评论";
+        }
         JsonEvent.getInstance().SendJsonMsg("Page", int_CommentPage.ToString(), 187);
     }
 

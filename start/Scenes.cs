@@ -67,27 +67,32 @@ public static class Scenes
 			Make(null, "fireball", typeof(Rigidbody), typeof(fireball));
 			Make(null, "UI Root", typeof(SearchPanelController_Phone));
 		});
-		// The arena: its gesture toggles, one group for posting (none chosen) and one for a challenge (stone chosen).
+		// The arena: its gesture toggles, one group for posting (none chosen) and one for a challenge (stone chosen); the post
+		// form's password input calls RegexPassword on change.
 		EngineHost.RegisterScene("5_Stone", () =>
 		{
-			GameObject ui = Make(null, "UI Root"), stone = Make(ui, "StonePanel");
-			foreach (GameObject p in new[] { Make(Make(stone, "Panel_Arena"), "Arena_Challenge0"), Make(Make(stone, "Panel_Challenge"), "Arena_Challenge4") })
+			GameObject ui = Make(null, "UI Root"), stone = Make(ui, "StonePanel"), post = Make(Make(stone, "Panel_Arena"), "Arena_Challenge0");
+			var pwd = Make(post, "Input_ArenaPassword", typeof(UIInput)).GetComponent<UIInput>();
+			foreach (GameObject p in new[] { post, Make(Make(stone, "Panel_Challenge"), "Arena_Challenge4") })
 				foreach (string g in new[] { "Stone", "Scissor", "Paper" })
 				{
 					UIToggle t = Make(p, (p.name == "Arena_Challenge0" ? "Toggle_Arena_" : "Toggle_Challenge_") + g, typeof(UIToggle)).GetComponent<UIToggle>();
 					t.group = p.name == "Arena_Challenge0" ? 1 : 2;
 					t.startsActive = t.group == 2 && g == "Stone";
 				}
-			ui.AddComponent<StoneController_Phone>();
+			var c = ui.AddComponent<StoneController_Phone>();
+			pwd.onChange.Add(new EventDelegate(() => c.RegexPassword(pwd.value)));
 		});
 		// The five-star table: the stake toggles and the board toggles are groups whose first is on; the statistics
-		// popup (counts or ratio) calls UpdateLabel_Inning on change; the card's flight is a clip of the scene.
+		// popup (counts or ratio) calls UpdateLabel_Inning on change; the card's flight is a clip of the scene; the bet buttons
+		// carry colliders.
 		EngineHost.RegisterScene("6_WXHH", () =>
 		{
 			GameObject ui = Make(null, "UI Root", typeof(FivePanelController_Phone)), five = Make(ui, "FivePanel");
 			var c = ui.GetComponent<FivePanelController_Phone>();
 			c.PockerAnim = new AnimationClip();
-			GameObject counts = Make(five, "Go_CountToggle"), boards = Make(Make(ui, "RanklingPanel"), "Toggle23");
+			GameObject counts = Make(five, "Go_CountToggle"), boards = Make(Make(ui, "RanklingPanel"), "Toggle23"), bets = Make(five, "Go_BetButton");
+			for (int i = 0; i < 5; i++) Make(bets, "Btn_bet" + i, typeof(UIButton), typeof(BoxCollider));
 			for (int i = 0; i < 3; i++)
 			{
 				UIToggle t = Make(counts, "Toggle_Count" + i, typeof(UIToggle)).GetComponent<UIToggle>(), b = Make(boards, "Toggle_Ranklist" + i, typeof(UIToggle), typeof(UIButton)).GetComponent<UIToggle>();
@@ -105,7 +110,7 @@ public static class Scenes
 			foreach (string p in new[] { "Main/Panel_Main HelpBtn BackBtn CloseFirstDiceBtn RoomNum/RoomCode RoomNum/BtnRoomNum Opponent/Name/Label InputRoomPoints/Label" +
 				" InputAllPoints/Label CallDiceBtn/Label !Win Win/Label !Lost Lost/Label" + string.Concat(Enumerable.Range(1, 5).Select(i => " Owner/Result/" + i + " Opponent/Result/" + i)),
 				"Main/Panel_PointSetting CloseBtn AllInBtn PassWord/Label !KeyBoard/Sprite KeyBoard/Sprite/Label", "Main/Panel_CallDice Count/Label", "Main/Panel_TimeTips Label",
-				"Main/Panel_Help CloseBtn", "Common/Panel_DialogBox Btn_Close Label_Title Label_Content", "Login/Panel_JoinPrivateRoom RoomNumInput" })
+				"Main/Panel_Help CloseBtn Content/Label", "Common/Panel_DialogBox Btn_Close Label_Title Label_Content", "Login/Panel_JoinPrivateRoom RoomNumInput" })
 				foreach (string c in p.Split(' ').Skip(1))
 				{
 					Transform t = ((GameObject)Resources.Load(SkinConfig.getInstance().GetDiceGameSkinPath() + p.Split(' ')[0])).transform.Find(c.TrimStart('!'));
@@ -133,6 +138,8 @@ public static class Scenes
 				if (t.name.StartsWith("Label")) t.GetComponent<UILabel>();
 				t.gameObject.SetActive(c[0] != '!');
 			}
+		// The on-screen log's prefab (debug.cs) holds the list it writes to.
+		((GameObject)Resources.Load("showDebugForWin")).transform.Find("Chat Area");
 		// The shop's prop row (PropsPanel's BuyPropsInfo, cloned for each prop; GlobalPanel loads the panel from the default
 		// skin's folder, its pages first): its count label holds AccountController, which the +/- buttons of the row clicked call.
 		Transform props = ((GameObject)Resources.Load("GlobalPanelPrefabs/BSFB_LHDB/PropsPanel")).transform, row = null;

@@ -44,6 +44,16 @@ public class DiceTests
 		lock (g.Server.Sync) return g.Server.DiceRooms.Values.Single();
 	}
 
+	// alice's connection drops (bob is told) and she logs in again.
+	static void Drop(Game g, Peer p)
+	{
+		SocketWork.PySocket.CloseSocket();
+		Assert.Equal("nick_alice", Json(p.Read(461))["nickName"].ToString());
+		Application.LoadLevel("1_Login");
+		Game.Assert(g.Until(() => g.Scene == "1_Login" && SocketWork.PySocket.IsConnect()), "the login screen connects");
+		g.Do("click Btn_Click0"); g.Do("set Input_Account alice"); g.Do("set Input_Password 123456"); g.Do("click Btn_Login");
+	}
+
 	static JsonData Json(string s) { return JsonMapper.ToObject(s); }
 	static string Dialog(Game g) { string t = null; g.Until(() => g.Active("Panel_DialogBox") && (t = g.Text("Label_Content")) != null, 5); return t; }
 
@@ -218,11 +228,7 @@ public class DiceTests
 			var r = Round(g, p);
 			g.Do("click AddBtn"); g.Do("click Faces/3");
 			p.Read(452);
-			SocketWork.PySocket.CloseSocket();
-			Assert.Equal("nick_alice", Json(p.Read(461))["nickName"].ToString());
-			Application.LoadLevel("1_Login");
-			Assert.True(g.Until(() => g.Scene == "1_Login" && SocketWork.PySocket.IsConnect()));
-			g.Do("click Btn_Click0"); g.Do("set Input_Account alice"); g.Do("set Input_Password 123456"); g.Do("click Btn_Login");
+			Drop(g, p);
 			Assert.True(g.Until(() => g.Scene == "DiceGame" && g.Active("Panel_Main")));
 			Assert.Equal(r.Num, g.Text("RoomCode"));
 			Assert.Equal(r.ODice.Select(d => d.ToString()), g.Find("Owner/Result").transform.Cast<Transform>().Select(t => t.name));
@@ -230,6 +236,35 @@ public class DiceTests
 			Assert.Equal(g.Server.Accounts["alice"].Id.ToString(), Json(p.Read(455))["player"].ToString());
 			p.Send(407, "{\"bid\":\"44\"}");
 			Assert.True(g.Until(() => g.Text("Opponent/Piont/Label") == "4 个" && g.Active("Panel_CallDice")));
+		}
+	}
+
+	// Back before the round's first bid (410 gives 1 x 1): the menu floors at 2 x 1, as in a new round.
+	[Fact]
+	public void DroppedBeforeTheFirstBid_TheBidMenuStartsAtCountTwo()
+	{
+		using (var g = Lobby())
+		using (var p = Room(g))
+		{
+			Round(g, p);
+			Drop(g, p);
+			Assert.True(g.Until(() => g.Scene == "DiceGame" && g.Active("Panel_CallDice")));
+			g.Do("click SubBtn");
+			Assert.Equal("2", g.Text("Count/Label"));
+			g.Do("click Faces/1");
+			Assert.Equal("叫骰必须大于上一次叫骰：2 个 1", Dialog(g));
+		}
+	}
+
+	[Fact]
+	public void Help_ShowsTheRules()
+	{
+		using (var g = Lobby())
+		{
+			g.Do("click CreateRoomBtn");
+			Assert.True(g.Until(() => g.Active("Panel_Main")));
+			g.Do("click HelpBtn");
+			Assert.True(g.Until(() => g.Active("Panel_Help") && g.Text("Content/Label").Contains("(4)一点不可以代替其他点数。")));
 		}
 	}
 

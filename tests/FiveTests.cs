@@ -83,6 +83,29 @@ public class FiveTests
 		}
 	}
 
+	// Entering while a card is shown, the bet buttons (turned off for the draw) come back for the next round.
+	[Fact]
+	public void EnteringDuringTheDrawBetsInTheNextRound()
+	{
+		using (var g = new Game(s => { s.FiveBetSeconds = 3; s.FiveDrawSeconds = 8; }))
+		using (var ann = new Peer(g.Server))
+		{
+			g.Account("bob");
+			g.LoginToHall("bob");
+			g.Account("ann");
+			ann.Login("ann");
+			ann.Send(202); // the table runs while someone sits at it
+			Assert.True(g.Until(() => g.Server.Five.Betting) && g.Until(() => !g.Server.Five.Betting));
+			g.Do("click Btn_Five");
+			Assert.True(g.Until(() => g.Scene == "6_WXHH" && g.Text("Label_MyCount") == "100000"));
+			Assert.False(g.Find("Btn_bet0").GetComponent<UIButton>().isEnabled);
+			Assert.True(g.Until(() => g.Find("Btn_bet0").GetComponent<UIButton>().isEnabled, 12));
+			g.Do("click Btn_bet0");
+			Assert.True(g.Until(() => g.Text("Label_BetCount0") == "100"));
+			Assert.Contains(g.Server.Requests, r => r.MainID == 203);
+		}
+	}
+
 	[Fact]
 	public void TheStatisticsSwitchBetweenCountsAndPercentages()
 	{

@@ -104,7 +104,8 @@ public class MiscTests
 			Assert.True(g.Until(() => g.Text("HallPanel/Label_UserScore") == "123456"));
 			g.Do("click Btn_SettingHall");
 			g.Do("click Btn_LogOut");
-			Assert.True(g.Until(() => g.Scene == "1_Login" && g.Server.Requests.Any(r => r.MainID == 10001)));
+			// The connection is closed (its 10001 may be cut off: CloseSocket follows the send at once).
+			Assert.True(g.Until(() => g.Scene == "1_Login" && g.Server.Accounts["bob"].Session == null));
 		}
 	}
 }

@@ -116,6 +116,28 @@ public class RankTests
 		}
 	}
 
+	// The rows liked today are asked again when the board opens.
+	[Fact]
+	public void ReopeningTheBoardKeepsLikedRowsDisabled()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a, x => { for (int i = 0; i < 4; i++) x.Account("p" + i).RankWins[DateTime.Now.Date] = 100 * (i + 1); }))
+		{
+			g.Do("click Btn_Ranklist");
+			g.Do("click Toggle_Ranklist1");
+			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4));
+			g.Wait(0.5);
+			foreach (int i in new[] { 1, 2, 3 }) g.Do("click Grid/RanklistInfo1/Btn_Like#" + i);
+			// The likes' replies ask the board again, which holds its tabs off for a moment.
+			Assert.True(g.Until(() => g.Server.Accounts["p1"].Charm == 10 && C.RanklistUI.Toggle_Ranklist[1].GetComponent<UIButton>().isEnabled));
+			g.Do("click Btn_CloseRanklist");
+			g.Do("click Btn_Ranklist");
+			g.Do("click Toggle_Ranklist1");
+			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4));
+			Assert.False(g.Find("Grid/RanklistInfo1/Btn_Like#4").GetComponent<UIButton>().isEnabled);
+		}
+	}
+
 	[Fact]
 	public void ABigWinIsMyReplayToPlayUploadAndDelete()
 	{
@@ -210,6 +232,26 @@ public class RankTests
 			Assert.True(g.Until(() => g.Text("Lb_CommentLabel").StartsWith("[2cecee]nick_bob[-][ffea00]:好运[-]\n\r")));
 			Assert.Equal(0, a.Prop(1));
 			Assert.Equal("喇叭不足，发送一次评论需要消耗1个喇叭", Tip(g, "click Btn_Send"));
+		}
+	}
+
+	// Closing and reopening the panel asks page 1 again, so an end reached before no longer holds.
+	[Fact]
+	public void AfterTheEndReopeningLoadsTheNextPagesAgain()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a, x => { for (int i = 1; i <= 12; i++) x.Server.Comments.Add(new[] { "p" + i, "c" + i }); }))
+		{
+			g.Do("click Btn_VedioGame");
+			Assert.True(g.Until(() => g.Text("Lb_CommentLabel").StartsWith("[2cecee]p12[-]")));
+			g.Do("click Btn_LoadMoreComment");
+			g.Do("click Btn_LoadMoreComment");
+			Assert.True(g.Until(() => g.Text("Btn_LoadMoreComment/Label") == "已到底部"));
+			g.Do("click Btn_CloseVedio");
+			g.Do("click Btn_VedioGame");
+			Assert.True(g.Until(() => g.Text("Btn_LoadMoreComment/Label") == "加载更多评论" && g.Text("Lb_CommentLabel").StartsWith("[2cecee]p12[-]")));
+			g.Do("click Btn_LoadMoreComment");
+			Assert.True(g.Until(() => g.Text("Lb_CommentLabel").EndsWith("[2cecee]p1[-][ffea00]:c1[-]\n\r")));
 		}
 	}
 }

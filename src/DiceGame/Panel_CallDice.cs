@@ -92,13 +92,14 @@ namespace DiceGame
 
 		/// <summary>
 		/// The last bid on the table. Bids only rise, so it is the higher of the two players' codes
-		/// (count*10+face orders by count, then face). Init sets both to 2 x 1 before a round.
+		/// (count*10+face orders by count, then face). Init sets both to 2 x 1 before a round; after a
+		/// return (410) with no bid yet they hold the protocol's 1 x 1, so 2 x 1 is the floor.
 		/// </summary>
 		static int LastBid()
 		{
-			return System.Math.Max(
+			return System.Math.Max(21, System.Math.Max(
 				GlobalClass.DiceGameClass.ownerPlayerCallDiceCount * 10 + GlobalClass.DiceGameClass.ownerPlayerCallDiceNumber,
-				GlobalClass.DiceGameClass.opponentPlayerCallDiceCount * 10 + GlobalClass.DiceGameClass.opponentPlayerCallDiceNumber);
+				GlobalClass.DiceGameClass.opponentPlayerCallDiceCount * 10 + GlobalClass.DiceGameClass.opponentPlayerCallDiceNumber));
 		}
 
 		void SetCount(int value)

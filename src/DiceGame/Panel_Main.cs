@@ -694,6 +694,7 @@ namespace DiceGame
                 //使得变成动态修改
                 var cM = int.Parse(everyStr[2]);
                 GlobalClass.UserInfo.str_Hall_totalScore = cM.ToString();
+                PropsPanel.PropsUI.Label_Props_TotalScore.text = GlobalClass.UserInfo.str_Hall_totalScore;
                 if (GlobalClass.DiceGameClass.isRoomOwner)
                 {
                     // The new total is stored on the local player's side, room owner or

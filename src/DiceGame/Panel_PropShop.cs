@@ -26,5 +26,35 @@ namespace DiceGame
 			PropsPanel.PropsUI.Label_Props_NickName.text = GlobalClass.UserInfo.str_UserNickname;
 			PropsPanel.PropsUI.Label_Props_TotalScore.text = GlobalClass.UserInfo.str_Hall_totalScore;
 		}
+
+		protected override void RegisterListen()
+		{
+			Singleton<EventMgr>.Instance.AddListener(this, 152.ToString());
+		}
+
+		protected override void RemoveListen()
+		{
+			if (Singleton<EventMgr>.HaveInstance())
+			{
+				Singleton<EventMgr>.Instance.RemoveListener(this, 152.ToString());
+			}
+		}
+
+		/// <summary>
+		/// A prop bought here (152: field 4 is 0 bought, 1 failed, 2 points short) is answered in the room's
+		/// dialog; after a buy the balance (113, which Panel_Main shows here too) and the props (151) are asked again.
+		/// </summary>
+		public override bool HandleEvent(string eventName, object eventData1 = null, object eventData2 = null, object eventData3 = null)
+		{
+			string result = ComClass.ByteToString(((SocketClass.MessageStruct)eventData1).Data).Split('%')[4];
+			Panel_DialogBox pb = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
+			pb.SetTipsPanel(null, result == "0" ? "购买成功！" : result == "1" ? "购买失败！" : "点数不足！", 2, 0);
+			if (result == "0")
+			{
+				JsonEvent.SendJsonMsg(113);
+				JsonEvent.SendJsonMsg(151);
+			}
+			return false;
+		}
 	}
 }
