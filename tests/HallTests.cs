@@ -31,7 +31,7 @@ public class HallTests
 	static string GetCode(Game g)
 	{
 		Tip(g, "click Btn_GetCode");
-		g.Until(() => HallPanelController_Phone.TipsUI.Label_Tips.text.Contains("（验证码："), 3);
+		g.Until(() => HallPanelController_Phone.TipsUI.Label_Tips.text.Contains("60秒后可重新获取"), 3);
 		return HallPanelController_Phone.TipsUI.Label_Tips.text;
 	}
 
@@ -155,7 +155,7 @@ public class HallTests
 			Assert.Equal("请输入验证码", Tip(g, "click Btn_Sure"));
 			g.Do("set Input_PhoneNum 13800138000");
 			string tip = GetCode(g);
-			Assert.Equal("验证码已发送至13800138000（验证码：" + bob.PendingCode + "），60秒后可重新获取", tip);
+			Assert.Equal("验证码已发送至13800138000，60秒后可重新获取", tip);
 			Assert.True(g.Until(() => g.Text("Btn_GetCode/Label").StartsWith("重发（5")));
 			Assert.False(g.Find("Btn_GetCode").GetComponent<UIButton>().isEnabled);
 			Assert.Equal("验证码错误", Tip(g, "set Input_SecurityCode 000000", "click Btn_Sure"));
@@ -164,8 +164,7 @@ public class HallTests
 			Assert.False(g.Active("Go_Sprite_Binding"));
 			Assert.Equal("解绑", g.Text("Btn_Sure/Label"));
 			Assert.True(g.Until(() => g.Text("Label_UserScore") == "102000"));
-			tip = GetCode(g);
-			Assert.Contains(bob.PendingCode, tip);
+			Assert.Equal("验证码已发送至13800138000，60秒后可重新获取", GetCode(g));
 			Assert.Equal("解绑成功", Tip(g, "set Input_SecurityCode " + bob.PendingCode, "click Btn_Sure"));
 			Assert.Equal("", bob.Phone);
 			Assert.True(g.Active("Go_Sprite_Binding"));

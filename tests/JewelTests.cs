@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The jewel slot game (issue 10, scene 3_BSFB) and its bonus scene 4_LZTB: enter, lines and stake, bet, autoplay, tutorial,
-// task, props, help and settings, exit, the clearing panel and the dragon bonus.
+// task, props, help and settings, exit, the clearing panel and the dragon bonus, the level from rounds, resuming a cut-off run.
 [Collection("Engine")]
 public class JewelTests
 {
@@ -309,8 +309,37 @@ public class JewelTests
 			g.Wait(1);
 			Assert.Single(g.Server.Requests, r => r.MainID == 103);
 			Assert.Contains(a.Points - before, prizes);
-			Assert.Equal(a.JewelToday.ToString(), GlobalClass.UserInfo.str_Search_currentTodayScore);
+			Assert.Equal((a.Points - before).ToString(), GlobalClass.SearchClass.str_dragonOption[SearchPanelController_Phone.searchpanelcontroller.searchClass.int_targetPos]);
 			Assert.False(g.Active("Btn_BeginSearch"));
+		}
+	}
+
+	[Fact]
+	public void RoundsRaiseTheLevelShownInTheHall()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a, setup: s => s.RoundExp = 150))
+		{
+			Round(g, a);
+			g.Do("click Btn_ExitGame"); g.Do("click Btn_KeepExit");
+			Assert.True(g.Until(() => g.Scene == "2_Hall" && g.Text("Label_UserLevel") == "2"));
+			Assert.True(g.Until(() => g.Find("Pro_LevelExp").GetComponent<UISlider>().value >= 0.25f, 3));
+		}
+	}
+
+	[Fact]
+	public void ARunCutOffByADroppedConnectionIsResumedAtTheNextLogin()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a))
+		{
+			Round(g, a);
+			SocketWork.PySocket.CloseSocket();
+			Application.LoadLevel("1_Login");
+			Assert.True(g.Until(() => g.Scene == "1_Login" && SocketWork.PySocket.IsConnect()));
+			g.LoginToHall("bob");
+			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString()));
+			Assert.Equal(a.JewelToday.ToString(), g.Text("GamePanel/Label_TodayScore"));
 		}
 	}
 }

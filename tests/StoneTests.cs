@@ -170,6 +170,34 @@ public class StoneTests
 		}
 	}
 
+	// The password typed for a locked arena is sent with the next challenge too; an open arena ignores it.
+	[Fact]
+	public void AfterALockedArenaAnOpenOneIsChallenged()
+	{
+		using (var g = Enter())
+		using (var ann = Ann(g))
+		{
+			Post(ann, "open", 0);
+			Post(ann, "locked", 0, 1000, "abcd");
+			Refresh(g);
+			g.Do("click Btn_Challenge(Clone)");
+			Assert.True(g.Until(() => g.Active("Arena_Challenge3")), "the password panel");
+			g.Do("set Input_ArenaPassword abcd"); g.Do("click Btn_Sure_ArenaPassword");
+			Assert.True(g.Until(() => g.Active("Arena_Challenge4") && g.Text("Label_ArenaName4") == "locked"));
+			g.Wait(0.1);
+			g.Do("click Toggle_Challenge_Paper"); g.Do("click Btn_ChallengeSure");
+			Assert.True(g.Until(() => g.Active("Arena_Challenge5")));
+			g.Do("click Btn_Back5");
+			Refresh(g);
+			g.Do("click Btn_Challenge(Clone)");
+			Assert.True(g.Until(() => g.Active("Arena_Challenge4") && g.Text("Label_ArenaName4") == "open"));
+			g.Wait(0.1);
+			g.Do("click Toggle_Challenge_Paper"); g.Do("click Btn_ChallengeSure");
+			Assert.True(g.Until(() => g.Active("Arena_Challenge5") && g.Active("Sprite_ChallengeResult5_Win")));
+			Assert.Equal(101940, g.Server.Accounts["bob"].Points);
+		}
+	}
+
 	[Fact]
 	public void MyArenasListsMyPostsAndTheirResults()
 	{

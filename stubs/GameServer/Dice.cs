@@ -229,7 +229,7 @@ namespace GameServer
 			var loser = OpenerLoses(r.ODice, r.CDice, r.IsOwner(bidder) ? r.OBid : r.CBid) ? a : bidder;
 			var winner = r.Other(loser);
 			long prize = Math.Min(r.Bet, loser.Points);
-			loser.Points -= prize; winner.Points += prize;
+			loser.Points -= prize; winner.Points += prize; Played(loser, winner);
 			EndRound(r); Seen(r);
 			var j = Dice(408, true); var i = j["info"];
 			i["winner"] = winner.Id.ToString(); i["loser"] = loser.Id.ToString(); i["prize"] = prize.ToString();

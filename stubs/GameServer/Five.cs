@@ -141,7 +141,7 @@ namespace GameServer
 				var a = st.Key; var k = st.Value;
 				// A joker pays its own area and gives the four suits' stakes back; a suit pays its area.
 				long win = Five.Suit == 4 ? (long)(k[4] * odds[4]) + k[0] + k[1] + k[2] + k[3] : (long)(k[Five.Suit] * odds[Five.Suit]);
-				a.Points += win;
+				a.Points += win; Played(a);
 				if (win > 0) { a.FiveWinToday = FiveToday(a) + win; a.FiveWinWeek = FiveThisWeek(a) + win; a.FiveWinDay = Now().Date; a.FiveWinWeekStart = WeekStart(); a.FiveWinTotal += win; }
 				if (a.Session != null && Five.Players.Contains(a.Session)) a.Session.Reply(206, win, a.Points);
 				if (win >= FiveBigWin) Broadcast(154, "154%" + a.Id + "%" + a.Name + "%恭喜" + a.Nickname + "在五星宏辉赢得" + win + "点数！%FFFF00%1%" + (IsVip(a) ? 1 : 0));

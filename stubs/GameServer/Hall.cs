@@ -46,6 +46,8 @@ namespace GameServer
 		public int ArenaLevel = 1, FiveBetLevel = 1, ArenaPoints = 1000, KeepPoints = 500, OpenSlot = 1, ArenaFee = 5, ArenaVipFee = 3;
 		public int BindingPrice = 2000, UnBindingPrice = 0, CommentSpeakers = 1, SuperBetCount = 500000;
 		public string BetCounts = "100#500#1000";
+		/// <summary>Experience each player of a settled round gets (jewel, five-star, arena, dice), which raises the level (128).</summary>
+		public long RoundExp = 10;
 		/// <summary>Open arenas shown on the hall's arena badge (the arena area sets it).</summary>
 		public Func<int> ArenaCount = () => 0;
 		/// <summary>The 7 sign-in rewards "type#price#amount": type 1 points (price = points), type 2 prop (price = prop id, amount = count).</summary>
@@ -66,6 +68,7 @@ namespace GameServer
 
 		public static int Level(long exp) { int l = 1; while (LevelExp(l + 1) <= exp) l++; return l; }
 		public static long LevelExp(int level) { return 50L * level * (level - 1); }
+		public void Played(params Account[] players) { foreach (var a in players) a.Exp += RoundExp; }
 		public int VipDays(Account a) { return Math.Max(0, (a.VipUntil.Date - Now().Date).Days); }
 		public bool IsVip(Account a) { return VipDays(a) > 0; }
 		public void AddVipDays(Account a, int days) { a.VipUntil = (IsVip(a) ? a.VipUntil.Date : Now().Date).AddDays(days); }
@@ -170,7 +173,7 @@ namespace GameServer
 		void Enter(Session s, Account a, int game) { a.Game = game; Entered?.Invoke(s, game); }
 
 		/// <summary>191/193: "2%text" (code sent: BindingPanel takes a "0" here as bound) and 195 "0%text" (the resend countdown), or "1%reason".
-		/// No SMS here: the 195 text and the log carry the code.</summary>
+		/// No SMS here: the server's log carries the code.</summary>
 		void SendCode(Session s, Account a, string phone, bool unbind)
 		{
 			int mid = unbind ? 193 : 191;
@@ -182,7 +185,7 @@ namespace GameServer
 			a.PendingPhone = phone; a.PendingUnbind = unbind; a.PendingCode = Rng.Next(100000, 1000000).ToString(); a.CodeSent = Now();
 			Log("code for " + phone + ": " + a.PendingCode);
 			s.Send(mid, "2%验证码已发送至" + phone);
-			s.Send(195, "0%验证码已发送至" + phone + "（验证码：" + a.PendingCode + "），60秒后可重新获取");
+			s.Send(195, "0%验证码已发送至" + phone + "，60秒后可重新获取");
 		}
 
 		/// <summary>192/194: "0%text" when the code matches (bind: the first binding of a number earns BindingPrice; unbind costs UnBindingPrice), else "1%reason".</summary>

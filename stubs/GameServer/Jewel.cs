@@ -1,6 +1,7 @@
 // Stand-in for the game server's jewel slot messages (scene 3_BSFB) and its bonus (4_LZTB): entry (100, in place of the hall's
 // reply), rounds (102/105), the tutorial's rounds (188/180), the daily task (127), prop counts and use (151/153, loudspeaker 154),
-// the VIP entry notice (161), leaving (104/116/114/108) and the bonus prize (103). Round outcomes come from System.Random.
+// the VIP entry notice (161), leaving (104/116/114/108), the bonus prize (103) and resuming a cut-off run (101). Round outcomes
+// come from System.Random.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,8 @@ namespace GameServer
 		public bool JewelLucky;
 		public DateTime JewelSpeakerAt = DateTime.MinValue, JewelTaskDay = DateTime.MinValue;
 		public int JewelTaskUsed;
+		/// <summary>The connection whose first 151 has come (the hall's last start-up request after a login).</summary>
+		public Session JewelHallReady;
 	}
 
 	public partial class Server
@@ -65,7 +68,7 @@ namespace GameServer
 				long prize = a.JewelDragon[Rng.Next(5)];
 				a.JewelDragon = null;
 				a.Points += prize; a.JewelToday += prize;
-				s.Reply(103, prize, a.JewelToday, a.Points);
+				s.Reply(103, a.JewelToday, prize, a.Points);
 			});
 			// 127: KEY 0 asks, KEY 1 claims. Fields: type (0 info, 1 claim result), result code, claims left, claims a day, the balance limit, the points.
 			OnUser(127, (s, a, p) =>
@@ -81,7 +84,15 @@ namespace GameServer
 				}
 				s.Reply(127, Arg(p, "KEY") == "1" ? 1 : 0, code, TaskTimes - a.JewelTaskUsed, TaskTimes, TaskBelow, TaskPoints);
 			});
-			OnUser(151, (s, a, p) => s.Reply(151, a.Prop(1) + a.Prop(2) == 0 ? "" : "1," + a.Prop(1) + ";2," + a.Prop(2)));
+			// 151, the first of a connection: a run cut off in the game (no 104) is resumed with 101, type 0 the run into 3_BSFB,
+			// type 1 its bonus before Begin into 4_LZTB: type, prizes, total, today, level, bricks, slot.
+			OnUser(151, (s, a, p) =>
+			{
+				s.Reply(151, a.Prop(1) + a.Prop(2) == 0 ? "" : "1," + a.Prop(1) + ";2," + a.Prop(2));
+				var d = a.JewelDragon;
+				if (a.JewelHallReady != s && a.Game == 100 && a.JewelPending) s.Reply(101, d == null ? 0 : 1, d == null ? "0" : string.Join(",", d), a.Points, a.JewelToday, a.JewelLevel, a.JewelBricks, a.JewelSlot);
+				a.JewelHallReady = s;
+			});
 			// 153: PropsID (1 loudspeaker with LoudSpeakerInfo, 2 luck card) -> id, code (0 used, 2 once a round, 3 none left, 4 not in the game, 5 too fast, 6 bad characters).
 			OnUser(153, (s, a, p) =>
 			{
@@ -162,7 +173,7 @@ namespace GameServer
 			for (int x = 0; x < g; x++) while (refill[x].Count <= used[x]) refill[x].Add(tier + 1 + Rng.Next(5));
 			string bricksBefore = a.JewelBricks;
 			a.JewelSlot += cost * JewelSlotShare / 100;
-			a.Points += win - cost; a.JewelToday += win - cost;
+			a.Points += win - cost; a.JewelToday += win - cost; Played(a);
 			string slot = "0", dragon = "0";
 			bool done = bricks.All(b => b == 0);
 			if (!tutorial && (done || Rng.NextDouble() < JewelSlotChance) && a.JewelSlot > 0)

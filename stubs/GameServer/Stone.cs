@@ -103,7 +103,7 @@ namespace GameServer
 		{
 			var x = OpenArena(p);
 			int g; int.TryParse(Arg(p, "GestureChoice"), out g);
-			int code = x == null || x.Password != (Arg(p, "LoginPW") ?? "") || g < 0 || g > 2 ? 4 : x.Owner == a ? 7
+			int code = x == null || x.Password != "" && x.Password != (Arg(p, "LoginPW") ?? "") || g < 0 || g > 2 ? 4 : x.Owner == a ? 7
 				: Level(a.Exp) < ArenaLevel && !IsVip(a) ? 8 : a.Points < x.Stake ? 6 : a.Points - x.Stake < KeepPoints ? 10 : -1;
 			if (code != -1) { s.Reply(308, code, -1, -1, 0, 0); return; }
 			// Stone 0 beats scissors 1, scissors beat paper 2, paper beats stone.
@@ -114,6 +114,7 @@ namespace GameServer
 			if (x.Result == 2) x.Owner.Points += x.Stake;
 			else if (x.Result == 1) a.Points += x.Stake - x.Fee;
 			else { a.Points -= x.Stake; x.Owner.Points += 2 * x.Stake - x.Fee; }
+			Played(a, x.Owner);
 			s.Reply(308, x.Result, x.Gesture, g, x.Stake, x.Fee);
 			s.Reply(113, a.Points);
 			if (x.Owner.Session != null) x.Owner.Session.Reply(113, x.Owner.Points);
