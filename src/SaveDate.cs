@@ -76,12 +76,13 @@ public class SaveDate
 	}
 
 	/// <summary>
-	/// 计算key值：不足16位时循环补齐，取前16个非'.'字符作为密钥
+	/// 计算key值：去掉'.'后不足16位时循环补齐，取前16个字符作为密钥
 	/// </summary>
 	/// <param name="key"></param>
 	/// <returns></returns>
 	public static string CalculateKey(string key)
 	{
+		key = key.Replace(".", "");
 		if (key.Length < 16)
 		{
 			int temp = key.Length;

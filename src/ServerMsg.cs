@@ -50,12 +50,12 @@ public class ServerMsg : MonoBehaviour {
 
 	/// <summary>
 	/// Returns null when the payload has no '%', so callers must check for null. Empty fields are
-	/// dropped, which shifts every later index; "a%%b" gives two fields, not three.
+	/// kept in place; "a%%b" gives three fields.
 	/// </summary>
 	private string[] ResolveString(byte[] Data){
 		string str = ComClass.ByteToString(Data);
 		if(str.Contains("%")){
-			string[] info = str.Split(new char[]{'%'},System.StringSplitOptions.RemoveEmptyEntries);
+			string[] info = str.Split(new char[]{'%'});
 			return info;
 		}
 		return null;
@@ -121,9 +121,8 @@ public class ServerMsg : MonoBehaviour {
 			TipsPanel.tipsPanel.SetTipsPanel(TipsPanel.TipsEnum.ID1000,4,0,null);
 			break;
 		}
-		// This runs for failed logins too. A length of 7 passes the check but index 7 is still
-		// read, which throws.
-		if(msgInfo.Length > 6){
+		// This runs for failed logins too; it needs both the newbie and the binding field.
+		if(msgInfo.Length > 7){
 			if(msgInfo[6] == "0"){
 				GlobalClass.UserInfo.isNewbie = true;
 			}else{

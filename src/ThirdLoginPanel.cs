@@ -138,10 +138,10 @@ public class BtnLoginHelp : MonoBehaviour
         if (GlobalClass.iLoginNum > 3 && GlobalClass.bLoginErrorSendServer)
         {
             string ip = "203.0.113.10:23457";
-            StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_2", "ops1@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:点击三次登陆无法登陆."));
-            StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_2", "ops2@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:点击三次登陆无法登陆."));
-            StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_2", "10000000001"));
-            StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_2", "10000000002"));
+            ThirdLoginPanel.thirdLoginPanel.StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_2", "ops1@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:点击三次登陆无法登陆."));
+            ThirdLoginPanel.thirdLoginPanel.StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_2", "ops2@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:点击三次登陆无法登陆."));
+            ThirdLoginPanel.thirdLoginPanel.StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_2", "10000000001"));
+            ThirdLoginPanel.thirdLoginPanel.StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_2", "10000000002"));
         }
         PluginsSDK.PlatformLogin(PluginsSDK.PluginsEvent.PLATFORM_3001LOGIN);
     }

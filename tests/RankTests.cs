@@ -19,13 +19,13 @@ public class RankTests
 		public override double NextDouble() { return 0.99; }
 	}
 
-	static Game Enter(out GameServer.Account a, Action<Game> prepare = null)
+	static Game Enter(out GameServer.Account a, Action<Game> prepare = null, string name = "bob")
 	{
 		var g = new Game();
-		a = g.Account("bob");
+		a = g.Account(name);
 		a.Newbie = false;
 		if (prepare != null) prepare(g);
-		g.LoginToHall("bob");
+		g.LoginToHall(name);
 		g.Do("click Btn_Start");
 		var b = a;
 		Game.Assert(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_TotalScore") == b.Points.ToString()), "the game opens");
@@ -135,6 +135,17 @@ public class RankTests
 			g.Do("click Toggle_Ranklist1");
 			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4));
 			Assert.False(g.Find("Grid/RanklistInfo1/Btn_Like#4").GetComponent<UIButton>().isEnabled);
+		}
+	}
+
+	[Fact]
+	public void AnAccountWithDotsKeepsItsReplays()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a, null, "b.ob"))
+		{
+			Round(g, a);
+			Assert.Matches("^[0-9]+&$", SaveDate.GetString("b.obMyVedioKey"));
 		}
 	}
 
