@@ -530,24 +530,30 @@ public class GlobalPanel : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.WindowsEditor)
 		{
-			if (Application.loadedLevelName == "3_BSFB")
+			if (SocketWork.PySocket != null)
 			{
-				//斗地主退出时保存
-				JsonEvent.SendJsonMsg(104);
+				if (Application.loadedLevelName == "3_BSFB")
+				{
+					//斗地主退出时保存
+					JsonEvent.SendJsonMsg(104);
+				}
+				JsonEvent.SendJsonMsg(10001);
+				SocketWork.PySocket.CloseSocket(0);
 			}
-			JsonEvent.SendJsonMsg(10001);
-			SocketWork.PySocket.CloseSocket(0);
 			Debug.Log("在工程里调试时，保存进度并且退出");
 		}
 		else if(Application.platform == RuntimePlatform.WindowsWebPlayer
 			|| Application.platform == RuntimePlatform.OSXWebPlayer)
 		{
-			if (Application.loadedLevelName == "3_BSFB")
+			if (SocketWork.PySocket != null)
 			{
-				JsonEvent.SendJsonMsg(104);
+				if (Application.loadedLevelName == "3_BSFB")
+				{
+					JsonEvent.SendJsonMsg(104);
+				}
+				JsonEvent.SendJsonMsg(10001);
+				SocketWork.PySocket.CloseSocket(0);
 			}
-            JsonEvent.SendJsonMsg(10001);
-            SocketWork.PySocket.CloseSocket(0);
             Application.Quit();
 		}
         else if (!GlobalClass.GameClass.isquitAtOnce)
@@ -559,13 +565,16 @@ public class GlobalPanel : MonoBehaviour
         }
         else
         {
-			if (Application.loadedLevelName == "3_BSFB")
+			if (SocketWork.PySocket != null)
 			{
-				//斗地主退出时保存
-				JsonEvent.SendJsonMsg(104);
+				if (Application.loadedLevelName == "3_BSFB")
+				{
+					//斗地主退出时保存
+					JsonEvent.SendJsonMsg(104);
+				}
+				JsonEvent.SendJsonMsg(10001);
+				SocketWork.PySocket.CloseSocket(0);
 			}
-            JsonEvent.SendJsonMsg(10001);
-            SocketWork.PySocket.CloseSocket(0);
             Application.Quit();
         }
 	}

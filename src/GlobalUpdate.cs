@@ -26,9 +26,9 @@ public class GlobalUpdate : MonoBehaviour {
                 {
                     getForUIRun[0]();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    Debug.Log("GlobalUpdate处理错误 跳出循环");
+                    Debug.LogError("GlobalUpdate处理错误 跳出循环 " + e);
                 }
             }
             else

@@ -19,7 +19,7 @@ public class HttpWeb : MonoBehaviour {
    // The e-mail and phone alerts run as separate coroutines. Neither waits for the other, and
    // failures are only logged.
    StartCoroutine(
-      PostRequest("http://" + StaticIP +"/email", "YOUR_API_KEY", "alerts@mail.example", "登陆失败警告", "失败时间:" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") +" 失败原因:")
+      PostRequest("http://" + StaticIP +"/email", "YOUR_API_KEY", "alerts@mail.example", "登陆失败警告", "失败时间:" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +" 失败原因:")
       );
    StartCoroutine(
       PostRequest("http://" + StaticIP + "/phone", "YOUR_API_KEY", "00000000000")
