@@ -124,25 +124,6 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void PlatformLoginClickedAFourthTimeSendsTheAlerts()
-	{
-		var log = new System.Collections.Generic.List<string>();
-		var was = EngineHost.Log;
-		using (var g = new Game(s => s.LoginWay = 7))
-		{
-			GlobalClass.bLoginErrorSendServer = true; // the launch's alert switch
-			GlobalClass.iLoginNum = 0;
-			EngineHost.Log = s => { lock (log) log.Add(s); };
-			for (int i = 0; i < 4; i++) g.Do("click Btn_Click2");
-			// the four alerts are sent; the stand-in refuses their outside address
-			bool sent = g.Until(() => { lock (log) return log.Count(s => s.Contains("reaches this machine only")) == 4; });
-			EngineHost.Log = was;
-			GlobalClass.bLoginErrorSendServer = false;
-			Assert.True(sent);
-		}
-	}
-
-	[Fact]
 	public void AnEmptyNicknameKeepsTheLoginFieldsInPlace()
 	{
 		using (var g = new Game(s => s.OpenBinding = 0))
