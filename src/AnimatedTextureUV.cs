@@ -13,7 +13,7 @@ public class AnimatedTextureUV : MonoBehaviour {
 
     void Update()
     {
-        index = Time.time * framesPerSecond;
+        index = (int)(Time.time * framesPerSecond);
         // Repeat when exhausting all frames 
         index = index % (uvAnimationTileX * uvAnimationTileY);
 
@@ -21,7 +21,7 @@ public class AnimatedTextureUV : MonoBehaviour {
         size = new Vector2(1 / uvAnimationTileX, 1 / uvAnimationTileY);
 
         uIndex = index % uvAnimationTileX;
-        vIndex = index / uvAnimationTileX;
+        vIndex = (int)(index / uvAnimationTileX);
         // Flip Y vIndex as UV coords start from bottom left  
         offset = new Vector2(uIndex * size.x, 1.0f - size.y - vIndex * size.y);
 

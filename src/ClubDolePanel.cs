@@ -68,6 +68,11 @@ public class ClubDolePanel : MonoBehaviour, IEventListener
         RegisterListen();
     }
 
+    void OnDestroy()
+    {
+        RemoveListen();
+    }
+
     void OnBtn_CloseClubDoleClick(GameObject _go)
     {
         ClubDoleUI.ClubDolePanel.SetActive(false);

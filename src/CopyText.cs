@@ -40,6 +40,7 @@ public class CopyText : MonoBehaviour {
 
     public void PastString(string str)
     {
+        Str = str;
         Debug.Log("PastString__"+Str);
     }
 }

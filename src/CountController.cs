@@ -18,7 +18,7 @@ public class CountController : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
         if (a != count && a < count)
         {
-            a = a + step;
+            a = Mathf.Min(a + step, count);
             Debug.Log("a   " + a);
             Debug.Log("c  " + count);
             StartCoroutine(compute());

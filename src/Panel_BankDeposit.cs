@@ -153,8 +153,10 @@ public class Panel_BankDeposit : Client.UIScript.UIPanel
 
                 });  
             }
-
-            uIPanel.SetTipsPanel(null, strMsg, 2);
+            else
+            {
+                uIPanel.SetTipsPanel(null, strMsg, 2);
+            }
 
 
         }

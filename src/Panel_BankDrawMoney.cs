@@ -315,8 +315,10 @@ public class Panel_BankDrawMoney : Client.UIScript.UIPanel
 
                 });  
             }
-
-            uIPanel.SetTipsPanel(null, strMsg, 2);
+            else
+            {
+                uIPanel.SetTipsPanel(null, strMsg, 2);
+            }
         }
     }
 
@@ -469,9 +471,9 @@ public class Panel_BankDrawMoney : Client.UIScript.UIPanel
         ShowPassWordErrorTip(false, string.Empty);
 
         string str = UIInput.current.value;
-        if (str.Length == 22)
+        if (str.Length > 21)
         {
-            UIInput.current.value = str.Substring(0, str.Length - 1);
+            UIInput.current.value = str.Substring(0, 21);
         }
     }
 

@@ -126,7 +126,7 @@ public class Panel_BankModifyCode : Client.UIScript.UIPanel
         }
         string value = UIInput.current.value;
         //限制输入长度为16
-        if (value.Length == 17)
+        if (value.Length > 16)
         {
             UIInput.current.value = value.Substring(0, 16);
         }

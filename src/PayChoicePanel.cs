@@ -100,6 +100,10 @@ public class PayChoicePanel : MonoBehaviour
         Debug.Log("type[0]==" + type[0]);
         Debug.Log(JDataOut["ButtonNum"][(int)type[0]]["showBtnNum"].ToString());
         int iShowBtnNunm = int.Parse(JDataOut["ButtonNum"][(int)type[0]]["showBtnNum"].ToString());
+        for (int i = 0; i < 3; i++)
+        {
+            PayChoiceUI.Btn_PayClick[i].SetActive(false);
+        }
         for (int i = 0; i < iShowBtnNunm; i++)
         {
              // iWay is a button slot, so it must be 0-2 to index Btn_PayClick, iNumPayType and
@@ -116,6 +120,7 @@ public class PayChoicePanel : MonoBehaviour
              }
              else
              {
+                 GameUtility.UItool.FindDeepChild(PayChoiceUI.Btn_PayClick[iWay], "PayLabel").gameObject.SetActive(true);
                  GameUtility.UItool.FindDeepChild<UILabel>(PayChoiceUI.Btn_PayClick[iWay], "PayLabel").text = JDataOut["ButtonSetting"][(int)iNumPayType[iWay]]["BtnName"].ToString();
              }
 
@@ -125,6 +130,7 @@ public class PayChoicePanel : MonoBehaviour
              }
              else
              {
+                 GameUtility.UItool.FindDeepChild(PayChoiceUI.Btn_PayClick[iWay], "PayIcon").gameObject.SetActive(true);
                  GameUtility.UItool.FindDeepChild<UISprite>(PayChoiceUI.Btn_PayClick[iWay], "PayIcon").spriteName = JDataOut["ButtonSetting"][(int)iNumPayType[iWay]]["BtnIcom"].ToString();
              }
             

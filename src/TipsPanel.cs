@@ -187,11 +187,11 @@ public class TipsPanel : MonoBehaviour {
         // Kept so ClosePanel can pick the follow-up from the text shown at the moment it fires.
         Lb_Tips = TipsUI.Label_Tips.text;
         //设置时间
+        // An earlier notice's timer is stopped, so only the notice shown now picks its follow-up.
+        StopCoroutine("ClosePanel");
         if (int_time != 100)
         {
-            // Earlier timers are not stopped, so each call adds another ClosePanel coroutine that
-            // reads whatever Lb_Tips holds when it wakes.
-            StartCoroutine(ClosePanel(int_time));
+            StartCoroutine("ClosePanel", int_time);
         }
         
       

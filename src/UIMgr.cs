@@ -285,12 +285,14 @@ public class UIMgr
     /// </summary>
     public void DestroyAllWindow ()
     {
-        // A window that is in both lists gets OnStop twice here.
+        // A window that is in both lists gets OnStop once.
         foreach (UIBaseWindow window in CurrentWindow_List) {
             window.OnStop ();
         }
         foreach (UIBaseWindow window in HistoryWindow_List) {
-            window.OnStop ();
+            if (!CurrentWindow_List.Contains (window)) {
+                window.OnStop ();
+            }
         }
         Clear ();
     }

@@ -84,6 +84,23 @@ public class BankTests : System.IDisposable
 	}
 
 	[Fact]
+	public void EntryRefusedWith1001ClosesTheBankOnYes()
+	{
+		using (var g = new Game(s => s.Override(2001, (c, p) => c.Send(2001, "{\"code\":2001,\"ret\":\"0\",\"info\":{\"reasonType\":\"1001\"}}"))))
+		{
+			g.Account("bob");
+			g.LoginToHall("bob");
+			g.Do("click Btn_Stone");
+			Assert.True(g.Until(() => g.Scene == "5_Stone"));
+			g.Wait(1);
+			g.Do("click Btn_MyBank");
+			Assert.True(Dialog(g, "链接失败，请稍后重试") && g.Until(() => g.Active("Btn_Yes"), 3));
+			g.Do("click Btn_Yes");
+			Assert.True(g.Until(() => !g.Active("Panel_BankDrawMoney")));
+		}
+	}
+
+	[Fact]
 	public void DepositCapsTheAmountAtTheWalletAndMovesThePoints()
 	{
 		using (var g = Hall(12000, 500))

@@ -51,6 +51,25 @@ public class LoginTests
 		}
 	}
 
+	// The notice shown before has its timer stopped, so it does not hide the next one early.
+	[Fact]
+	public void ASecondNoticeKeepsItsOwnTime()
+	{
+		using (var g = new Game())
+		{
+			g.Account("bob");
+			g.Do("click Btn_Click0");
+			g.Do("set Input_Account bob");
+			g.Do("set Input_Password 654321");
+			g.Do("click Btn_Login");
+			Assert.True(Tip(g, "账号或密码错误..."));
+			g.Wait(1);
+			g.Do("click Btn_Login");
+			Assert.True(Tip(g, "账号或密码错误..."));
+			Assert.False(g.Until(() => !TipsPanel.TipsUI.TipsPanel.activeInHierarchy, 1.5));
+		}
+	}
+
 	[Fact]
 	public void EmptyFieldsMismatchAndPrivacyShowTheirTips()
 	{

@@ -35,6 +35,7 @@ public class MiscTests
 			GameObject blow = null; // the digger's burst, a clone of effect_blow
 			Assert.True(g.Until(() => (blow = EngineHost.Roots().FirstOrDefault(o => o.GetComponents<AnimatedTextureUV>().Any())) != null && Tex(blow, "_MainTex_offset") != null, 30));
 			Assert.Equal(new Vector2(1, 1), Tex(blow, "_MainTex_scale"));
+			Assert.Equal(new Vector2(0, 0), Tex(blow, "_MainTex_offset")); // a whole frame, the only tile
 			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
 			g.Wait(0.5);
 			Assert.Equal(4f, Camera.main.orthographicSize);
