@@ -830,7 +830,7 @@ public class FivePanelController_Phone : MonoBehaviour
             {
                 if (i == division - 1 && j == 7 && mod == 0)
                 {
-                    ve3 = new Vector3(-165 - j * 65, 76 - i * 31, 0);
+                    ve3 = new Vector3(-165 + j * 65, 76 - i * 31, 0);
                 }
             }
         }
@@ -838,7 +838,7 @@ public class FivePanelController_Phone : MonoBehaviour
         {
             if (i == mod - 1)
             {
-                ve3 = new Vector3(-165 - i * 65, 76 - division * 31, 0);
+                ve3 = new Vector3(-165 + i * 65, 76 - division * 31, 0);
             }
         }
         AnimationCurve PockerAnimCure_x = AnimationCurve.Linear(0.0f, 0, 1.0f, ve3.x);
@@ -1099,12 +1099,11 @@ public class FivePanelController_Phone : MonoBehaviour
                     string[] str_BetCount_Group = serverMsg[0].str_Param[8].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     GlobalClass.FiveClass.str_BetCount_Group = new string[str_BetCount_Group.Length];
                     string[] Str_AllCount = serverMsg[0].str_Param[9].Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);//;的分割
-                    // Index i here is the position in the split list, not the number before the
-                    // comma, so entries must arrive in button order and at most five of them.
+                    // The number before the comma is the label's index; entries may come in any order.
                     for (int i = 0, j = Str_AllCount.Length; i < j; i++)
                     {
                         string[] Str_AllCount_Inde = Str_AllCount[i].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);       //‘,’分割
-                        FiveUI.Label_AllCount[i].text = Str_AllCount_Inde[1];
+                        FiveUI.Label_AllCount[int.Parse(Str_AllCount_Inde[0])].text = Str_AllCount_Inde[1];
                     }
                     for (int i = 0; i < str_Count_Group.Length; i++)
                     {
@@ -1206,6 +1205,7 @@ public class FivePanelController_Phone : MonoBehaviour
                         // Adds the confirmed amount to the stake label of the suit index in field
                         // 5 and takes the new balance from field 3 as sent by the server.
                         FiveUI.Label_BetCount[int.Parse(serverMsg[0].str_Param[5])].text = (int.Parse(FiveUI.Label_BetCount[int.Parse(serverMsg[0].str_Param[5])].text) + int.Parse(serverMsg[0].str_Param[4])).ToString();
+                        GlobalClass.FiveClass.str_MyCount = serverMsg[0].str_Param[3];
                         FiveUI.Label_MyCount.text = serverMsg[0].str_Param[3];
                         PropsPanel.PropsUI.Label_Props_TotalScore.text = serverMsg[0].str_Param[3];
                         ClubDolePanel.ClubDoleUI.Lb_MyPoint.text = serverMsg[0].str_Param[3];
@@ -1499,9 +1499,9 @@ public class FivePanelController_Phone : MonoBehaviour
             para[i] = paraGroup[i].Split(new string[] { "," }, StringSplitOptions.None);
         }
         length = para.Length;
-        // A single entry, including an empty string, is treated as no data and leaves the boards
-        // unchanged.
-        if (length <= 1)
+        // A lone field with no ',' (such as "0" or an empty string) is no data and leaves the
+        // boards unchanged.
+        if (para[0].Length <= 1)
         {
             return;
         }
@@ -1619,7 +1619,7 @@ public class FivePanelController_Phone : MonoBehaviour
             string[] containNumberId = containNumber[i].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             if (containNumberId.Length > 1)
             {
-                FiveUI.Label_AllCount[i].text = containNumberId[1];
+                FiveUI.Label_AllCount[int.Parse(containNumberId[0])].text = containNumberId[1];
             }
         }
     }

@@ -54,7 +54,9 @@ public class FiveTests
 		{
 			g.Do("click Toggle_Count1");
 			g.Do("click Btn_bet2");
+			// The table's totals come with the ids out of button order (1,...;2,...;3,...;4,...;0,...).
 			Assert.True(g.Until(() => g.Text("Label_BetCount2") == "1000" && g.Text("Label_AllCount2") == "1000"));
+			Assert.Equal("0", g.Text("Label_AllCount1"));
 			Assert.Equal("99000", g.Text("Label_MyCount"));
 			Assert.Contains(g.Server.Requests, r => r.MainID == 203 && r.Payload.Contains("\"PokerID\":\"2\"") && r.Payload.Contains("\"BetID\":\"1\""));
 			Assert.Equal(99000, g.Server.Accounts["bob"].Points);
@@ -134,8 +136,11 @@ public class FiveTests
 			g.Do("click Toggle_Ranklist1");
 			Assert.Equal("nick_bob", g.Text("RanklistPanel1/Grid/2/Label_NickName"));
 			Assert.Equal("3000", g.Text("RanklistPanel1/Grid/2/Label_Count"));
+			g.Do("click Btn_bet0"); // a bet first: the reward adds to the balance after it
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == "99900"));
 			Assert.Equal("奖励领取成功，\r\n您已获得20000点数", Tip(g, "click Btn_Receive"));
-			Assert.Equal(120000, g.Server.Accounts["bob"].Points);
+			Assert.Equal(119900, g.Server.Accounts["bob"].Points);
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == "119900", 3));
 			Assert.False(g.Find("Btn_Receive").GetComponent<UIButton>().isEnabled);
 			Assert.Equal("已领取", g.Text("Btn_Receive/Label"));
 		}

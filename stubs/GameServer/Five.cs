@@ -162,7 +162,8 @@ namespace GameServer
 		static int Secs(double s) { return Math.Max(1, (int)s); }
 		void FivePush(int mainId, params object[] fields) { foreach (var s in Five.Players.ToList()) s.Reply(mainId, fields); }
 		string FiveInning() { return Five.Rounds + "," + string.Join(",", Five.Count); }
-		string FiveTotals() { return string.Join(";", Enumerable.Range(0, 5).Select(i => i + "," + Five.Total(i))); }
+		/// <summary>Each area's total as "id,total", in the order of the client's sample: areas 1-4, then area 0.</summary>
+		string FiveTotals() { return string.Join(";", new[] { 1, 2, 3, 4, 0 }.Select(i => i + "," + Five.Total(i))); }
 		long FiveToday(Account a) { return a.FiveWinDay == Now().Date ? a.FiveWinToday : 0; }
 		DateTime WeekStart() { var d = Now().Date; return d.AddDays(-(((int)d.DayOfWeek + 6) % 7)); }
 		long FiveThisWeek(Account a) { return a.FiveWinWeekStart == WeekStart() ? a.FiveWinWeek : 0; }
