@@ -946,6 +946,7 @@ public class FivePanelController_Phone : MonoBehaviour
             switch (serverMsg[0].str_Param[0])
             {
                 case "113":
+                    GlobalClass.FiveClass.str_MyCount = serverMsg[0].str_Param[2];
                     FiveUI.Label_MyCount.text = serverMsg[0].str_Param[2];
                     PropsPanel.PropsUI.Label_Props_TotalScore.text = serverMsg[0].str_Param[2];
                     ClubDolePanel.ClubDoleUI.Lb_MyPoint.text = serverMsg[0].str_Param[2];

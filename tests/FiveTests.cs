@@ -136,11 +136,16 @@ public class FiveTests
 			g.Do("click Toggle_Ranklist1");
 			Assert.Equal("nick_bob", g.Text("RanklistPanel1/Grid/2/Label_NickName"));
 			Assert.Equal("3000", g.Text("RanklistPanel1/Grid/2/Label_Count"));
-			g.Do("click Btn_bet0"); // a bet first: the reward adds to the balance after it
+			// A bet and a purchase first: the reward adds to the balance after them.
+			g.Do("click Btn_bet0");
 			Assert.True(g.Until(() => g.Text("Label_MyCount") == "99900"));
+			Assert.Equal("99900", GlobalClass.FiveClass.str_MyCount);
+			foreach (string c in new[] { "click Btn_Pay", "click Toggle_GameProps", "click Btn_BuyProps_Score" }) g.Do(c);
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == g.Server.Accounts["bob"].Points.ToString() && g.Text("Label_MyCount") != "99900"));
+			long points = g.Server.Accounts["bob"].Points + 20000;
 			Assert.Equal("奖励领取成功，\r\n您已获得20000点数", Tip(g, "click Btn_Receive"));
-			Assert.Equal(119900, g.Server.Accounts["bob"].Points);
-			Assert.True(g.Until(() => g.Text("Label_MyCount") == "119900", 3));
+			Assert.Equal(points, g.Server.Accounts["bob"].Points);
+			Assert.True(g.Until(() => g.Text("Label_MyCount") == points.ToString(), 3));
 			Assert.False(g.Find("Btn_Receive").GetComponent<UIButton>().isEnabled);
 			Assert.Equal("已领取", g.Text("Btn_Receive/Label"));
 		}
