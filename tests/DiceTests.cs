@@ -160,6 +160,35 @@ public class DiceTests
 		}
 	}
 
+	// The stand-in's rounds start with the owner; here the dice result it sends alice, the challenger, says she bids first.
+	[Fact]
+	public void ChallengerToldToBidFirst_GetsTheBidMenu()
+	{
+		using (var g = Lobby())
+		{
+			g.Account("bob", points: 300000);
+			var p = new Peer(g.Server);
+			p.Login("bob");
+			p.Send(403, "{}");
+			g.Do("set RoomNumInput " + Json(p.Read(403))["info"]["pwd"]);
+			g.Do("click JoinRoomBtn");
+			Assert.True(g.Until(() => g.Text("Opponent/Name/Label") == "房主：nick_bob"));
+			p.Send(406, "{\"isReady\":\"1\"}");
+			p.Read(406);
+			g.Do("click ReadyBtn");
+			var r = g.Server.Accounts["alice"].DiceRoom;
+			Assert.True(System.Threading.SpinWait.SpinUntil(() => { lock (g.Server.Sync) return r.Running; }, 5000));
+			lock (g.Server.Sync)
+			{
+				r.OwnerTurn = false;
+				g.Server.Accounts["alice"].Session.Send(459, "{\"code\":459,\"result\":\"" + string.Join("-", r.CDice.Concat(r.ODice)) + "\",\"isOwnerDice\":\"0\",\"oCanBid\":\"0\",\"cCanBid\":\"1\"}");
+			}
+			Assert.True(g.Until(() => g.Active("Panel_CallDice")));
+			g.Do("click AddBtn"); g.Do("click Faces/5");
+			Assert.Equal("35", Json(p.Read(452))["cBid"].ToString());
+		}
+	}
+
 	[Fact]
 	public void Open_ShowsTheResult_AndMovesTheStake()
 	{

@@ -1126,7 +1126,7 @@ namespace DiceGame
                 + cCanBid + " oCanBid: " + oCanBid + " isRoomOwner: " + GlobalClass.DiceGameClass.isRoomOwner);
             ShowOrHideOwnerResultDices(true);
             ShowOrHideReadyBtn(false);
-            if (GlobalClass.DiceGameClass.isRoomOwner && oCanBid == "1") // 如果自己是房主，则自己先叫骰
+            if (GlobalClass.DiceGameClass.isRoomOwner ? oCanBid == "1" : cCanBid == "1") // 轮到自己叫骰
             {
                 // firstCallDice is cleared before sending, so a second shake in the same round
                 // falls through to the normal bid menu.
@@ -1817,7 +1817,7 @@ namespace DiceGame
             else
             {
                 long opponentSUsedPoint = GetOpponentUsedPoint();
-                if (opponentSUsedPoint < Mathf.Max(GlobalClass.DiceGameClass.GuaranteePoint, GlobalClass.DiceGameClass.RoomScore))
+                if (opponentSUsedPoint < System.Math.Max(GlobalClass.DiceGameClass.GuaranteePoint, GlobalClass.DiceGameClass.RoomScore))
                 {
                     Panel_DialogBox pb = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
                     pb.SetTipsPanel(null, "挑战者可用点数不足，请检查！", 2, 0);
@@ -2804,7 +2804,7 @@ namespace DiceGame
         private void SetRoomPointALLIN()
         {
             // 设置对局点数为两家点数的中较小的
-            int tempResult = (int)Mathf.Min(GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint,
+            int tempResult = (int)System.Math.Min(GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint,
                 GlobalClass.DiceGameClass.opponentPoint - GlobalClass.DiceGameClass.GuaranteePoint);
 
             if (CheckTransPointEnabled(tempResult))
@@ -2833,7 +2833,7 @@ namespace DiceGame
             }
 
             // 对局点数不能大于自己的可用点数和对家的可用点数
-            if (result > Mathf.Min(ownerSUsedPoint, opponentSUsedPoint))
+            if (result > System.Math.Min(ownerSUsedPoint, opponentSUsedPoint))
             {
                 Panel_DialogBox pb = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
                 pb.SetTipsPanel(null, "设置点数不能大于房主或挑战者可用点数，请检查！", 2, 0);

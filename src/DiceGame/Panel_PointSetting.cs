@@ -172,7 +172,7 @@ namespace DiceGame
 						return;
 					}
 
-					if (resultToServer > Mathf.Min(ownerKongTouPoint, opponentKongTouPoint))
+					if (resultToServer > System.Math.Min(ownerKongTouPoint, opponentKongTouPoint))
 					{
 						Panel_DialogBox MyDlg = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
 						MyDlg.SetTipsPanel(null, "设置点数不能大于房主或挑战者可用点数，请检查！", PromptType.Star, 0);
