@@ -867,13 +867,13 @@ public partial class GamePanelController_Phone : MonoBehaviour {
         TipsUI.TipsPanel.SetActive(true);
         TipsUI.Btn_TipsSure.SetActive(false);
         TipsUI.Label_Tips.text = str;
+        StopCoroutine("CloseTips");
         StartCoroutine("CloseTips");
     }
 
     IEnumerator CloseTips()
     {
-        // The tips panel hides after 3s. A tip shown again within that time is closed by the
-        // earlier coroutine.
+        // The tips panel hides 3s after the last tip shown.
         yield return new WaitForSeconds(3F);
         TipsUI.TipsPanel.SetActive(false);
     }

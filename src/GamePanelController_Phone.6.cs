@@ -366,6 +366,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
     void OnBtn_SuperBetSpriteClick(GameObject _go)
     {
         GameBtnDisPlay();
+        StopCoroutine("MoveLeft_SuperBet");
         StartCoroutine("MoveRight_SuperBet");
         GameUI.Btn_SuperBetSprite.SetActive(false);
         GameUI.Go_SuperBetBoxClider.SetActive(false);
@@ -381,6 +382,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
             GameUI.Go_SuperBetBoxClider.SetActive(true);
             GameBtnCancelDisPlay();
             GameUI.Btn_SuperBet.GetComponent<UIButton>().isEnabled = true;
+            StopCoroutine("MoveRight_SuperBet");
             StartCoroutine("MoveLeft_SuperBet");
         }
         else

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Net.Sockets;
 using System;
+using System.Globalization;
 using LitJson;
 using System.Linq;
 
@@ -210,9 +211,9 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		else if (int_t == 2)
 		{
 			// On board 2 the fields change roles. MyLessCount holds yesterday's total and MyCP
-			// holds the reward, so a rank from 1 to 20 with a non-zero reward can be claimed.
+			// holds the reward, so a rank from 1 to 100 with a non-zero reward can be claimed.
 			if (int.Parse(GlobalClass.Ranklist.str_Ranklist_MyRanklist) >= 1
-			    && int.Parse(GlobalClass.Ranklist.str_Ranklist_MyRanklist) <= 20)
+			    && int.Parse(GlobalClass.Ranklist.str_Ranklist_MyRanklist) <= 100)
 			{
 				if (int.Parse(GlobalClass.Ranklist.str_Ranklist_MyCP) != 0)
 				{
@@ -243,8 +244,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 			}
 			else
 			{
-				// Any rank outside 1..20 lands here, including 0 and anything above 100. The
-				// message still states the top 100.
+				// Any rank outside 1..100 lands here, including 0.
 				RanklistUI.Label_MyRanklistInfo_ZRXYX.text = "您昨日累计中奖点数不够进入排行榜前" + "[FF3030]" + "100" + "[-]名，请继续努力";
 				RanklistUI.Btn_Receive.GetComponent<UIButton>().isEnabled = false;
 			}
@@ -317,13 +317,13 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				GlobalClass.GameClass.str_init = str_strArray[9];
 				GlobalClass.GameClass.str_suppliment = str_strArray[10];
 
-				// Field 13 must hold at least three comma-separated floats. float.Parse uses the
-				// current culture.
+				// Field 13 must hold at least three comma-separated floats, dot-formatted in any
+				// culture.
 				string[] str_FallArray = str_strArray[13].Split(new char[]{','});
 				GlobalClass.GameClass.f_brickArray = new float[3];
-				GlobalClass.GameClass.f_brickArray[0] = float.Parse(str_FallArray[0]);
-				GlobalClass.GameClass.f_brickArray[1] = float.Parse(str_FallArray[1]);
-				GlobalClass.GameClass.f_brickArray[2] = float.Parse(str_FallArray[2]);
+				GlobalClass.GameClass.f_brickArray[0] = float.Parse(str_FallArray[0], CultureInfo.InvariantCulture);
+				GlobalClass.GameClass.f_brickArray[1] = float.Parse(str_FallArray[1], CultureInfo.InvariantCulture);
+				GlobalClass.GameClass.f_brickArray[2] = float.Parse(str_FallArray[2], CultureInfo.InvariantCulture);
 
 				GlobalClass.GameClass.str_groupBallanceData = str_strArray[14];
 				GlobalClass.GameClass.str_turnDesData = str_strArray[15];

@@ -343,6 +343,7 @@ public partial class GamePanelController_Phone : MonoBehaviour {
 			// This resets the timer, so a new broadcast arriving during a tip restarts the full 8
 			// s. The first-pass auto-pay cancel also runs again.
 			gameClass.f_publicTime = 0;
+			StopCoroutine("ShowTip");
 			StartCoroutine("ShowTip");
 		}
 		

@@ -113,12 +113,8 @@ public class Piece : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// This starts another MyUpdate loop alongside the one from Awake, so it should not run more
-	/// than once.
-	/// </summary>
 	void StartRotate(){
-		StartCoroutine (MyUpdate());
+		isRotate = true;
 	}
 
 	void Stop(){

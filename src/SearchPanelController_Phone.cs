@@ -646,7 +646,7 @@ public class SearchPanelController_Phone : MonoBehaviour
                     GlobalClass.UserInfo.str_Search_currentTotalScore = str_Array[4];
                     for (int i = 0; i < 5; i++)
                     {
-                        if (GlobalClass.SearchClass.str_dragonOption[i] == str_Array[3])
+                        if (GlobalClass.SearchClass.str_dragonOption[i] == str_Array[2])
                         {                           
                             // The brick index found here selects the row of str_available used by
                             // getPath, so it must be set before issearchBegin is raised; if no

@@ -309,8 +309,28 @@ public class JewelTests
 			g.Wait(1);
 			Assert.Single(g.Server.Requests, r => r.MainID == 103);
 			Assert.Contains(a.Points - before, prizes);
+			Assert.Equal(a.JewelToday.ToString(), GlobalClass.UserInfo.str_Search_currentTodayScore);
 			Assert.Equal((a.Points - before).ToString(), GlobalClass.SearchClass.str_dragonOption[SearchPanelController_Phone.searchpanelcontroller.searchClass.int_targetPos]);
 			Assert.False(g.Active("Btn_BeginSearch"));
+		}
+	}
+
+	// Tapped again while it slides closed, the super-bet panel slides open, and a tap then closes it.
+	[Fact]
+	public void TheSuperBetPanelReopensWhileItSlidesClosed()
+	{
+		GameServer.Account a;
+		using (var g = Enter(out a))
+		{
+			var b = C.GameUI.Btn_SuperBet.transform;
+			g.Do("click Btn_SuperBet");
+			Assert.True(g.Until(() => b.localPosition.x == 218));
+			g.Do("click Btn_SuperBet");
+			Assert.True(g.Until(() => b.localPosition.x < 218));
+			g.Do("click Btn_SuperBet");
+			Assert.True(g.Until(() => b.localPosition.x == 218, 5));
+			g.Do("click Btn_SuperBet");
+			Assert.True(g.Until(() => b.localPosition.x == GlobalClass.GameClass.f_SuperBetLocalPosition_x, 5));
 		}
 	}
 

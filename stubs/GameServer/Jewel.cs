@@ -62,13 +62,14 @@ namespace GameServer
 			OnUser(114, (s, a, p) => { JewelReset(a); a.Game = 0; });
 			// 108: back to the hall from the clearing panel (the run was reset with its last round) or from the bonus (the run goes on).
 			OnUser(108, (s, a, p) => { a.JewelDragon = null; a.Game = 0; });
+			// 103: the prize drawn, today's score, the points.
 			OnUser(103, (s, a, p) =>
 			{
 				if (a.JewelDragon == null) { Log("103 without a bonus"); return; }
 				long prize = a.JewelDragon[Rng.Next(5)];
 				a.JewelDragon = null;
 				a.Points += prize; a.JewelToday += prize;
-				s.Reply(103, a.JewelToday, prize, a.Points);
+				s.Reply(103, prize, a.JewelToday, a.Points);
 			});
 			// 127: KEY 0 asks, KEY 1 claims. Fields: type (0 info, 1 claim result), result code, claims left, claims a day, the balance limit, the points.
 			OnUser(127, (s, a, p) =>
