@@ -1013,7 +1013,8 @@ public class StoneController_Phone : MonoBehaviour {
             {
                 // The value is added to the current input and then clamped by ChangeInputCount.
                 // For example, 500 plus 1000 with 1200 owned becomes 1200.
-                int _count = int.Parse(StoneUI.Input_Count.value);
+                int _count;
+                int.TryParse(StoneUI.Input_Count.value, out _count);
                 _count = _count + int.Parse(GlobalClass.HallClass.str_BetCount[i]);
                 print("!!!!!!!!!!___"+_count+"___"+_go.name);
                 StoneUI.Input_Count.value = _count.ToString();
