@@ -1671,6 +1671,7 @@ public class FivePanelController_Phone : MonoBehaviour
         TipsUI.TipsPanel.SetActive(true);
         TipsUI.Btn_TipsSure.SetActive(false);
         TipsUI.Label_Tips.text = str;
+        StopCoroutine("CloseTips");
         StartCoroutine("CloseTips");
     }
 

@@ -1274,6 +1274,7 @@ public class HallPanelController_Phone : MonoBehaviour
             hallClass.str_errorCause = "7";
             hallClass.isshowTip = true;
             hallClass.f_publicTime = 0;
+            StopCoroutine("ShowTip");
             StartCoroutine("ShowTip");
         }
     }
@@ -1284,7 +1285,8 @@ public class HallPanelController_Phone : MonoBehaviour
         TipsUI.TipsPanel.SetActive(true);
         TipsUI.Btn_TipsSure.SetActive(false);
         TipsUI.Label_Tips.text = str;
-        // Pay errors close on their own after 3 s, because the Sure button is hidden.
+        // Pay errors close on their own 3 s after the last one, because the Sure button is hidden.
+        StopCoroutine("CloseTips");
         StartCoroutine("CloseTips");
     }
     /*关闭显示支付错误板子*/
