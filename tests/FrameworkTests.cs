@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using Client.UIScript;
 using SocketClass;
 using UnityEngine;
@@ -52,6 +56,70 @@ public class FrameworkTests
 		var got = Receive(a.Concat(b).ToArray());
 		Assert.Equal(new[] { 1, 2 }, got.Select(m => m.MainID));
 		Assert.Equal(new[] { "first", "second!" }, got.Select(m => Encoding.UTF8.GetString(m.Data)));
+	}
+
+	[Fact]
+	public void HeaderSplitAfterAFrame()
+	{
+		byte[] a = SocketCalculate.PackageMyMessage(1, 0, Encoding.UTF8.GetBytes("first"));
+		byte[] b = SocketCalculate.PackageMyMessage(2, 0, Encoding.UTF8.GetBytes("second!"));
+		var got = Receive(a.Concat(b.Take(2)).ToArray(), b.Skip(2).ToArray());
+		Assert.Equal(new[] { 1, 2 }, got.Select(m => m.MainID));
+		Assert.Equal("second!", Encoding.UTF8.GetString(got[1].Data));
+	}
+
+	// A socket connected to a raw loopback listener (srv: the listener's end); closes gets its close notifications.
+	static SocketClass.SocketClass Connect(List<ConnectErrorType> closes, out Socket srv)
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		var s = new SocketClass.SocketClass("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port, false);
+		bool up = false;
+		s.StartSocket(c => up = c == ConnectErrorType.ConnectSuccess, () => { }, b => { }, closes.Add);
+		srv = l.AcceptSocket();
+		l.Stop();
+		Assert.True(Until(s, () => up));
+		return s;
+	}
+	static bool Until(SocketClass.SocketClass s, Func<bool> cond)
+	{
+		for (var end = DateTime.UtcNow.AddSeconds(15); DateTime.UtcNow < end; Thread.Sleep(10)) { s.Update(); if (cond()) return true; }
+		return false;
+	}
+
+	[Fact]
+	public void MessageStructIsSent()
+	{
+		var s = Connect(new List<ConnectErrorType>(), out Socket srv);
+		s.SendOneceMsg(new MessageStruct { MainID = 5, AssistantID = 0, Data = Encoding.UTF8.GetBytes("hi") });
+		byte[] f = new byte[14];
+		srv.ReceiveTimeout = 15000;
+		for (int n = 0; n < f.Length;) n += srv.Receive(f, n, f.Length - n, SocketFlags.None);
+		Assert.Equal(SocketCalculate.PackageMyMessage(5, 0, Encoding.UTF8.GetBytes("hi")), f);
+		s.CloseSocket();
+	}
+
+	[Fact]
+	public void ServerClosingInAFrameIsAClose()
+	{
+		var closes = new List<ConnectErrorType>();
+		var s = Connect(closes, out Socket srv);
+		srv.Send(SocketCalculate.PackageMyMessage(7, 0, Encoding.UTF8.GetBytes("hello world")), 7, SocketFlags.None);
+		srv.Close();
+		Assert.True(Until(s, () => closes.Count > 0));
+		s.CloseSocket();
+	}
+
+	[Fact]
+	public void ConnectionResetIsAClose()
+	{
+		var closes = new List<ConnectErrorType>();
+		var s = Connect(closes, out Socket srv);
+		srv.LingerState = new LingerOption(true, 0);
+		srv.Close();
+		Assert.True(Until(s, () => closes.Count > 0));
+		Assert.Equal(ConnectErrorType.ReceiveMsgError1, closes[0]); // the pending receive reports it
+		s.CloseSocket();
 	}
 
 	// --- UIMgr window rules ---

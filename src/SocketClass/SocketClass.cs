@@ -44,7 +44,7 @@ namespace SocketClass
 				socketStruct.ipAdd = IPAddress.Parse(ip);
 			} catch (Exception) {
 				LogError("Ip无法使用 请检查__"+ip);
-				return;
+				throw;
 			}
 			socketStruct.port = port;
 		}
@@ -71,6 +71,7 @@ namespace SocketClass
 			){
 			//链接完成 检查有没有 Send Receive回调
 			dCallBackConnect = _callBackConnect;
+			dCallBackSend = _callBackSend;
 			dCallBackReceive = _callBackReceive;
 			dCallBackColse = _callBackColse;
 			
@@ -103,7 +104,7 @@ namespace SocketClass
 		public void SendOneceMsg(MessageStruct messageStruct)
 		{
 			lock (socketStruct.lst_bySendMsg) {
-				socketStruct.lst_bySendMsg.Add(PackageMyMessage(messageStruct.MainID,messageStruct.AssistantID,messageStruct.Data));
+				SendMsgFunction(PackageMyMessage(messageStruct.MainID,messageStruct.AssistantID,messageStruct.Data));
 			}
 		}
 		public void SendOneceMsg(int mainID, byte[] _b = null,int AssistantID = 0)
@@ -222,6 +223,7 @@ namespace SocketClass{
 				{
 					LogError("服务端拒绝链接申请");
 					ConnectType = ConnectErrorType.ConnectError;
+					socketStruct.mySocket.Close();
 				}
 				else
 				{
@@ -292,7 +294,9 @@ namespace SocketClass{
 		{
 			try{
 				SocketError errorCode;
-				socketStruct.mySocket.EndSend(ar, out errorCode);			
+				socketStruct.mySocket.EndSend(ar, out errorCode);
+				if(errorCode != SocketError.Success){CallBackColse(ConnectErrorType.SendMsgError1,errorCode);}
+				else if(dCallBackSend != null){dCallBackSend();}
 			}
 			catch(Exception error){
 				CallBackColse(ConnectErrorType.SendMsgError1,error);
@@ -317,14 +321,16 @@ namespace SocketClass{
 		/// </param>
 		private void ReceiveMsgCallFunction(IAsyncResult ar)
 		{
-			ReceiveMsgFunctionCallBack(sBuffer,socketStruct.mySocket.EndReceive(ar));
+			try{
+				ReceiveMsgFunctionCallBack(sBuffer,socketStruct.mySocket.EndReceive(ar));
+			}catch(Exception e){CallBackColse(ConnectErrorType.ReceiveMsgError1,e);}
 		}
 		/// <summary>
 		/// 接收消息回调
 		/// </summary>
 		private void ReceiveMsgFunctionCallBack(byte[] _sBuffer,int _length){
 			try{
-				if(_sBuffer.Length <= 0){ReceiveMsgFunction();}
+				if(_length <= 0){CallBackColse(ConnectErrorType.ReceiveMsgError0);return;}
 				else if(MsgAdd(_sBuffer,_length,ref AllMsg)){		//发现完整数据 此时把完整发送给Update更新函数,记录 并且彻底初始化后再次开始获取消息
 					lock(socketStruct.lst_byReceiveMsg){
 						socketStruct.lst_byReceiveMsg.Add(AllMsg);
@@ -357,6 +363,7 @@ namespace SocketClass{
 				byte[] b = new byte[outMsg.Length + length];
 				Copy(outMsg,0,b,0,outMsg.Length);
 				Copy(getMsg,0,b,outMsg.Length,length);
+				if(outMsg.Length < 4){outMsg = null; return MsgAdd(b,b.Length,ref outMsg);}
 				msgLength = msgLength2;
 				length = b.Length;
 				if(length > msgLength)
@@ -377,6 +384,7 @@ namespace SocketClass{
 			}
 			else
 			{//第一次接收消息内容分配头一个byte属于消息长度标签 从此处开始读取
+				if(length < 4){outMsg = new byte[length]; Copy(getMsg,outMsg,length); bStickPackage = null; return false;}
 				Copy(getMsg,0,bMsgLength,0,4);
 				msgLength = byteToInt(bMsgLength);
 				if(msgLength < bMsgLength.Length)
