@@ -50,9 +50,10 @@ public class BankTests : System.IDisposable
 		var g = new Game();
 		g.Account("bob", "123456", 1234567).BankPoints = 7654321;
 		g.LoginToHall("bob");
+		var list = GlobalClass.StoneClass.str_listData;
 		g.Do("click Btn_Stone");
 		Game.Assert(g.Until(() => g.Scene == "5_Stone"), "5_Stone loads");
-		g.Wait(1);
+		Game.Assert(g.Until(() => GlobalClass.StoneClass.str_listData != list), "the arena's start is done (the list it asks for has come)");
 		g.Do("click Btn_MyBank");
 		Game.Assert(g.Until(() => g.Text(Draw + "ProtectPoints/Label") == "7,654,321"), "the withdraw page shows the bank's points");
 		return g;
@@ -76,7 +77,7 @@ public class BankTests : System.IDisposable
 		{
 			g.Do("click HelpTips");
 			g.Do("click " + Draw + "CloseBtn");
-			g.Wait(0.5);
+			g.Until(() => !g.Active("Panel_BankDrawMoney")); // gone after a frame, at whose end a scene load the close asked for is done
 			Assert.Equal("5_Stone", g.Scene);
 			Assert.False(g.Active("Panel_BankDrawMoney"));
 			Assert.True(g.Active("Btn_MyBank"));
@@ -90,9 +91,10 @@ public class BankTests : System.IDisposable
 		{
 			g.Account("bob");
 			g.LoginToHall("bob");
+			var list = GlobalClass.StoneClass.str_listData;
 			g.Do("click Btn_Stone");
 			Assert.True(g.Until(() => g.Scene == "5_Stone"));
-			g.Wait(1);
+			Assert.True(g.Until(() => GlobalClass.StoneClass.str_listData != list)); // the arena's start is done (the list it asks for has come)
 			g.Do("click Btn_MyBank");
 			Assert.True(Dialog(g, "链接失败，请稍后重试") && g.Until(() => g.Active("Btn_Yes"), 3));
 			g.Do("click Btn_Yes");
@@ -159,10 +161,11 @@ public class BankTests : System.IDisposable
 			for (int i = 0; i < 5; i++) { Confirm(g, Draw); g.Until(() => g.Active("Btn_Yes") || g.Active("Label_PassError")); g.Do("click Btn_Yes"); }
 			Assert.True(g.Active(Draw + "Label_PassError"));
 			Assert.False(g.Active(Draw + "BottomInfo"));
+			GlobalClass.Bank.bLock = false; // the refusal (1009) sets it again
 			g.Do("set InputPassWord 123456");
 			Confirm(g, Draw);
 			Assert.True(g.Until(() => g.Server.Requests.Count(r => r.MainID == 2004) == 6));
-			g.Wait(0.5);
+			Assert.True(g.Until(() => GlobalClass.Bank.bLock)); // the client has the server's answer to the sixth
 			Assert.Equal(50000, g.Server.Accounts["bob"].BankPoints);
 			Assert.True(g.Active(Draw + "Label_PassError"));
 		}

@@ -55,7 +55,8 @@ public class BootTests
 		{
 			g.Server.Stop();
 			Assert.Equal("正在连接服务器...", g.Tip(10));
-			g.Wait(2);
+			// No server answered its first try (a second after the start): the notice times out.
+			Assert.True(g.Until(() => TipsPanel.TipsUI.Label_Tips.text == "连接超时...", 30));
 			Assert.Equal("0_Awake", g.Scene);
 			var again = new GameServer.Server(g.Server.TcpPort, g.Server.HttpPort) { Log = s => { } };
 			again.Start();

@@ -19,7 +19,7 @@ public class FiveTests
 		g.LoginToHall("bob");
 		g.Do("click Btn_Five");
 		Game.Assert(g.Until(() => g.Scene == "6_WXHH" && g.Text("Label_MyCount") == points.ToString()), "the table opens");
-		g.Wait(0.6);
+		Game.Assert(g.Until(() => !string.IsNullOrEmpty(g.Text("Toggle_Count2/Label"))), "the stakes show"); // filled half a second after the state (202), all three at once
 		return g;
 	}
 

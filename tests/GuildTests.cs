@@ -227,9 +227,10 @@ public class GuildTests
 			int id = Create(g, "龙腾");
 			g.Server.Guilds[id].Pool = 3000;
 			g.Do("click Btn_CloseClubInfo");
+			var list = GlobalClass.StoneClass.str_listData;
 			g.Do("click Btn_Stone");
 			Assert.True(g.Until(() => g.Scene == "5_Stone"));
-			g.Wait(1);
+			Assert.True(g.Until(() => GlobalClass.StoneClass.str_listData != list)); // the arena's start is done (the list it asks for has come)
 			g.Do("click Btn_ClubDole");
 			Assert.True(g.Until(() => g.Active("ClubDolePanel")));
 			Assert.False(g.Find("Btn_Contribution").GetComponent<UIButton>().isEnabled);

@@ -71,7 +71,10 @@ public class HallTests
 			Assert.True(g.Until(() => g.Text("Label_SignInInfo").Contains("[FFFF00]1[-] 天") && !g.Find("Btn_Receive").GetComponent<UIButton>().isEnabled));
 			// A second claim the same day (as the button sends it) earns nothing.
 			JsonEvent.SendJsonMsg(122);
-			g.Wait(1);
+			// The balance asked after it comes back after the claim's answer (its label is cleared first so it is seen).
+			g.Find("Label_UserScore").GetComponent<UILabel>().text = "";
+			JsonEvent.SendJsonMsg(113);
+			Assert.True(g.Until(() => g.Text("Label_UserScore") != ""));
 			Assert.Equal(101000, g.Server.Accounts["bob"].Points);
 		}
 	}
@@ -124,7 +127,10 @@ public class HallTests
 			g.Do("click Button#2");
 			Assert.True(g.Until(() => g.Text("Tween/Label_Description") == "绑定手机即可获得点数赠送，保护您的账号安全。"));
 			g.Do("click Button#2");
-			g.Wait(0.5);
+			// The balance asked after the click comes back after anything the click asked for (its label is cleared first so it is seen).
+			g.Find("Label_UserScore").GetComponent<UILabel>().text = "";
+			JsonEvent.SendJsonMsg(113);
+			Assert.True(g.Until(() => g.Text("Label_UserScore") != ""));
 			Assert.Single(g.Server.Requests, r => r.MainID == 179);
 		}
 	}
@@ -235,7 +241,7 @@ public class HallTests
 			Assert.Equal(giveUp, Tip(g, "click Btn_Five"));
 			g.Server.Accounts["bob"].JewelPending = false;
 			Assert.Equal("您的等级需达到  [000000]5级[-]  才能进入石头剪刀布！", Tip(g, "click Btn_Stone"));
-			g.Wait(0.5);
+			Assert.True(g.Until(() => !HallPanelController_Phone.hallpanelcontroller.hallClass.isshowTip)); // the refusal's tip has run its time in the hall
 			Assert.Equal("2_Hall", g.Scene);
 		}
 	}

@@ -63,10 +63,14 @@ public class LoginTests
 			g.Do("set Input_Password 654321");
 			g.Do("click Btn_Login");
 			Assert.True(Tip(g, "账号或密码错误..."));
-			g.Wait(1);
+			float first = Time.time;
+			Assert.True(g.Until(() => Time.time >= first + 1));
 			g.Do("click Btn_Login");
 			Assert.True(Tip(g, "账号或密码错误..."));
-			Assert.False(g.Until(() => !TipsPanel.TipsUI.TipsPanel.activeInHierarchy, 1.5));
+			float second = Time.time;
+			Assert.True(g.Until(() => !TipsPanel.TipsUI.TipsPanel.activeInHierarchy));
+			// It hides when its own 2 s are up (ServerMsg shows it for 2 s), not when the first one's would have, about a second after it showed.
+			Assert.InRange(Time.time - second, 1.99f, 2.5f);
 		}
 	}
 
