@@ -10,8 +10,8 @@ public class JewelTests
 {
 	static GamePanelController_Phone C { get { return GamePanelController_Phone.gamepanelcontroller; } }
 
-	// Logs in (no longer a newbie unless asked), presses the hall's start button and waits for the game's scores.
-	// No slot or dragon bonus comes unless the setup asks for it.
+	// Logs in (no longer a newbie unless asked), presses the hall's start button and waits for the game's scores
+	// and the answers to its start's requests. No slot or dragon bonus comes unless the setup asks for it.
 	static Game Enter(out GameServer.Account a, long points = 100000, bool newbie = false, Action<GameServer.Server> setup = null, Action<GameServer.Account> prepare = null)
 	{
 		var g = new Game(s => { s.JewelSlotChance = s.JewelDragonChance = 0; if (setup != null) setup(s); });
@@ -22,9 +22,13 @@ public class JewelTests
 		g.Do("click Btn_Start");
 		string total = newbie ? "100" : points.ToString();
 		Game.Assert(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_TotalScore") == total), "the game opens");
-		g.Wait(0.5);
+		Game.Assert(g.Until(Started), "the start's requests are answered");
 		return g;
 	}
+
+	// The game's start sends 161 (its VIP notice goes to every player), 173 and 172; the server answers them in turn, and
+	// the answer to the last (no ranking reward to claim) turns the claim button off.
+	static bool Started() { return !C.RanklistUI.Btn_Receive.GetComponent<UIButton>().isEnabled; }
 
 	// Bets and waits for the round's end (the bet button comes back and the balance label shows the server's balance).
 	static void Round(Game g, GameServer.Account a, string button = "click Btn_MakeSure")
@@ -126,13 +130,18 @@ public class JewelTests
 			g.Do("click Btn_TrusteeshipCancel");
 			Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 30));
 			int n = g.Server.Requests.Count(r => r.MainID == 102);
-			g.Wait(4);
+			// A bet autoplay left pending (the round's end invokes OnPayPress, which invokes OnSplitEnd, which sends 102) would
+			// have gone by then on the game's clock: the slow delays cancelling sets are longer than the quick ones it had.
+			float by = Time.time + PieceSpeed.Speed.OnPayPress + PieceSpeed.Speed.OnSplitEnd;
+			Assert.True(g.Until(() => Time.time > by));
 			Assert.Equal(n, g.Server.Requests.Count(r => r.MainID == 102));
 			lock (g.Server.Sync) a.Points = 50;
 			Assert.Equal("您余额不足，请充值！", Tip(g, 10, "click Btn_Trusteeship"));
 			Assert.True(g.Until(() => g.Active("Btn_Trusteeship")));
 			n = g.Server.Requests.Count(r => r.MainID == 102);
-			g.Wait(3);
+			// The tip's 3 s on the game's clock run out and its loop turns autoplay off again; a bet left pending would have
+			// gone by then (OnPayPress's and OnSplitEnd's delays are shorter).
+			Assert.True(g.Until(() => !C.gameClass.isshowTip));
 			Assert.Equal(n, g.Server.Requests.Count(r => r.MainID == 102));
 		}
 	}
@@ -253,10 +262,10 @@ public class JewelTests
 			g.Do("click Btn_KeepExit");
 			Assert.True(g.Until(() => g.Scene == "2_Hall") && g.Server.Requests.Any(r => r.MainID == 104));
 			Assert.True(a.JewelPending);
-			g.Wait(1);
+			Assert.True(g.Until(() => g.Text("Label_UserAccount") == "nick_bob")); // the hall's Start has run
 			g.Do("click Btn_Start");
 			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_TodayScore") == a.JewelToday.ToString()));
-			g.Wait(0.5);
+			Assert.True(g.Until(Started));
 			g.Do("click Btn_ExitGame"); g.Do("click Btn_GiveUpExit");
 			g.Do("set Slider_Exit 0.6"); g.Do("click Thumb_Sure");
 			Assert.True(g.Scene == "3_BSFB" && ExitSureUIValue() == 0);
@@ -280,7 +289,7 @@ public class JewelTests
 			g.LoginToHall("bob");
 			g.Do("click Btn_Start");
 			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_SlotScore") == "700"));
-			g.Wait(0.5);
+			Assert.True(g.Until(Started));
 			g.Do("click Btn_MakeSure");
 			Assert.True(g.Until(() => g.Active("ClearingPanel"), 30));
 			Assert.Equal(a.Points.ToString(), g.Text("ClearingPanel/Label_TotalScore"));
@@ -299,14 +308,17 @@ public class JewelTests
 			g.Do("click Btn_MakeSure");
 			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
 			long[] prizes = a.JewelDragon;
-			g.Wait(0.5);
+			var search = SearchPanelController_Phone.searchpanelcontroller;
+			Assert.True(g.Until(() => search.searchClass.isbeginListen)); // its Start has run: the prizes shown, the key listened for
 			var shown = Enumerable.Range(0, 5).Select(i => g.Text("Label_winSlot" + i)).OrderBy(long.Parse).ToArray();
 			Assert.Equal(prizes.Select(p => p.ToString()), shown);
 			long before = a.Points;
 			g.Do("click Btn_BeginSearch");
 			g.Do("key Return");
 			Assert.True(g.Until(() => GlobalClass.UserInfo.str_Search_currentTotalScore == a.Points.ToString()));
-			g.Wait(1);
+			// Its Update has taken the reply (built the fuse's path); by then it has read the Return key, down in the frame after
+			// the press, so a second 103 would have been sent.
+			Assert.True(g.Until(() => search.searchClass.str_path != null && !search.searchClass.issearchBegin));
 			Assert.Single(g.Server.Requests, r => r.MainID == 103);
 			Assert.Contains(a.Points - before, prizes);
 			Assert.Equal(a.JewelToday.ToString(), GlobalClass.UserInfo.str_Search_currentTodayScore);

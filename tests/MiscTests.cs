@@ -37,7 +37,8 @@ public class MiscTests
 			Assert.Equal(new Vector2(1, 1), Tex(blow, "_MainTex_scale"));
 			Assert.Equal(new Vector2(0, 0), Tex(blow, "_MainTex_offset")); // a whole frame, the only tile
 			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
-			g.Wait(0.5);
+			// The bonus scene's scripts have started: the search panel listens for the key, the camera is fitted (both in Start).
+			Assert.True(g.Until(() => SearchPanelController_Phone.searchpanelcontroller.searchClass.isbeginListen));
 			Assert.Equal(4f, Camera.main.orthographicSize);
 			Assert.Equal(new Vector3(0.82f, -0.09f, -10), Camera.main.transform.localPosition);
 		}
@@ -53,9 +54,9 @@ public class MiscTests
 			g.Do("click Btn_Start");
 			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Active("Go_Arrow_NewBie") && g.Text("Label_NewBie").Contains("选择线数到5")));
 			GameObject arrow = g.Find("Go_Arrow_NewBie");
-			g.Wait(0.2);
+			Assert.True(g.Until(() => Tex(arrow, "_MainTex_offset") != null)); // its Update has set an offset
 			var a = (Vector2)Tex(arrow, "_MainTex_offset");
-			g.Wait(0.3);
+			Assert.True(g.Until(() => !a.Equals(Tex(arrow, "_MainTex_offset"))));
 			Assert.True(((Vector2)Tex(arrow, "_MainTex_offset")).x < a.x);
 		}
 	}
