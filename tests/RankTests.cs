@@ -29,7 +29,6 @@ public class RankTests
 		g.Do("click Btn_Start");
 		var b = a;
 		Game.Assert(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_TotalScore") == b.Points.ToString()), "the game opens");
-		g.Wait(0.5);
 		return g;
 	}
 
@@ -102,8 +101,8 @@ public class RankTests
 		{
 			g.Do("click Btn_Ranklist");
 			g.Do("click Toggle_Ranklist1");
-			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4));
-			g.Wait(0.5);
+			// The rows' own script wires their like and unlike buttons when it starts.
+			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4 && g.Find("Grid/RanklistInfo1/Btn_Like#1").GetComponent<UIEventListener>().onClick != null));
 			g.Do("click Grid/RanklistInfo1/Btn_Like#1");
 			Assert.True(g.Until(() => others[3].Charm == 10));
 			Assert.StartsWith("nick_p3 400 1 10", Rows(g, "RanklistPanel1/Grid")[0]);
@@ -125,8 +124,8 @@ public class RankTests
 		{
 			g.Do("click Btn_Ranklist");
 			g.Do("click Toggle_Ranklist1");
-			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4));
-			g.Wait(0.5);
+			// The rows' own script wires their like and unlike buttons when it starts.
+			Assert.True(g.Until(() => Rows(g, "RanklistPanel1/Grid").Length == 4 && g.Find("Grid/RanklistInfo1/Btn_Like#1").GetComponent<UIEventListener>().onClick != null));
 			foreach (int i in new[] { 1, 2, 3 }) g.Do("click Grid/RanklistInfo1/Btn_Like#" + i);
 			// The likes' replies ask the board again, which holds its tabs off for a moment.
 			Assert.True(g.Until(() => g.Server.Accounts["p1"].Charm == 10 && C.RanklistUI.Toggle_Ranklist[1].GetComponent<UIButton>().isEnabled));

@@ -15,10 +15,17 @@ public class StoneTests
 		g.Account("bob", "123456", points);
 		g.Account("ann");
 		g.LoginToHall("bob");
+		var old = GlobalClass.StoneClass.str_listData;
 		g.Do("click Btn_Stone");
-		Game.Assert(g.Until(() => g.Scene == "5_Stone" && GlobalClass.StoneClass.str_listData != null), "the arena opens");
-		g.Wait(0.6);
+		Game.Assert(g.Until(() => g.Scene == "5_Stone" && GlobalClass.StoneClass.str_listData != old && ListShown()), "the arena opens");
 		return g;
+	}
+
+	// The list reply has been shown and the refresh button is on again (it is off for half a second after 309).
+	static bool ListShown()
+	{
+		var c = StoneController_Phone.stonecontroller;
+		return !c.stoneClass.isshowArenaList && !GlobalClass.StoneClass.ischangePanel && c.StoneUI.Btn_RefreshList.GetComponent<UIButton>().isEnabled;
 	}
 
 	static Peer Ann(Game g) { var p = new Peer(g.Server); p.Login("ann"); return p; }
@@ -43,8 +50,9 @@ public class StoneTests
 	static void Refresh(Game g)
 	{
 		g.Server.ClearRequests();
+		var old = GlobalClass.StoneClass.str_listData;
 		g.Until(() => g.Do("click Btn_RefreshList") == "" && g.Server.Requests.Any(r => r.MainID == 309), 2);
-		g.Wait(0.6);
+		Game.Assert(g.Until(() => GlobalClass.StoneClass.str_listData != old && ListShown()), "the list comes back");
 	}
 
 	[Fact]
@@ -147,7 +155,7 @@ public class StoneTests
 				Refresh(g);
 				g.Do("click Btn_Challenge(Clone)");
 				Assert.True(g.Until(() => g.Active("Arena_Challenge4")), "the challenge panel");
-				g.Wait(0.1);
+				Commands.Tick(); // the panel's toggles start in the next frame
 				g.Do("click Toggle_Challenge_" + gestures[i]);
 				g.Do("click Btn_ChallengeSure");
 				Assert.True(g.Until(() => g.Active("Arena_Challenge5")), "the result panel");
@@ -184,14 +192,13 @@ public class StoneTests
 			Assert.True(g.Until(() => g.Active("Arena_Challenge3")), "the password panel");
 			g.Do("set Input_ArenaPassword abcd"); g.Do("click Btn_Sure_ArenaPassword");
 			Assert.True(g.Until(() => g.Active("Arena_Challenge4") && g.Text("Label_ArenaName4") == "locked"));
-			g.Wait(0.1);
+			Commands.Tick(); // the panel's toggles start in the next frame
 			g.Do("click Toggle_Challenge_Paper"); g.Do("click Btn_ChallengeSure");
 			Assert.True(g.Until(() => g.Active("Arena_Challenge5")));
 			g.Do("click Btn_Back5");
 			Refresh(g);
 			g.Do("click Btn_Challenge(Clone)");
 			Assert.True(g.Until(() => g.Active("Arena_Challenge4") && g.Text("Label_ArenaName4") == "open"));
-			g.Wait(0.1);
 			g.Do("click Toggle_Challenge_Paper"); g.Do("click Btn_ChallengeSure");
 			Assert.True(g.Until(() => g.Active("Arena_Challenge5") && g.Active("Sprite_ChallengeResult5_Win")));
 			Assert.Equal(101940, g.Server.Accounts["bob"].Points);
