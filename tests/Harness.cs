@@ -51,7 +51,6 @@ public sealed class Game : IDisposable
 		}
 		return false;
 	}
-	public void Wait(double seconds) { Until(() => false, seconds); }
 
 	/// <summary>A typed command of the start (click, set, key, show...).</summary>
 	public string Do(string command) { return Commands.Run(command); }
@@ -74,15 +73,17 @@ public sealed class Game : IDisposable
 		return a;
 	}
 
-	/// <summary>Logs in through the login screen's account panel and waits for the hall.</summary>
+	/// <summary>Logs in through the login screen's account panel and waits for the hall and the answers to its start's requests.</summary>
 	public void LoginToHall(string name, string password = "123456")
 	{
 		Do("click Btn_Click0");
 		Do("set Input_Account " + name);
 		Do("set Input_Password " + password);
+		var props = GlobalClass.GameClass.str_PropsAmount;
 		Do("click Btn_Login");
 		Assert(Until(() => Scene == "2_Hall"), "login reaches 2_Hall");
-		Wait(1);
+		// The first hall after a login asks for the shop (150) and the props held (151) last, half a second after its start.
+		Assert(Until(() => GlobalClass.GameClass.str_PropsAmount != props), "the hall's start requests are answered");
 	}
 
 	public static void Assert(bool ok, string what) { if (!ok) throw new Xunit.Sdk.XunitException("failed: " + what); }
