@@ -81,7 +81,7 @@ public class AnonymousPanel : MonoBehaviour {
             return;
         }
         //发送修改账号密码信息
-        JsonEvent.getInstance().SendJsonMsg("Account","LoginPassword","Nickname",AnonymousUI.Input_Account.value,AnonymousUI.Input_LoginPassword.value,AnonymousUI.Input_Nickname.value,181);
+        JsonEvent.getInstance().SendJsonMsg("Account","LoginPassword","Nickname",AnonymousUI.Input_Account.value,AnonymousUI.Input_LoginPassword.value,AnonymousUI.Input_Nickname.value,MsgID.USER.VISITOR_TO_PLAYER);
 
     }
 

@@ -118,7 +118,7 @@ public class LoginEvent : MonoBehaviour
 				SystemInfo.deviceUniqueIdentifier,
 				token
 					  },
-            90);
+            MsgID.USER.LOGIN);
         TipsPanel.tipsPanel.SetTipsPanel(TipsPanel.TipsEnum.ID1005, 5, 0, null);
         GlobalClass.UserInfo.str_lastUserAccount = str_UserAccount;
     }

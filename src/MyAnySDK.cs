@@ -159,8 +159,8 @@ public class MyAnySDK : MonoBehaviour {
 
 		// Sends message 113, then 158, in that order, after every payment callback, whatever msg
 		// holds.
-		JsonEvent.SendJsonMsg(113);
-		JsonEvent.SendJsonMsg(158);//获得(支付系统)INI配置信息
+		JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+		JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);//获得(支付系统)INI配置信息
 	}
 
 	/*

@@ -74,7 +74,7 @@ public class ServerMsg : MonoBehaviour {
 			Debug.Log("断线重连。。。");
 			GlobalClass.DiceGameClass.offLine=true;
 			TipsPanel.tipsPanel.SetTipsPanel(TipsPanel.TipsEnum.ID3007,1,0,null);
-			JsonEvent.getInstance().SendJsonMsg("id", msgInfo[3], 401);
+			JsonEvent.getInstance().SendJsonMsg("id", msgInfo[3], MsgID.DiceGame.BEGIN_SEND);
 			return;
 		}
 		// Only "0" is success; each other code shows its own tip, and "5" and "7" share one. Fewer
@@ -139,7 +139,7 @@ public class ServerMsg : MonoBehaviour {
 			return;
 		}
 		Debug.Log("获取10009消息成功 " + GlobalClass.GameInfoForConfig.UniqueSerial);
-		JsonEvent.getInstance().SendJsonMsg("UniqueSerial", GlobalClass.GameInfoForConfig.UniqueSerial, 91);
+		JsonEvent.getInstance().SendJsonMsg("UniqueSerial", GlobalClass.GameInfoForConfig.UniqueSerial, MsgID.USER.GET_INITDATA);
 	}
 
 	//用JSON解析，取出key对应的值，没有则返回"false"
