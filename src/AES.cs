@@ -14,9 +14,9 @@ public class AES
 
 	public static string EncryptBase64(string toEncrypt, string key)
 	{
-		byte[] keyArray = System.Text.Encoding.UTF8.GetBytes(toEncrypt);
+		byte[] toEncryptArray = System.Text.Encoding.UTF8.GetBytes(toEncrypt);
 
-		byte[] resultArray = Encrypt(keyArray,  key);
+		byte[] resultArray = Encrypt(toEncryptArray,  key);
 
 		return System.Convert.ToBase64String(resultArray, 0, resultArray.Length);
 	}
@@ -51,16 +51,16 @@ public class AES
 			return string.Empty;
 		}
 
-		byte[] keyArray = System.Convert.FromBase64String(toDecrypt);
+		byte[] toDecryptArray = System.Convert.FromBase64String(toDecrypt);
 
-		byte[] resultArray = Decrypt(keyArray, key);
+		byte[] resultArray = Decrypt(toDecryptArray, key);
 
 		return System.Text.Encoding.UTF8.GetString(resultArray);
 	}
 
-	public static byte[] Decrypt(byte[] toEncryptArray, string key)
+	public static byte[] Decrypt(byte[] toDecryptArray, string key)
 	{
-		if (toEncryptArray.Length == 0)
+		if (toDecryptArray.Length == 0)
 		{
 			return null;
 		}
@@ -76,7 +76,7 @@ public class AES
 
 		ICryptoTransform cTransform = rDel.CreateDecryptor();
 
-		byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+		byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
 
 		return resultArray;
 	}

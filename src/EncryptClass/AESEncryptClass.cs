@@ -37,7 +37,7 @@ namespace EncryptClass
                 return string.Empty;
             }
             byte[] keyArray = Encoding.UTF8.GetBytes(key);
-            byte[] toEncryptArray = Convert.FromBase64String(toDecrypt);
+            byte[] toDecryptArray = Convert.FromBase64String(toDecrypt);
 
             RijndaelManaged rDel = new RijndaelManaged();
             rDel.Key = keyArray;
@@ -45,7 +45,7 @@ namespace EncryptClass
             rDel.Padding = PaddingMode.PKCS7;
 
             ICryptoTransform cTransform = rDel.CreateDecryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
 
             return Encoding.UTF8.GetString(resultArray);
         }
