@@ -436,13 +436,13 @@ public class PluginsSDK
     /// <summary>
     /// 登录扩展功能
     /// </summary>
-    /// <param name="appkey"></param>
-    public static void PlatformLogin(PluginsEvent appkey)
+    /// <param name="loginEvent"></param>
+    public static void PlatformLogin(PluginsEvent loginEvent)
     {
-        Debug.Log("### [Unity] LoginByAnySDKClick " + appkey);
+        Debug.Log("### [Unity] LoginByAnySDKClick " + loginEvent);
         // The caller picks the event, so any PluginsEvent is sent here with an empty payload, e.g.
         // "3001#".
-        ExecutePluginsEvent(appkey, string.Empty);
+        ExecutePluginsEvent(loginEvent, string.Empty);
     }
 
 
@@ -487,9 +487,9 @@ public class PluginsSDK
     public static void MyAnySDK_UserActionResultCode(int parm)
     {
         // Shifts the result code by 7000, e.g. parm 2 is sent as event 7002 with payload "AnySDK".
-        int kIAPProductInfo = parm + 7000;
-        Debug.Log("###___parm:" + parm + "___str:" + kIAPProductInfo);
-        ExecutePluginsEvent(kIAPProductInfo, "AnySDK");
+        int eventID = parm + 7000;
+        Debug.Log("###___parm:" + parm + "___str:" + eventID);
+        ExecutePluginsEvent(eventID, "AnySDK");
     }
 
 }

@@ -345,16 +345,16 @@ public class ServerMsg : MonoBehaviour {
 		string str_oBid = js["info"]["oBid"].ToString();
 		int oBid = int.Parse(str_oBid);
 		// A bid packs count and face as count*10+face, so 34 means three dice showing 4.
-		int OpponentPlayerCallDiceNumber = oBid % 10;
-		int OpponentPlayerCallDiceCount = oBid / 10;
-		GlobalClass.DiceGameClass.ownerPlayerCallDiceNumber = OpponentPlayerCallDiceNumber;
-		GlobalClass.DiceGameClass.ownerPlayerCallDiceCount = OpponentPlayerCallDiceCount;
+		int ownerCallDiceNumber = oBid % 10;
+		int ownerCallDiceCount = oBid / 10;
+		GlobalClass.DiceGameClass.ownerPlayerCallDiceNumber = ownerCallDiceNumber;
+		GlobalClass.DiceGameClass.ownerPlayerCallDiceCount = ownerCallDiceCount;
 		string str_cBid = js["info"]["cBid"].ToString();
 		int cBid = int.Parse(str_cBid);
-		int MyPlayerCallDiceNumber = cBid % 10;
-		int MyPlayerCallDiceCount = cBid / 10;
-		GlobalClass.DiceGameClass.opponentPlayerCallDiceCount = MyPlayerCallDiceCount;
-		GlobalClass.DiceGameClass.opponentPlayerCallDiceNumber = MyPlayerCallDiceNumber;
+		int opponentCallDiceNumber = cBid % 10;
+		int opponentCallDiceCount = cBid / 10;
+		GlobalClass.DiceGameClass.opponentPlayerCallDiceCount = opponentCallDiceCount;
+		GlobalClass.DiceGameClass.opponentPlayerCallDiceNumber = opponentCallDiceNumber;
 		string str_oPoint = js["info"]["oPoint"].ToString();
 		GlobalClass.DiceGameClass.ownerPoint = long.Parse(str_oPoint);
 		string str_cPoint = js["info"]["cPoint"].ToString();

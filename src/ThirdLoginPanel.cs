@@ -22,14 +22,14 @@ public class ThirdLoginPanel : MonoBehaviour
     }
     IEnumerator Send5Time()
     {
-        yield return www;
+        yield return wait5Minutes;
         string ip = "203.0.113.10:23457";
         StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_1", "ops1@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:5分钟无法登陆成功."));
         StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/email", "static_1", "ops2@mail.example", "登陆失败警告", "失败时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 渠道id:" + GlobalClass.GameInfoForConfig.UniqueSerial + " 失败原因:5分钟无法登陆成功."));
         StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_1", "10000000001"));
         StartCoroutine(HttpWeb.PostRequest("http://" + ip + "/phone", "static_1", "10000000002"));
     }
-    WaitForSeconds www = new WaitForSeconds(300);
+    WaitForSeconds wait5Minutes = new WaitForSeconds(300);
     JsonData JDataOut;
     void Start()
     {
