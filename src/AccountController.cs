@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class AccountController : MonoBehaviour {
-	int i;
+	int int_Account;
 	UILabel this_label;
 	private Transform _transform;
 	// Use this for initialization
 	void Awake () {
-		i = 1;
+		int_Account = 1;
 		this_label = transform.GetComponent<UILabel>();
 		_transform = transform.parent.Find("Btn_BuyProps_Score");
-        _transform.GetComponent<BuyPropsController_Phone>().int_Account = i;
+        _transform.GetComponent<BuyPropsController_Phone>().int_Account = int_Account;
 	}
 	
 	/// <summary>
@@ -17,11 +17,11 @@ public class AccountController : MonoBehaviour {
 	/// </summary>
 	public void AddAccount()
 	{
-		if(i > 0)
+		if(int_Account > 0)
 		{
-			i++;
-			this_label.text = i.ToString();
-            _transform.GetComponent<BuyPropsController_Phone>().int_Account = i;
+			int_Account++;
+			this_label.text = int_Account.ToString();
+            _transform.GetComponent<BuyPropsController_Phone>().int_Account = int_Account;
 		}
 	}
 	/// <summary>
@@ -29,11 +29,11 @@ public class AccountController : MonoBehaviour {
 	/// </summary>
 	public void MinusAccount()
 	{
-		if(i > 1)
+		if(int_Account > 1)
 		{
-			i--;
-			this_label.text = i.ToString();
-            _transform.GetComponent<BuyPropsController_Phone>().int_Account = i;
+			int_Account--;
+			this_label.text = int_Account.ToString();
+            _transform.GetComponent<BuyPropsController_Phone>().int_Account = int_Account;
 		}
 		
 	}

@@ -92,12 +92,12 @@ public class AndroidEvent : MonoBehaviour {
         }
         // Hosts are tried in order. The first that resolves sets the address, using its first IP
         // plus the port; a failed lookup is logged and the next host is tried.
-        foreach (string str3 in SerAddress)
+        foreach (string host in SerAddress)
 				{ try{
-					IPHostEntry address = Dns.GetHostEntry(str3);
+					IPHostEntry address = Dns.GetHostEntry(host);
 					ServerClass.str_WebName = address.AddressList[0].ToString()+serPort;
 					break;}catch{
-						Debug.LogWarning("get item errot "+str3);
+						Debug.LogWarning("get item errot "+host);
 					}
 				}
 

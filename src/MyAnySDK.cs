@@ -146,8 +146,8 @@ public class MyAnySDK : MonoBehaviour {
     /// </summary>
     public void GetMoneyByTpOrderNo(string Value)
 	{
-		string[] Str_Value_2 = Value.Split(new char[]{'#'},StringSplitOptions.RemoveEmptyEntries);
-		PluginsSDK.Pay(double.Parse(Str_Value_2[1]), double.Parse(Str_Value_2[2]));
+		string[] Str_Values = Value.Split(new char[]{'#'},StringSplitOptions.RemoveEmptyEntries);
+		PluginsSDK.Pay(double.Parse(Str_Values[1]), double.Parse(Str_Values[2]));
 	}
 
     /**

@@ -43,25 +43,25 @@ public class SocketWork : MonoBehaviour {
 		Debug.Log("请求IP回调=="+_str);
 		if(_str.Contains("本地报错"))return;
         _str = AES.DecryptBase64(_str, "WEB_AES_KEY_16CH");
-        LitJson.JsonData str1 = LitJson.JsonMapper.ToObject(_str);
-        Debug.Log(str1["Code"].ToString());
-        Debug.Log(str1["Msg"].ToString());
-        Debug.Log(str1["Value"].ToString());
-        Debug.Log(str1["Data"].ToString());
-        if (str1["Code"].ToString() == "200")
+        LitJson.JsonData jd = LitJson.JsonMapper.ToObject(_str);
+        Debug.Log(jd["Code"].ToString());
+        Debug.Log(jd["Msg"].ToString());
+        Debug.Log(jd["Value"].ToString());
+        Debug.Log(jd["Data"].ToString());
+        if (jd["Code"].ToString() == "200")
 		{
 			Debug.Log("LoginServer");
-			string[] _str2 = str1["Msg"].ToString().Split(',');
-			int int1 = _str2.Length;
-			MaxIpID = int1;
+			string[] _ipPorts = jd["Msg"].ToString().Split(',');
+			int ipCount = _ipPorts.Length;
+			MaxIpID = ipCount;
 			ServerIpID = 0;
-			Server_ip = new string[int1];
-			Server_prot = new string[int1];
-			for(int i = 0;i < int1;i++)
+			Server_ip = new string[ipCount];
+			Server_prot = new string[ipCount];
+			for(int i = 0;i < ipCount;i++)
 			{
-				string[] _str3 = _str2[i].Split(':');
-				Server_ip[i] = _str3[0];
-				Server_prot[i] = _str3[1];
+				string[] _ipPort = _ipPorts[i].Split(':');
+				Server_ip[i] = _ipPort[0];
+				Server_prot[i] = _ipPort[1];
 			}
 			LoginServer();
 		}

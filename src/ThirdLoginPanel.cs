@@ -89,10 +89,10 @@ public class ThirdLoginPanel : MonoBehaviour
             }
             UIEventListener.Get(ThirdLoginUI.Btn_Click[itemindex]).onClick = delegate (GameObject go)
             {
-                var helpr = new BtnLoginHelp();
+                var helper = new BtnLoginHelp();
                 var type = typeof(BtnLoginHelp);
                 type.GetMethod(JDataOut["ButtonSetting"][byColordatas[itemindex]]["BtnAction"].ToString())
-                    .Invoke(helpr,null);
+                    .Invoke(helper,null);
             };
         }
     }

@@ -193,7 +193,7 @@ namespace SocketClass{
 		/// <summary>
 		/// 预期消息长度 临时变量
 		/// </summary>
-		private int msgLength2;
+		private int pendingMsgLength;
 		/// <summary>
 		/// 临时内存Start
 		/// </summary>
@@ -364,7 +364,7 @@ namespace SocketClass{
 				Copy(outMsg,0,b,0,outMsg.Length);
 				Copy(getMsg,0,b,outMsg.Length,length);
 				if(outMsg.Length < 4){outMsg = null; return MsgAdd(b,b.Length,ref outMsg);}
-				msgLength = msgLength2;
+				msgLength = pendingMsgLength;
 				length = b.Length;
 				if(length > msgLength)
 				{
@@ -379,7 +379,7 @@ namespace SocketClass{
 					Copy(b,outMsg,length);
 					bStickPackage = null;
 					if(length == msgLength)    	{return true;}
-					else if(length < msgLength) {msgLength2 = msgLength; return false;}
+					else if(length < msgLength) {pendingMsgLength = msgLength; return false;}
 				}
 			}
 			else
@@ -404,7 +404,7 @@ namespace SocketClass{
 					Copy(getMsg,outMsg,length);
 					bStickPackage = null;
 					if(length == msgLength)    {return true;}
-					else if(length < msgLength){msgLength2 = msgLength; return false;}
+					else if(length < msgLength){pendingMsgLength = msgLength; return false;}
 				}
 			}
 			return false;
