@@ -255,8 +255,8 @@ public class PluginsSDK
     {
         AndroidJavaClass cls = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject obj = cls.GetStatic<AndroidJavaObject>("currentActivity");
-        Debug.Log("### Unity param:" + ((int)eventID).ToString() + "#" + param);
-        obj.Call("executePulginsEvent", ((int)eventID).ToString() + "#" + param);
+        Debug.Log("### Unity param:" + eventID.ToString() + "#" + param);
+        obj.Call("executePulginsEvent", eventID.ToString() + "#" + param);
     }
 
     //支付数据上报

@@ -55,8 +55,7 @@ public class ServerMsg : MonoBehaviour {
 	private string[] ResolveString(byte[] Data){
 		string str = ComClass.ByteToString(Data);
 		if(str.Contains("%")){
-			string[] info = str.Split(new char[]{'%'});
-			return info;
+			return str.Split(new char[]{'%'});
 		}
 		return null;
 	}

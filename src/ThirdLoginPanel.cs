@@ -35,8 +35,7 @@ public class ThirdLoginPanel : MonoBehaviour
     {
         TextAsset tx = Resources.Load("JsonSetting/BtnLoginType") as TextAsset;
         Debug.Log("登录按钮==" + tx.ToString());
-        JsonData jData = JsonMapper.ToObject(tx.ToString());
-        JDataOut = jData;
+        JDataOut = JsonMapper.ToObject(tx.ToString());
         ShowLoginButton(GlobalClass.GameInfoForConfig.LoginWay, GlobalClass.GameInfoForConfig.ButtonType);
     }
     /// <summary>
@@ -90,8 +89,7 @@ public class ThirdLoginPanel : MonoBehaviour
             UIEventListener.Get(ThirdLoginUI.Btn_Click[itemindex]).onClick = delegate (GameObject go)
             {
                 var helper = new BtnLoginHelp();
-                var type = typeof(BtnLoginHelp);
-                type.GetMethod(JDataOut["ButtonSetting"][byColordatas[itemindex]]["BtnAction"].ToString())
+                typeof(BtnLoginHelp).GetMethod(JDataOut["ButtonSetting"][byColordatas[itemindex]]["BtnAction"].ToString())
                     .Invoke(helper,null);
             };
         }
