@@ -1,7 +1,7 @@
 using LitJson;
 
 /// <summary>
-/// The project's message sender: a JSON object of the key/value pairs (values as strings), UTF-8, sent as
+/// The message sender: a JSON object of the key/value pairs (values as strings), UTF-8, sent as
 /// one frame with the given MainID over SocketWork.PySocket; SendJsonMsg(mainID) sends a frame with no body.
 /// </summary>
 public class JsonEvent

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The project's message router: SocketWork hands it each frame from the game server on the main thread.
+/// The message router: SocketWork hands it each frame from the game server on the main thread.
 /// The message goes once to the handler of the loaded scene (ServerMsg in 0_Awake/1_Login, the scene's
 /// controller in the hall and the games, plus VedioPanel for 182-187 in 3_BSFB), to BindingPanel for
 /// 191-195, and to the EventMgr listeners of its MainID.

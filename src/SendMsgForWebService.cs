@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading;
 
 /// <summary>
-/// The project's web-service client. Each call is an HTTP POST of form fields (UTF-8,
+/// The web-service client. Each call is an HTTP POST of form fields (UTF-8,
 /// application/x-www-form-urlencoded) to "http://" + ServerClass.str_WebName + "/" + the call's name, made
 /// on a background thread; the callback (if any) gets the reply body as text, or "本地报错: " + the error when
 /// the request failed, on the main thread in the next frame of the player loop.

@@ -1,4 +1,4 @@
-// The project's server settings and frame header types (SocketClass.cs, ComClass.cs, AndroidEvent.cs).
+// The server settings and frame header types (SocketClass.cs, ComClass.cs, AndroidEvent.cs).
 using System.Runtime.InteropServices;
 
 public class ServerClass

@@ -1,4 +1,4 @@
-// The project's socket types that SocketClass.cs uses: one decoded frame, the connection state, the callbacks.
+// The socket types that SocketClass.cs uses: one decoded frame, the connection state, the callbacks.
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
