@@ -106,7 +106,7 @@ public class GlobalPanel : MonoBehaviour
 			}
 			else
 			{
-				if (GlobalClass.GameInfoForConfig.QuitGameType == (byte)1)
+				if (GlobalClass.GameInfoForConfig.QuitGameType == 1)
 				{
 					MyAnySDK.AnySDK_exit();
 					PluginsSDK.QUIT_3ND();

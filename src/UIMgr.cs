@@ -276,7 +276,7 @@ public class UIMgr
         if (CurrentWindow_List.Count == 0) {
             Clear ();
         } else {
-            currentWindow = (UIBaseWindow)CurrentWindow_List [CurrentWindow_List.Count - 1];
+            currentWindow = CurrentWindow_List [CurrentWindow_List.Count - 1];
         }
     }
 
