@@ -535,9 +535,9 @@ public class GlobalPanel : MonoBehaviour
 				if (Application.loadedLevelName == "3_BSFB")
 				{
 					//斗地主退出时保存
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
 			Debug.Log("在工程里调试时，保存进度并且退出");
@@ -549,9 +549,9 @@ public class GlobalPanel : MonoBehaviour
 			{
 				if (Application.loadedLevelName == "3_BSFB")
 				{
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
             Application.Quit();
@@ -570,9 +570,9 @@ public class GlobalPanel : MonoBehaviour
 				if (Application.loadedLevelName == "3_BSFB")
 				{
 					//斗地主退出时保存
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
             Application.Quit();
