@@ -80,9 +80,9 @@ namespace Client.UIScript
 			}
 			// The panel type needs a constructor taking (UIBaseWindow, string), otherwise
 			// Activator throws at run time.
-			T newWindow = (T)Activator.CreateInstance (typeof(T), this, path);
-			UIPanelBuffer.Add (newWindow);
-			return newWindow;
+			T newPanel = (T)Activator.CreateInstance (typeof(T), this, path);
+			UIPanelBuffer.Add (newPanel);
+			return newPanel;
 		}
 		
 		public bool ContainUIPanel<T> ()where T:UIPanel
