@@ -199,11 +199,11 @@ namespace Client.UIScript
 			if (_root == null || string.IsNullOrEmpty(path)) {
 				return null;
 			}
-			Transform temp = _root.FindChild (path);
-			if (temp == null) {
+			Transform child = _root.FindChild (path);
+			if (child == null) {
 				return null;
 			}
-			return ActiveObj (temp,isActiove);
+			return ActiveObj (child,isActiove);
 		}
 		
 		public UIGrid grid {
