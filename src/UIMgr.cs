@@ -198,11 +198,11 @@ public class UIMgr
 
         for(int i = 0; i < gObj.transform.childCount; i++)
         {
-            Transform tmp = gObj.transform.GetChild(i);
-           var tmppanel = tmp.GetComponent<UIPanel>();
-           if(tmppanel != null && tmppanel.gameObject.activeSelf)
+            Transform child = gObj.transform.GetChild(i);
+           var childPanel = child.GetComponent<UIPanel>();
+           if(childPanel != null && childPanel.gameObject.activeSelf)
             {
-                depth = tmppanel.depth;
+                depth = childPanel.depth;
                 return depth;
             }
         }
@@ -228,18 +228,18 @@ public class UIMgr
         if (gObj == null )
             return;
 
-        var tmppanel = gObj.GetComponent<UIPanel>();
-        if(tmppanel != null)
+        var panel = gObj.GetComponent<UIPanel>();
+        if(panel != null)
         {
             // Adds to each panel's existing depth, so calling this twice on one tree shifts it
             // twice.
-            tmppanel.depth += CurrentLayerNum;
+            panel.depth += CurrentLayerNum;
         }
 
         for(int i = 0; i < gObj.transform.childCount; i++)
         {
-            Transform tmp = gObj.transform.GetChild(i);
-            _SetPanelDepth(tmp.gameObject);
+            Transform child = gObj.transform.GetChild(i);
+            _SetPanelDepth(child.gameObject);
         }
     }
     /// <summary>
