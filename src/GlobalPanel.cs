@@ -500,15 +500,15 @@ public class GlobalPanel : MonoBehaviour
         Debug.Log("Code == " + code);
         if (code == "200")
         {
-            string thr = ret["Through"].ToString();
-            JsonData thrr = JsonMapper.ToObject(thr);
-            openid = thrr["openid"].ToString();
-            thrr["UniqueSerial"] = GlobalClass.GameInfoForConfig.UniqueSerial;
-            thrr["platformid"] = 0;
-            thr = thrr.ToJson();
-            debug.Log(thr);
+            string through = ret["Through"].ToString();
+            JsonData throughData = JsonMapper.ToObject(through);
+            openid = throughData["openid"].ToString();
+            throughData["UniqueSerial"] = GlobalClass.GameInfoForConfig.UniqueSerial;
+            throughData["platformid"] = 0;
+            through = throughData.ToJson();
+            debug.Log(through);
             //登陆游戏
-            SendMsgForWebService.ThirdLogin(thr, new ServiceBallCall(LoginGame));
+            SendMsgForWebService.ThirdLogin(through, new ServiceBallCall(LoginGame));
         }
         else
         {
