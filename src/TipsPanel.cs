@@ -139,11 +139,11 @@ public class TipsPanel : MonoBehaviour {
         Application.LoadLevel("1_Login");
     }
     /// <summary>
-    /// _object is a TipsEnum member, used only when label is null. int_time is seconds before
+    /// tips is a TipsEnum member, used only when label is null. int_time is seconds before
     /// ClosePanel runs; 100 means stay open with no timer. ButtonState: 0 none, 1 only Btn_Yes, 2
     /// Sure and Cancel, anything else none.
     /// </summary>
-    public void SetTipsPanel(object _object=null, int int_time = 2,int ButtonState = 0, string label = null)
+    public void SetTipsPanel(object tips=null, int int_time = 2,int ButtonState = 0, string label = null)
     {
         //设置提示框文字
         TipsUI.TipsPanel.SetActive(true);
@@ -181,7 +181,7 @@ public class TipsPanel : MonoBehaviour {
         }
         else
         {
-            TipsUI.Label_Tips.text = EnumUtility.GetDescription(typeof(TipsEnum), _object);
+            TipsUI.Label_Tips.text = EnumUtility.GetDescription(typeof(TipsEnum), tips);
         }
 
         // Kept so ClosePanel can pick the follow-up from the text shown at the moment it fires.
