@@ -179,7 +179,7 @@ public class Panel_BankDeposit : Client.UIScript.UIPanel
 
             Debug.Log("bankPoints:" + protectPoints + " usedPoints:" + usedPoints);
 
-            JsonEvent.SendJsonMsg((int)MessageMainID.MSG_MONEY_QUERYPOINT);
+            JsonEvent.SendJsonMsg(MessageMainID.MSG_MONEY_QUERYPOINT);
             
             SetBankPoints(protectPoints);
             SetWalletPoints(usedPoints);
@@ -209,7 +209,7 @@ public class Panel_BankDeposit : Client.UIScript.UIPanel
 
         Debug.Log("2001--userID: " + GlobalClass.UserInfo.str_UserID);
 
-        JsonEvent.getInstance().SendJsonMsg("userid", GlobalClass.UserInfo.str_UserID, (int)MessageMainID.MSG_BANK_ENTERBANK);
+        JsonEvent.getInstance().SendJsonMsg("userid", GlobalClass.UserInfo.str_UserID, MessageMainID.MSG_BANK_ENTERBANK);
 
 
     }
@@ -256,7 +256,7 @@ public class Panel_BankDeposit : Client.UIScript.UIPanel
 
 		uIPanel.SetTipsPanel(null, "确定存入？", 0, 2, (obj) => 
 		{
-			JsonEvent.getInstance().SendJsonMsg("userid", "point", GlobalClass.UserInfo.str_UserID, point, (int)MessageMainID.MSG_BANK_SENDPOINTS);
+			JsonEvent.getInstance().SendJsonMsg("userid", "point", GlobalClass.UserInfo.str_UserID, point, MessageMainID.MSG_BANK_SENDPOINTS);
 		});
 
     }

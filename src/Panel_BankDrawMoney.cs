@@ -123,7 +123,7 @@ public class Panel_BankDrawMoney : Client.UIScript.UIPanel
 
         uiInfo.InputPoints.transform.FindChild("Num").GetComponent<UILabel>().text = string.Empty;
 
-		JsonEvent.getInstance().SendJsonMsg("userid", GlobalClass.UserInfo.str_UserID, (int)MessageMainID.MSG_BANK_ENTERBANK);
+		JsonEvent.getInstance().SendJsonMsg("userid", GlobalClass.UserInfo.str_UserID, MessageMainID.MSG_BANK_ENTERBANK);
 
         uiInfo.DepositToggle.GetComponent<BoxCollider>().enabled = false;
     }
@@ -340,7 +340,7 @@ public class Panel_BankDrawMoney : Client.UIScript.UIPanel
 
             Debug.Log("bankPoints:" + protectPoints + " usedPoints:" + usedPoints);
 
-            JsonEvent.SendJsonMsg((int)MessageMainID.MSG_MONEY_QUERYPOINT);
+            JsonEvent.SendJsonMsg(MessageMainID.MSG_MONEY_QUERYPOINT);
             
             ClubDolePanel.ClubDoleUI.Lb_MyPoint.text = usedPoints;
 			
@@ -423,7 +423,7 @@ public class Panel_BankDrawMoney : Client.UIScript.UIPanel
 
 			Debug.Log("userID：" + userID + " drawMoney:" + drawMoney);
 
-			JsonEvent.getInstance().SendJsonMsg("userid", "passwd", "point", userID, passWord, drawMoney, (int)MessageMainID.MSG_BANK_QUTPOINTS);
+			JsonEvent.getInstance().SendJsonMsg("userid", "passwd", "point", userID, passWord, drawMoney, MessageMainID.MSG_BANK_QUTPOINTS);
         });
 
     }
