@@ -10,6 +10,6 @@ public class BuyPropsController_Phone : MonoBehaviour {
 			GlobalClass.GameClass.int_Accountindex = int_Account;
 			GlobalClass.GameClass.double_PropsPrices = double_PropsPrie;
 			GlobalClass.GameClass.str_PropsIDindex = GlobalClass.GameClass.str_listData[i][0];
-			JsonEvent.getInstance().SendJsonMsg("PropsID","Account",GlobalClass.GameClass.str_PropsIDindex,GlobalClass.GameClass.int_Accountindex.ToString(),152);	
+			JsonEvent.getInstance().SendJsonMsg("PropsID","Account",GlobalClass.GameClass.str_PropsIDindex,GlobalClass.GameClass.int_Accountindex.ToString(),MsgID.USER.BUY_PROPS);	
 	}
 }

@@ -153,7 +153,7 @@ public class Panel_BankModifyCode : Client.UIScript.UIPanel
                                                 userID,
                                                 oldPasswd,
                                                 newPasswd,
-                                                2002);
+                                                MsgID.Bank.ModifyPassWord);
         }
     }
 
