@@ -8,7 +8,7 @@ namespace GameUtility
 		public static Transform FindDeepChild(GameObject root, string nameOrPath)
 		{
 			// Nothing found deep: Transform.Find gives what the engine gives for a missing path.
-			return Deep(root.transform, nameOrPath.Split('/')) ?? root.transform.Find(nameOrPath);
+			return FindDeep(root.transform, nameOrPath.Split('/')) ?? root.transform.Find(nameOrPath);
 		}
 
 		public static T FindDeepChild<T>(GameObject root, string nameOrPath) where T : Component
@@ -18,16 +18,16 @@ namespace GameUtility
 		}
 
 		// Depth first: the first descendant named path[0] under which path[1..] follows child by child.
-		static Transform Deep(Transform t, string[] path)
+		static Transform FindDeep(Transform t, string[] path)
 		{
 			for (int i = 0; i < t.childCount; i++)
 			{
 				Transform c = t.GetChild(i), r = c.name == path[0] ? c : null;
 				for (int k = 1; k < path.Length && r != null; k++)
 				{
-					r = Child(r, path[k]);
+					r = FindDirectChild(r, path[k]);
 				}
-				if (r != null || (r = Deep(c, path)) != null)
+				if (r != null || (r = FindDeep(c, path)) != null)
 				{
 					return r;
 				}
@@ -35,7 +35,7 @@ namespace GameUtility
 			return null;
 		}
 
-		static Transform Child(Transform t, string name)
+		static Transform FindDirectChild(Transform t, string name)
 		{
 			for (int i = 0; i < t.childCount; i++)
 			{
