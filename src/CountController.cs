@@ -4,33 +4,33 @@ using System.Collections;
 public class CountController : MonoBehaviour {
     int count;
     int step;
-    int a = 10000;
-    int b = 2156;
+    int shown = 10000;
+    int gain = 2156;
 
     void Start () {
-        count = a + b;
-        step = ((count - a) / 10);
+        count = shown + gain;
+        step = ((count - shown) / 10);
         StartCoroutine(compute());
     }
 	
     IEnumerator compute()
     {
         yield return new WaitForSeconds(0.1f);
-        if (a != count && a < count)
+        if (shown != count && shown < count)
         {
-            a = Mathf.Min(a + step, count);
-            Debug.Log("a   " + a);
+            shown = Mathf.Min(shown + step, count);
+            Debug.Log("a   " + shown);
             Debug.Log("c  " + count);
             StartCoroutine(compute());
         }
         else
         {
-            a = count;
+            shown = count;
             StopCoroutine("compute");
         }
     }
     void OnGUI()
     {
-        GUI.Label(new Rect(10f, 10f, 100f, 20f), a.ToString());
+        GUI.Label(new Rect(10f, 10f, 100f, 20f), shown.ToString());
     }
 }
