@@ -106,7 +106,7 @@ public class GlobalPanel : MonoBehaviour
 			}
 			else
 			{
-				if (GlobalClass.GameInfoForConfig.QuitGameType == (byte)1)
+				if (GlobalClass.GameInfoForConfig.QuitGameType == 1)
 				{
 					MyAnySDK.AnySDK_exit();
 					PluginsSDK.QUIT_3ND();
@@ -500,15 +500,15 @@ public class GlobalPanel : MonoBehaviour
         Debug.Log("Code == " + code);
         if (code == "200")
         {
-            string thr = ret["Through"].ToString();
-            JsonData thrr = JsonMapper.ToObject(thr);
-            openid = thrr["openid"].ToString();
-            thrr["UniqueSerial"] = GlobalClass.GameInfoForConfig.UniqueSerial;
-            thrr["platformid"] = 0;
-            thr = thrr.ToJson();
-            debug.Log(thr);
+            string through = ret["Through"].ToString();
+            JsonData throughData = JsonMapper.ToObject(through);
+            openid = throughData["openid"].ToString();
+            throughData["UniqueSerial"] = GlobalClass.GameInfoForConfig.UniqueSerial;
+            throughData["platformid"] = 0;
+            through = throughData.ToJson();
+            debug.Log(through);
             //登陆游戏
-            SendMsgForWebService.ThirdLogin(thr, new ServiceBallCall(LoginGame));
+            SendMsgForWebService.ThirdLogin(through, new ServiceBallCall(LoginGame));
         }
         else
         {
@@ -535,9 +535,9 @@ public class GlobalPanel : MonoBehaviour
 				if (Application.loadedLevelName == "3_BSFB")
 				{
 					//斗地主退出时保存
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
 			Debug.Log("在工程里调试时，保存进度并且退出");
@@ -549,9 +549,9 @@ public class GlobalPanel : MonoBehaviour
 			{
 				if (Application.loadedLevelName == "3_BSFB")
 				{
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
             Application.Quit();
@@ -570,9 +570,9 @@ public class GlobalPanel : MonoBehaviour
 				if (Application.loadedLevelName == "3_BSFB")
 				{
 					//斗地主退出时保存
-					JsonEvent.SendJsonMsg(104);
+					JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
 				}
-				JsonEvent.SendJsonMsg(10001);
+				JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
 				SocketWork.PySocket.CloseSocket(0);
 			}
             Application.Quit();
