@@ -604,23 +604,23 @@ namespace DiceGame
             // 返回登录界面响应
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_GOTO_LOGIN_RESPONSE_CMD).ToString());
             // 注册：对手加入房间响应
-            Singleton<EventMgr>.Instance.AddListener(this, 457.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 406.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 451.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 459.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_READY_RESPONSE_CMD).ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.READY_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.DICEPOINTS_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD).ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_RESPONSE_CMD).ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 408.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 456.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_OPENDICE_SEND_CMD).ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.OPENDICE_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_SEND_CMD).ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_RESPONSE_CMD).ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 455.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 460.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 461.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.RELINK_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.ROOMCLOSE_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_UPDATE_COIN_POINT_RESPONSE_CMD).ToString());
 
             // 更新房主和挑战者的点数
-            Singleton<EventMgr>.Instance.AddListener(this, 462.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.UPDATAPOINTS.ToString());
         }
 
         // 撤销注册
@@ -643,24 +643,24 @@ namespace DiceGame
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_GOTO_LOGIN_RESPONSE_CMD).ToString());
 
                 // 对手加入房间响应
-                Singleton<EventMgr>.Instance.RemoveListener(this, 457.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE.ToString());
 
-                Singleton<EventMgr>.Instance.RemoveListener(this, 406.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 451.ToString());
-				Singleton<EventMgr>.Instance.RemoveListener(this, 459.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_READY_RESPONSE_CMD).ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.READY_RESPONSE.ToString());
+				Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.DICEPOINTS_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD).ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_RESPONSE_CMD).ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 408.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 456.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_OPENDICE_SEND_CMD).ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.OPENDICE_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_SEND_CMD).ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_RESPONSE_CMD).ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 455.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 460.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 461.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.RELINK_RESPONSE.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.ROOMCLOSE_RESPONSE.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_UPDATE_COIN_POINT_RESPONSE_CMD).ToString());
 
                 // 更新房主和挑战者的点数
-                Singleton<EventMgr>.Instance.RemoveListener(this, 462.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.UPDATAPOINTS.ToString());
             }
         }
         #endregion
@@ -725,7 +725,7 @@ namespace DiceGame
             switch (num)
             {
                 // 对手加入房间： roomNum -》 id -》 oppid -》 oppname -》 oppauto -》oppready -》 oppscore
-                case 457:
+                case MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE:
                     OpponentJoinRoom_Response_Msg(jsonData);
                     break;
                 // 修改游戏点数消息广播
@@ -761,19 +761,17 @@ namespace DiceGame
                     ReadyMsg(jsonData);    
                     break;
 
-                // These message codes are handled as stated in the comments beside them. Their
-                // numeric values are used as they are.
-                case 451:
+                case MsgID.DiceGame.READY_RESPONSE:
                     ReadyResponseMsg(jsonData);
                     break;
 
                 // 掷骰子命令
-                case 459:
+                case MsgID.DiceGame.DICEPOINTS_RESPONSE:
                     DicePointResponseMsg(jsonData);
                     break;
 
                 //叫骰 id, bid
-                case 407:
+                case (int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD:
                     CallDiceMsg(jsonData);
                     break;
                 // 叫骰响应
@@ -784,7 +782,7 @@ namespace DiceGame
                     OpenDiceSendMsg(jsonData);
                     break;
                 // 对手开骰
-                case 456:
+                case MsgID.DiceGame.OPENDICE_RESPONSE:
                     OpenDiceResponseMsg(jsonData);
                     break;
 
@@ -798,20 +796,20 @@ namespace DiceGame
                     break;
 
                 // 重新建立连接
-                case 455:
+                case MsgID.DiceGame.RELINK_RESPONSE:
                     RelinkResponseMsg(jsonData);
                     break;
-                case 460:
+                case MsgID.DiceGame.ROOMCLOSE_RESPONSE:
                     RoomClosePrsponseMsg(jsonData);
                     break;
 
                 // 对手掉线
-                case 461:
+                case MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE:
                     OpponentOffLineResponseMsg(jsonData);
                     break;
 
                 //更新房主和挑战者的点数
-                case 462:
+                case MsgID.DiceGame.UPDATAPOINTS:
                     UpdataOwnerAndOpponentsPointsMsg(jsonData);
                     break;
                 default:

@@ -296,7 +296,7 @@ namespace DiceGame
 		{
 			Debug.Log("result: " + points + "roomNum: " + GlobalClass.DiceGameClass.RoomNum + " userID: " + GlobalClass.UserInfo.str_UserID);
 			// Sent as message 404 with room, user and the stake as a string.
-			JsonEvent.getInstance().SendJsonMsg("rid","id","newP",GlobalClass.DiceGameClass.RoomNum,GlobalClass.UserInfo.str_UserID, points.ToString(),404);
+			JsonEvent.getInstance().SendJsonMsg("rid","id","newP",GlobalClass.DiceGameClass.RoomNum,GlobalClass.UserInfo.str_UserID, points.ToString(),MsgID.DiceGame.MODIFYROOMSCORE_SEND);
 		}
 
 		/// <summary>
