@@ -29,14 +29,14 @@ namespace DiceGame
 
 		protected override void RegisterListen()
 		{
-			Singleton<EventMgr>.Instance.AddListener(this, 152.ToString());
+			Singleton<EventMgr>.Instance.AddListener(this, MsgID.USER.BUY_PROPS.ToString());
 		}
 
 		protected override void RemoveListen()
 		{
 			if (Singleton<EventMgr>.HaveInstance())
 			{
-				Singleton<EventMgr>.Instance.RemoveListener(this, 152.ToString());
+				Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.USER.BUY_PROPS.ToString());
 			}
 		}
 
@@ -51,8 +51,8 @@ namespace DiceGame
 			pb.SetTipsPanel(null, result == "0" ? "购买成功！" : result == "1" ? "购买失败！" : "点数不足！", 2, 0);
 			if (result == "0")
 			{
-				JsonEvent.SendJsonMsg(113);
-				JsonEvent.SendJsonMsg(151);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
 			}
 			return false;
 		}
