@@ -52,7 +52,7 @@ public class FivePanelController_Phone : MonoBehaviour
 		// drawn.
 		GlobalClass.FiveClass.isFirstInitSet = true;//第一次请求
 
-		JsonEvent.SendJsonMsg(202);//显示开奖人员信息
+		JsonEvent.SendJsonMsg(MsgID.WXHH.GET_CONFIG);//显示开奖人员信息
 
 		FiveUI.Go_Sprite_Border.SetActive(false);//投注选择框
 		FiveUI.Go_Sprite_PokerBorder.SetActive(false);//当前扑克牌选择框
@@ -366,7 +366,7 @@ public class FivePanelController_Phone : MonoBehaviour
 
     private void OnBtn_QuitFiveClick(GameObject go)
     {
-        JsonEvent.SendJsonMsg(207);
+        JsonEvent.SendJsonMsg(MsgID.WXHH.EXIT_ROOM);
     }
 
     //打开商城
@@ -407,7 +407,7 @@ public class FivePanelController_Phone : MonoBehaviour
                 go_AddCount.transform.localPosition = new Vector3(-40 + j * 90, -150, 0);
                 go_AddCount.transform.Find("Label_AddCount").GetComponent<UILabel>().text = "+" + GlobalClass.FiveClass.str_BetCount;
                 GameObject.Destroy(go_AddCount, 2.0f);
-                JsonEvent.getInstance().SendJsonMsg("PokerID", "BetID", j.ToString(), GlobalClass.FiveClass.str_BetID, 203);
+                JsonEvent.getInstance().SendJsonMsg("PokerID", "BetID", j.ToString(), GlobalClass.FiveClass.str_BetID, MsgID.WXHH.BET_POKER);
             }
         }
 
@@ -451,8 +451,8 @@ public class FivePanelController_Phone : MonoBehaviour
                 TipsUI.TipsPanel.SetActive(false);
                 if (TipsUI.Label_Tips.text == "订单支付成功！\r\n稍后到账！")
                 {
-                    JsonEvent.SendJsonMsg(113);
-                    JsonEvent.SendJsonMsg(158);
+                    JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+                    JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
                 }
             }
             else
@@ -507,7 +507,7 @@ public class FivePanelController_Phone : MonoBehaviour
 
     void onReceiveClick(GameObject go)
     {
-        JsonEvent.getInstance().SendJsonMsg("KEY", "2", 209);
+        JsonEvent.getInstance().SendJsonMsg("KEY", "2", MsgID.WXHH.TOP_AWARD);
     }
 
 
@@ -611,7 +611,7 @@ public class FivePanelController_Phone : MonoBehaviour
                     if (bGetRankingMsg)
                     {
                         bGetRankingMsg = false;
-                        JsonEvent.SendJsonMsg(208);
+                        JsonEvent.SendJsonMsg(MsgID.WXHH.GET_TOPLIST);
                         
                         RanklingUI.Toggle_Ranklist[j].GetComponent<UIButton>().isEnabled = false;
                         Invoke("Toggle_RanklistClick", 0.8f);
@@ -1024,8 +1024,8 @@ public class FivePanelController_Phone : MonoBehaviour
                         {
                             PluginsSDK.Buy("2", GlobalClass.GameClass.int_Accountindex, GlobalClass.GameClass.double_PropsPrices);
                         }
-                        JsonEvent.SendJsonMsg(113);
-                        JsonEvent.SendJsonMsg(151);
+                        JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+                        JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
                     }
                     else if (serverMsg[0].str_Param[4] == "1")//购买失败
                     {
@@ -1693,7 +1693,7 @@ public class FivePanelController_Phone : MonoBehaviour
 
     void NetDelay()
     {
-        JsonEvent.SendJsonMsg(175);
+        JsonEvent.SendJsonMsg(MsgID.WXHH.NET_DELAY);
         GlobalClass.ServerInfo.f_NetDelayTime = 0;
         GlobalClass.ServerInfo.isNetDelayTest = true;
     }
