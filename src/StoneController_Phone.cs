@@ -62,7 +62,7 @@ public class StoneController_Phone : MonoBehaviour {
 		// The stone toggle runs first so int_GestureChoice reflects the default toggle rather than
 		// -1.
 		OnToggle_Arena_StoneClick(this.gameObject);
-		JsonEvent.SendJsonMsg(113);
+		JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 		OnBtn_RefreshListClick(this.gameObject);
 
         StoneUI.Input_Count.value=GlobalClass.HallClass.str_Hall_IntLevel[2];
@@ -269,7 +269,7 @@ public class StoneController_Phone : MonoBehaviour {
                 stoneClass.isshowTip = true;
                 return;
             }
-            JsonEvent.SendJsonMsg(113);
+            JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
             ClubDolePanel.clubDolePanel.ShowClubDolePanel(string.Empty);
         };
     }
@@ -970,14 +970,14 @@ public class StoneController_Phone : MonoBehaviour {
             StoneUI.Go_Arena_ChallengePanel[i].SetActive(false);
         }
         StoneUI.Go_Arena_ChallengePanel[7].gameObject.SetActive(true);
-		JsonEvent.SendJsonMsg(310);
+		JsonEvent.SendJsonMsg(MsgID.STONE.CHECK_MYARENA);
     }
     /// <summary>
     /// 关闭擂台场景
     /// </summary>
     private void OnBtn_CloseStoneClick(GameObject go)
     {
-		JsonEvent.SendJsonMsg(302);
+		JsonEvent.SendJsonMsg(MsgID.STONE.EXIT_ARENA);
     }
 
     /// <summary>
@@ -1071,7 +1071,7 @@ public class StoneController_Phone : MonoBehaviour {
 		_Value[1]=GlobalClass.StoneClass.int_GestureChoice.ToString();
 		_Value[2]=StoneUI.Input_Count.value;
 		_Value[3]=StoneUI.Input_Arena_ArenaPassword.value;
-		JsonEvent.getInstance().SendJsonMsg(_Key ,_Value,306);
+		JsonEvent.getInstance().SendJsonMsg(_Key ,_Value,MsgID.STONE.APPLY_ARENA);
     }
     private void OnBtn_CancelArenaClick(GameObject go)
     {
@@ -1213,7 +1213,7 @@ public class StoneController_Phone : MonoBehaviour {
     {
 		StoneUI.Btn_RefreshList.GetComponent<UIButton>().isEnabled=false;
 		StoneUI.Toggle_Challenge.GetComponent<UIButton>().isEnabled=false;
-		JsonEvent.SendJsonMsg(309);
+		JsonEvent.SendJsonMsg(MsgID.STONE.CHECK_ARENAINFO);
             yield return new WaitForSeconds(0.5f);
             StoneUI.Btn_RefreshList.GetComponent<UIButton>().isEnabled=true;
 			StoneUI.Toggle_Challenge.GetComponent<UIButton>().isEnabled=true;
@@ -1257,7 +1257,7 @@ public class StoneController_Phone : MonoBehaviour {
 		GlobalClass.StoneClass.str_loginPW=StoneUI.Input_Challenge_ArenaPassword.value;
 
 		// str_loginID is set outside this file. str_loginPW is cleared whenever panel 3 opens.
-		JsonEvent.getInstance().SendJsonMsg("LoginID","LoginPW",GlobalClass.StoneClass.str_loginID,GlobalClass.StoneClass.str_loginPW, 307);
+		JsonEvent.getInstance().SendJsonMsg("LoginID","LoginPW",GlobalClass.StoneClass.str_loginID,GlobalClass.StoneClass.str_loginPW, MsgID.STONE.LOGIN_ARENA);
     }
     private void OnBtn_CancelChallengeClick(GameObject go)
     {
@@ -1275,7 +1275,7 @@ public class StoneController_Phone : MonoBehaviour {
             _value[0] = GlobalClass.StoneClass.str_loginID;
             _value[1] = GlobalClass.StoneClass.str_loginPW;
             _value[2] = GlobalClass.StoneClass.int_GestureChoice.ToString();
-            JsonEvent.getInstance().SendJsonMsg(_key, _value,308);
+            JsonEvent.getInstance().SendJsonMsg(_key, _value,MsgID.STONE.CHALLENGE_ARENA);
 
     }
     private void OnToggle_Challenge_PaperClick(GameObject go)
