@@ -401,7 +401,7 @@ public class FivePanelController_Phone : MonoBehaviour
             // the suit and the floating "+amount" is placed above that column.
             if (go.name == "Btn_bet" + j && GlobalClass.FiveClass.str_BetID != null)
             {
-                GameObject go_AddCount = (GameObject)GameObject.Instantiate((UnityEngine.Object)FiveUI.Go_AddCount, FiveUI.Go_AddCount.transform.localPosition, Quaternion.identity);
+                GameObject go_AddCount = (GameObject)GameObject.Instantiate(FiveUI.Go_AddCount, FiveUI.Go_AddCount.transform.localPosition, Quaternion.identity);
                 go_AddCount.transform.parent = FiveUI.Go_FivePanel.transform;
                 go_AddCount.transform.localScale = Vector3.one;
                 go_AddCount.transform.localPosition = new Vector3(-40 + j * 90, -150, 0);

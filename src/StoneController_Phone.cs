@@ -110,23 +110,23 @@ public class StoneController_Phone : MonoBehaviour {
         PanelList.Add(StoneUI.Go_Arena_ChallengePanel[7]);
 
         StoneUI.Go_Sprite_LoudSpeakerBg = StoneUI.Go_StonePanel.transform.FindChild("Sprite_LoudSpeakerBg").gameObject;
-        StoneUI.Label_LoudSpeaker = (UILabel)StoneUI.Go_LoudSpeakerPanel.transform.FindChild("Label_LoudSpeaker").GetComponent<UILabel>();
+        StoneUI.Label_LoudSpeaker = StoneUI.Go_LoudSpeakerPanel.transform.FindChild("Label_LoudSpeaker").GetComponent<UILabel>();
 
         TipsUI.Label_Tips = TipsUI.TipsPanel.transform.FindChild("Label_Tips").GetComponent<UILabel>();
         TipsUI.Btn_TipsSure = TipsUI.TipsPanel.transform.FindChild("Btn_TipsSure").gameObject;
 
-        StoneUI.Btn_CloseStone = (GameObject)StoneUI.Go_StonePanel.transform.FindChild("Btn_CloseStone").gameObject;
+        StoneUI.Btn_CloseStone = StoneUI.Go_StonePanel.transform.FindChild("Btn_CloseStone").gameObject;
 
-        StoneUI.Toggle_Arena = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_Arena").GetComponent<UIToggle>();
-        StoneUI.Toggle_Challenge = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_Challenge").GetComponent<UIToggle>();
-        StoneUI.Toggle_MyArena = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_MyArena").GetComponent<UIToggle>();
+        StoneUI.Toggle_Arena = StoneUI.Go_StonePanel.transform.FindChild("Toggle_Arena").GetComponent<UIToggle>();
+        StoneUI.Toggle_Challenge = StoneUI.Go_StonePanel.transform.FindChild("Toggle_Challenge").GetComponent<UIToggle>();
+        StoneUI.Toggle_MyArena = StoneUI.Go_StonePanel.transform.FindChild("Toggle_MyArena").GetComponent<UIToggle>();
 
-        StoneUI.Btn_ArenaSure = (GameObject)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_ArenaSure").gameObject;
+        StoneUI.Btn_ArenaSure = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_ArenaSure").gameObject;
 
-        StoneUI.Input_ArenaName = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaName").GetComponent<UIInput>();
-        StoneUI.Input_Arena_ArenaPassword = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaPassword").GetComponent<UIInput>();
-        StoneUI.Label_PasswordTips = (UILabel)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Label_PasswordTips").GetComponent<UILabel>();
-        StoneUI.Input_Count = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_Count").GetComponent<UIInput>();
+        StoneUI.Input_ArenaName = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaName").GetComponent<UIInput>();
+        StoneUI.Input_Arena_ArenaPassword = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaPassword").GetComponent<UIInput>();
+        StoneUI.Label_PasswordTips = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Label_PasswordTips").GetComponent<UILabel>();
+        StoneUI.Input_Count = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_Count").GetComponent<UIInput>();
 
 		StoneUI.Toggle_Arena_Paper=StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Toggle_Arena_Paper").gameObject;
 		StoneUI.Toggle_Arena_Scissor=StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Toggle_Arena_Scissor").gameObject;
@@ -135,7 +135,7 @@ public class StoneController_Phone : MonoBehaviour {
         StoneUI.Btn_Count = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            StoneUI.Btn_Count[i] = (GameObject)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_Count" + i).gameObject;
+            StoneUI.Btn_Count[i] = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_Count" + i).gameObject;
             StoneUI.Btn_Count[i].transform.FindChild("Label").GetComponent<UILabel>().text = GlobalClass.HallClass.str_BetCount[i];
         }
 

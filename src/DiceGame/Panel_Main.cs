@@ -1805,7 +1805,7 @@ namespace DiceGame
             if (GlobalClass.DiceGameClass.isRoomOwner)
             {
                 long ownerSUsedPoint = GetOwnerUsedPoint();
-                if (ownerSUsedPoint < (int)Mathf.Max(GlobalClass.DiceGameClass.GuaranteePoint, (int)GlobalClass.DiceGameClass.RoomScore))
+                if (ownerSUsedPoint < Mathf.Max(GlobalClass.DiceGameClass.GuaranteePoint, (int)GlobalClass.DiceGameClass.RoomScore))
                 {
                     Panel_DialogBox pb = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
                     pb.SetTipsPanel(null, "房主可用点数不足，请检查！", 2, 0);
