@@ -721,8 +721,7 @@ namespace DiceGame
 
             // Throws if the payload is not valid JSON or lacks "code". There is no catch here.
             JsonData jsonData = JsonMapper.ToObject(readBuffer);
-            int num = int.Parse(jsonData["code"].ToString());
-            switch (num)
+            switch (int.Parse(jsonData["code"].ToString()))
             {
                 // 对手加入房间： roomNum -》 id -》 oppid -》 oppname -》 oppauto -》oppready -》 oppscore
                 case MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE:
@@ -1410,8 +1409,7 @@ namespace DiceGame
                 return null;
             }
 
-            string str =  "DiceNum_" + num.ToString();
-            return str;
+            return "DiceNum_" + num.ToString();
         }
 
         // 对家开骰动画回调

@@ -112,8 +112,7 @@ namespace DiceGame
 
 				// The value is checked before it is shown. Example: own points 150000 with a 50000
 				// minimum gives a cap of 100000, so "12000" plus "0" becomes "100000".
-				long a = long.Parse(uiInfo.PassWord.text + intObj);
-				if (CheckInputValidate(a))
+				if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + intObj)))
 				{
 					uiInfo.PassWord.text += intObj.ToString();
 				}
@@ -127,8 +126,7 @@ namespace DiceGame
 				}
 				ClearFirstInputContent();
 				
-				long a = long.Parse(uiInfo.PassWord.text + "0");
-				if (CheckInputValidate(a))
+				if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + "0")))
 				{
 					uiInfo.PassWord.text += "0";
 				}
@@ -145,8 +143,7 @@ namespace DiceGame
 				// to that score.
 				if (!string.IsNullOrEmpty(uiInfo.PassWord.text))
 				{
-					long a = long.Parse(uiInfo.PassWord.text + "0000");
-					if (CheckInputValidate(a))
+					if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + "0000")))
 					{
 						uiInfo.PassWord.text += "0000";
 					}
