@@ -914,10 +914,10 @@ public class StoneController_Phone : MonoBehaviour {
 
 		for(int i=0;i<_Length;i++)
 		{
-			int _good=GlobalClass.StoneClass.int_currentPage*8+i;
+			int _listIndex=GlobalClass.StoneClass.int_currentPage*8+i;
             // Only unchallenged arenas (column 7 "-1") get a button. int_index is relative to the
             // page, from 0 to 7, not to the whole list.
-            if (GlobalClass.StoneClass.str_listData[_good][7] == "-1")
+            if (GlobalClass.StoneClass.str_listData[_listIndex][7] == "-1")
             {
                 GameObject _go = (GameObject)Instantiate(StoneUI.Btn_Challenge.gameObject, StoneUI.Btn_Challenge.transform.localPosition, Quaternion.identity);
                 _go.transform.parent = StoneUI.Go_Arena_ChallengePanel[2].transform;

@@ -688,24 +688,24 @@ namespace DiceGame
                 }
 
                 // Empty fields are dropped, so index 2 means the third non-empty field, which is
-                // taken as the new total. For "a%b%120000", cM is 120000.
+                // taken as the new total. For "a%b%120000", newTotal is 120000.
                 string[] everyStr = readBuffer.Split(new char[] { '%' }, StringSplitOptions.RemoveEmptyEntries);
 
                 //使得变成动态修改
-                var cM = int.Parse(everyStr[2]);
-                GlobalClass.UserInfo.str_Hall_totalScore = cM.ToString();
+                var newTotal = int.Parse(everyStr[2]);
+                GlobalClass.UserInfo.str_Hall_totalScore = newTotal.ToString();
                 PropsPanel.PropsUI.Label_Props_TotalScore.text = GlobalClass.UserInfo.str_Hall_totalScore;
                 if (GlobalClass.DiceGameClass.isRoomOwner)
                 {
                     // The new total is stored on the local player's side, room owner or
                     // challenger. Usable points are then recomputed by subtracting the guarantee.
-                    GlobalClass.DiceGameClass.ownerPoint = cM;
+                    GlobalClass.DiceGameClass.ownerPoint = newTotal;
                     var ownerUsablePoint = GetOwnerUsedPoint();
                     UpDateUsablePoint(Position.LeftDown, ownerUsablePoint.ToString());
                 }
                 else
                 {
-                    GlobalClass.DiceGameClass.opponentPoint = cM;
+                    GlobalClass.DiceGameClass.opponentPoint = newTotal;
                     var opponentUbalblePoint = GetOpponentUsedPoint();
                     // The local player is always drawn bottom left, so the challenger's own usable
                     // points also go to LeftDown.
@@ -1132,10 +1132,10 @@ namespace DiceGame
                     firstCallDice = false;
                     // This is the count text and face digit joined together, for example "3" and
                     // "5" give "35".
-                    string uidBid = GetFirstHandPoint();
-                    Debug.Log("起手叫骰 calldice_send：" + uidBid);
+                    string firstBid = GetFirstHandPoint();
+                    Debug.Log("起手叫骰 calldice_send：" + firstBid);
                     JsonEvent.getInstance().SendJsonMsg("rid", "id", "bid",
-                        GlobalClass.DiceGameClass.RoomNum, GlobalClass.UserInfo.str_UserID, uidBid,
+                        GlobalClass.DiceGameClass.RoomNum, GlobalClass.UserInfo.str_UserID, firstBid,
                         (int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD);
                 }
                 else
@@ -1381,8 +1381,8 @@ namespace DiceGame
 
             for (int i = 0; i < 5; i++)
             {
-                int points5 = points[i];
-                string diceSpriteName = GetDiceSpriteName(points5);
+                int point = points[i];
+                string diceSpriteName = GetDiceSpriteName(point);
 
                 if (!string.IsNullOrEmpty(diceSpriteName))
                 {
@@ -1390,7 +1390,7 @@ namespace DiceGame
                     spriteDice.spriteName = diceSpriteName;
                     // The face becomes the child's name so the reveal can find matching dice by
                     // name.
-                    diceTrans.GetChild(i).name = points5.ToString();  // 把骰子点数设置成游戏对象的名字
+                    diceTrans.GetChild(i).name = point.ToString();  // 把骰子点数设置成游戏对象的名字
                 }
             }
         }

@@ -302,19 +302,19 @@ namespace DiceGame
 		/// </summary>
 		bool CheckInputValidate(long origiValue)
 		{
-			long checkResult = 0;
+			long maxValue = 0;
 			if (GlobalClass.DiceGameClass.isRoomOwner)
 			{
-				checkResult = GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint;
+				maxValue = GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint;
 			}
 			else
 			{
-				checkResult = GlobalClass.DiceGameClass.opponentPoint - GlobalClass.DiceGameClass.GuaranteePoint;
+				maxValue = GlobalClass.DiceGameClass.opponentPoint - GlobalClass.DiceGameClass.GuaranteePoint;
 			}
 			
-			if (origiValue > checkResult)
+			if (origiValue > maxValue)
 			{
-				uiInfo.PassWord.text = checkResult.ToString();
+				uiInfo.PassWord.text = maxValue.ToString();
 				return false;
 			}
 			else
