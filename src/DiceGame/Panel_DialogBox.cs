@@ -99,8 +99,6 @@ namespace DiceGame
                 Singleton<TimerMgr>.Instance.CancelAll("ClosePanel");
             }
         }
-        private static Dictionary<string, int> cw;
-        private static Dictionary<string, int> cx;
         void OnBtn_TipsSureClick()
         {
 

@@ -13,9 +13,6 @@ namespace DiceGame
     public class Panel_Help : Client.UIScript.UIPanel
     {
 
-        static Dictionary<string, int> dr = null;
-        static Dictionary<string, int> ds = null;
-
         //界面有需要更新的组件
         public class UIInfo
         {
