@@ -62,7 +62,7 @@ public class StoneController_Phone : MonoBehaviour {
 		// The stone toggle runs first so int_GestureChoice reflects the default toggle rather than
 		// -1.
 		OnToggle_Arena_StoneClick(this.gameObject);
-		JsonEvent.SendJsonMsg(113);
+		JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 		OnBtn_RefreshListClick(this.gameObject);
 
         StoneUI.Input_Count.value=GlobalClass.HallClass.str_Hall_IntLevel[2];
@@ -110,23 +110,23 @@ public class StoneController_Phone : MonoBehaviour {
         PanelList.Add(StoneUI.Go_Arena_ChallengePanel[7]);
 
         StoneUI.Go_Sprite_LoudSpeakerBg = StoneUI.Go_StonePanel.transform.FindChild("Sprite_LoudSpeakerBg").gameObject;
-        StoneUI.Label_LoudSpeaker = (UILabel)StoneUI.Go_LoudSpeakerPanel.transform.FindChild("Label_LoudSpeaker").GetComponent<UILabel>();
+        StoneUI.Label_LoudSpeaker = StoneUI.Go_LoudSpeakerPanel.transform.FindChild("Label_LoudSpeaker").GetComponent<UILabel>();
 
         TipsUI.Label_Tips = TipsUI.TipsPanel.transform.FindChild("Label_Tips").GetComponent<UILabel>();
         TipsUI.Btn_TipsSure = TipsUI.TipsPanel.transform.FindChild("Btn_TipsSure").gameObject;
 
-        StoneUI.Btn_CloseStone = (GameObject)StoneUI.Go_StonePanel.transform.FindChild("Btn_CloseStone").gameObject;
+        StoneUI.Btn_CloseStone = StoneUI.Go_StonePanel.transform.FindChild("Btn_CloseStone").gameObject;
 
-        StoneUI.Toggle_Arena = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_Arena").GetComponent<UIToggle>();
-        StoneUI.Toggle_Challenge = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_Challenge").GetComponent<UIToggle>();
-        StoneUI.Toggle_MyArena = (UIToggle)StoneUI.Go_StonePanel.transform.FindChild("Toggle_MyArena").GetComponent<UIToggle>();
+        StoneUI.Toggle_Arena = StoneUI.Go_StonePanel.transform.FindChild("Toggle_Arena").GetComponent<UIToggle>();
+        StoneUI.Toggle_Challenge = StoneUI.Go_StonePanel.transform.FindChild("Toggle_Challenge").GetComponent<UIToggle>();
+        StoneUI.Toggle_MyArena = StoneUI.Go_StonePanel.transform.FindChild("Toggle_MyArena").GetComponent<UIToggle>();
 
-        StoneUI.Btn_ArenaSure = (GameObject)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_ArenaSure").gameObject;
+        StoneUI.Btn_ArenaSure = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_ArenaSure").gameObject;
 
-        StoneUI.Input_ArenaName = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaName").GetComponent<UIInput>();
-        StoneUI.Input_Arena_ArenaPassword = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaPassword").GetComponent<UIInput>();
-        StoneUI.Label_PasswordTips = (UILabel)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Label_PasswordTips").GetComponent<UILabel>();
-        StoneUI.Input_Count = (UIInput)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_Count").GetComponent<UIInput>();
+        StoneUI.Input_ArenaName = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaName").GetComponent<UIInput>();
+        StoneUI.Input_Arena_ArenaPassword = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_ArenaPassword").GetComponent<UIInput>();
+        StoneUI.Label_PasswordTips = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Label_PasswordTips").GetComponent<UILabel>();
+        StoneUI.Input_Count = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Input_Count").GetComponent<UIInput>();
 
 		StoneUI.Toggle_Arena_Paper=StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Toggle_Arena_Paper").gameObject;
 		StoneUI.Toggle_Arena_Scissor=StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Toggle_Arena_Scissor").gameObject;
@@ -135,7 +135,7 @@ public class StoneController_Phone : MonoBehaviour {
         StoneUI.Btn_Count = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            StoneUI.Btn_Count[i] = (GameObject)StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_Count" + i).gameObject;
+            StoneUI.Btn_Count[i] = StoneUI.Go_Arena_ChallengePanel[0].transform.FindChild("Btn_Count" + i).gameObject;
             StoneUI.Btn_Count[i].transform.FindChild("Label").GetComponent<UILabel>().text = GlobalClass.HallClass.str_BetCount[i];
         }
 
@@ -269,7 +269,7 @@ public class StoneController_Phone : MonoBehaviour {
                 stoneClass.isshowTip = true;
                 return;
             }
-            JsonEvent.SendJsonMsg(113);
+            JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
             ClubDolePanel.clubDolePanel.ShowClubDolePanel(string.Empty);
         };
     }
@@ -914,10 +914,10 @@ public class StoneController_Phone : MonoBehaviour {
 
 		for(int i=0;i<_Length;i++)
 		{
-			int _good=GlobalClass.StoneClass.int_currentPage*8+i;
+			int _listIndex=GlobalClass.StoneClass.int_currentPage*8+i;
             // Only unchallenged arenas (column 7 "-1") get a button. int_index is relative to the
             // page, from 0 to 7, not to the whole list.
-            if (GlobalClass.StoneClass.str_listData[_good][7] == "-1")
+            if (GlobalClass.StoneClass.str_listData[_listIndex][7] == "-1")
             {
                 GameObject _go = (GameObject)Instantiate(StoneUI.Btn_Challenge.gameObject, StoneUI.Btn_Challenge.transform.localPosition, Quaternion.identity);
                 _go.transform.parent = StoneUI.Go_Arena_ChallengePanel[2].transform;
@@ -970,14 +970,14 @@ public class StoneController_Phone : MonoBehaviour {
             StoneUI.Go_Arena_ChallengePanel[i].SetActive(false);
         }
         StoneUI.Go_Arena_ChallengePanel[7].gameObject.SetActive(true);
-		JsonEvent.SendJsonMsg(310);
+		JsonEvent.SendJsonMsg(MsgID.STONE.CHECK_MYARENA);
     }
     /// <summary>
     /// 关闭擂台场景
     /// </summary>
     private void OnBtn_CloseStoneClick(GameObject go)
     {
-		JsonEvent.SendJsonMsg(302);
+		JsonEvent.SendJsonMsg(MsgID.STONE.EXIT_ARENA);
     }
 
     /// <summary>
@@ -1071,7 +1071,7 @@ public class StoneController_Phone : MonoBehaviour {
 		_Value[1]=GlobalClass.StoneClass.int_GestureChoice.ToString();
 		_Value[2]=StoneUI.Input_Count.value;
 		_Value[3]=StoneUI.Input_Arena_ArenaPassword.value;
-		JsonEvent.getInstance().SendJsonMsg(_Key ,_Value,306);
+		JsonEvent.getInstance().SendJsonMsg(_Key ,_Value,MsgID.STONE.APPLY_ARENA);
     }
     private void OnBtn_CancelArenaClick(GameObject go)
     {
@@ -1213,7 +1213,7 @@ public class StoneController_Phone : MonoBehaviour {
     {
 		StoneUI.Btn_RefreshList.GetComponent<UIButton>().isEnabled=false;
 		StoneUI.Toggle_Challenge.GetComponent<UIButton>().isEnabled=false;
-		JsonEvent.SendJsonMsg(309);
+		JsonEvent.SendJsonMsg(MsgID.STONE.CHECK_ARENAINFO);
             yield return new WaitForSeconds(0.5f);
             StoneUI.Btn_RefreshList.GetComponent<UIButton>().isEnabled=true;
 			StoneUI.Toggle_Challenge.GetComponent<UIButton>().isEnabled=true;
@@ -1257,7 +1257,7 @@ public class StoneController_Phone : MonoBehaviour {
 		GlobalClass.StoneClass.str_loginPW=StoneUI.Input_Challenge_ArenaPassword.value;
 
 		// str_loginID is set outside this file. str_loginPW is cleared whenever panel 3 opens.
-		JsonEvent.getInstance().SendJsonMsg("LoginID","LoginPW",GlobalClass.StoneClass.str_loginID,GlobalClass.StoneClass.str_loginPW, 307);
+		JsonEvent.getInstance().SendJsonMsg("LoginID","LoginPW",GlobalClass.StoneClass.str_loginID,GlobalClass.StoneClass.str_loginPW, MsgID.STONE.LOGIN_ARENA);
     }
     private void OnBtn_CancelChallengeClick(GameObject go)
     {
@@ -1275,7 +1275,7 @@ public class StoneController_Phone : MonoBehaviour {
             _value[0] = GlobalClass.StoneClass.str_loginID;
             _value[1] = GlobalClass.StoneClass.str_loginPW;
             _value[2] = GlobalClass.StoneClass.int_GestureChoice.ToString();
-            JsonEvent.getInstance().SendJsonMsg(_key, _value,308);
+            JsonEvent.getInstance().SendJsonMsg(_key, _value,MsgID.STONE.CHALLENGE_ARENA);
 
     }
     private void OnToggle_Challenge_PaperClick(GameObject go)

@@ -604,23 +604,23 @@ namespace DiceGame
             // 返回登录界面响应
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_GOTO_LOGIN_RESPONSE_CMD).ToString());
             // 注册：对手加入房间响应
-            Singleton<EventMgr>.Instance.AddListener(this, 457.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 406.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 451.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 459.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_READY_RESPONSE_CMD).ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.READY_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.DICEPOINTS_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD).ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_RESPONSE_CMD).ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 408.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 456.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_OPENDICE_SEND_CMD).ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.OPENDICE_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_SEND_CMD).ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_RESPONSE_CMD).ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 455.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 460.ToString());
-            Singleton<EventMgr>.Instance.AddListener(this, 461.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.RELINK_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.ROOMCLOSE_RESPONSE.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE.ToString());
             Singleton<EventMgr>.Instance.AddListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_UPDATE_COIN_POINT_RESPONSE_CMD).ToString());
 
             // 更新房主和挑战者的点数
-            Singleton<EventMgr>.Instance.AddListener(this, 462.ToString());
+            Singleton<EventMgr>.Instance.AddListener(this, MsgID.DiceGame.UPDATAPOINTS.ToString());
         }
 
         // 撤销注册
@@ -643,24 +643,24 @@ namespace DiceGame
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_GOTO_LOGIN_RESPONSE_CMD).ToString());
 
                 // 对手加入房间响应
-                Singleton<EventMgr>.Instance.RemoveListener(this, 457.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE.ToString());
 
-                Singleton<EventMgr>.Instance.RemoveListener(this, 406.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 451.ToString());
-				Singleton<EventMgr>.Instance.RemoveListener(this, 459.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_READY_RESPONSE_CMD).ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.READY_RESPONSE.ToString());
+				Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.DICEPOINTS_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD).ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_RESPONSE_CMD).ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 408.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 456.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_OPENDICE_SEND_CMD).ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.OPENDICE_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_SEND_CMD).ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_DEPOSIT_RESPONSE_CMD).ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 455.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 460.ToString());
-                Singleton<EventMgr>.Instance.RemoveListener(this, 461.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.RELINK_RESPONSE.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.ROOMCLOSE_RESPONSE.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE.ToString());
                 Singleton<EventMgr>.Instance.RemoveListener(this, ((int)MessageSocket.MSG.SERVER_T_CLIENT_UPDATE_COIN_POINT_RESPONSE_CMD).ToString());
 
                 // 更新房主和挑战者的点数
-                Singleton<EventMgr>.Instance.RemoveListener(this, 462.ToString());
+                Singleton<EventMgr>.Instance.RemoveListener(this, MsgID.DiceGame.UPDATAPOINTS.ToString());
             }
         }
         #endregion
@@ -688,24 +688,24 @@ namespace DiceGame
                 }
 
                 // Empty fields are dropped, so index 2 means the third non-empty field, which is
-                // taken as the new total. For "a%b%120000", cM is 120000.
+                // taken as the new total. For "a%b%120000", newTotal is 120000.
                 string[] everyStr = readBuffer.Split(new char[] { '%' }, StringSplitOptions.RemoveEmptyEntries);
 
                 //使得变成动态修改
-                var cM = int.Parse(everyStr[2]);
-                GlobalClass.UserInfo.str_Hall_totalScore = cM.ToString();
+                var newTotal = int.Parse(everyStr[2]);
+                GlobalClass.UserInfo.str_Hall_totalScore = newTotal.ToString();
                 PropsPanel.PropsUI.Label_Props_TotalScore.text = GlobalClass.UserInfo.str_Hall_totalScore;
                 if (GlobalClass.DiceGameClass.isRoomOwner)
                 {
                     // The new total is stored on the local player's side, room owner or
                     // challenger. Usable points are then recomputed by subtracting the guarantee.
-                    GlobalClass.DiceGameClass.ownerPoint = cM;
+                    GlobalClass.DiceGameClass.ownerPoint = newTotal;
                     var ownerUsablePoint = GetOwnerUsedPoint();
                     UpDateUsablePoint(Position.LeftDown, ownerUsablePoint.ToString());
                 }
                 else
                 {
-                    GlobalClass.DiceGameClass.opponentPoint = cM;
+                    GlobalClass.DiceGameClass.opponentPoint = newTotal;
                     var opponentUbalblePoint = GetOpponentUsedPoint();
                     // The local player is always drawn bottom left, so the challenger's own usable
                     // points also go to LeftDown.
@@ -721,11 +721,10 @@ namespace DiceGame
 
             // Throws if the payload is not valid JSON or lacks "code". There is no catch here.
             JsonData jsonData = JsonMapper.ToObject(readBuffer);
-            int num = int.Parse(jsonData["code"].ToString());
-            switch (num)
+            switch (int.Parse(jsonData["code"].ToString()))
             {
                 // 对手加入房间： roomNum -》 id -》 oppid -》 oppname -》 oppauto -》oppready -》 oppscore
-                case 457:
+                case MsgID.DiceGame.JOINPRIVATEROOM_RESPONSE:
                     OpponentJoinRoom_Response_Msg(jsonData);
                     break;
                 // 修改游戏点数消息广播
@@ -761,19 +760,17 @@ namespace DiceGame
                     ReadyMsg(jsonData);    
                     break;
 
-                // These message codes are handled as stated in the comments beside them. Their
-                // numeric values are used as they are.
-                case 451:
+                case MsgID.DiceGame.READY_RESPONSE:
                     ReadyResponseMsg(jsonData);
                     break;
 
                 // 掷骰子命令
-                case 459:
+                case MsgID.DiceGame.DICEPOINTS_RESPONSE:
                     DicePointResponseMsg(jsonData);
                     break;
 
                 //叫骰 id, bid
-                case 407:
+                case (int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD:
                     CallDiceMsg(jsonData);
                     break;
                 // 叫骰响应
@@ -784,7 +781,7 @@ namespace DiceGame
                     OpenDiceSendMsg(jsonData);
                     break;
                 // 对手开骰
-                case 456:
+                case MsgID.DiceGame.OPENDICE_RESPONSE:
                     OpenDiceResponseMsg(jsonData);
                     break;
 
@@ -798,20 +795,20 @@ namespace DiceGame
                     break;
 
                 // 重新建立连接
-                case 455:
+                case MsgID.DiceGame.RELINK_RESPONSE:
                     RelinkResponseMsg(jsonData);
                     break;
-                case 460:
+                case MsgID.DiceGame.ROOMCLOSE_RESPONSE:
                     RoomClosePrsponseMsg(jsonData);
                     break;
 
                 // 对手掉线
-                case 461:
+                case MsgID.DiceGame.OPPONENTOFFLINE_RESPONSE:
                     OpponentOffLineResponseMsg(jsonData);
                     break;
 
                 //更新房主和挑战者的点数
-                case 462:
+                case MsgID.DiceGame.UPDATAPOINTS:
                     UpdataOwnerAndOpponentsPointsMsg(jsonData);
                     break;
                 default:
@@ -1135,10 +1132,10 @@ namespace DiceGame
                     firstCallDice = false;
                     // This is the count text and face digit joined together, for example "3" and
                     // "5" give "35".
-                    string uidBid = GetFirstHandPoint();
-                    Debug.Log("起手叫骰 calldice_send：" + uidBid);
+                    string firstBid = GetFirstHandPoint();
+                    Debug.Log("起手叫骰 calldice_send：" + firstBid);
                     JsonEvent.getInstance().SendJsonMsg("rid", "id", "bid",
-                        GlobalClass.DiceGameClass.RoomNum, GlobalClass.UserInfo.str_UserID, uidBid,
+                        GlobalClass.DiceGameClass.RoomNum, GlobalClass.UserInfo.str_UserID, firstBid,
                         (int)MessageSocket.MSG.SERVER_T_CLIENT_CALLDICE_SEND_CMD);
                 }
                 else
@@ -1384,8 +1381,8 @@ namespace DiceGame
 
             for (int i = 0; i < 5; i++)
             {
-                int points5 = points[i];
-                string diceSpriteName = GetDiceSpriteName(points5);
+                int point = points[i];
+                string diceSpriteName = GetDiceSpriteName(point);
 
                 if (!string.IsNullOrEmpty(diceSpriteName))
                 {
@@ -1393,7 +1390,7 @@ namespace DiceGame
                     spriteDice.spriteName = diceSpriteName;
                     // The face becomes the child's name so the reveal can find matching dice by
                     // name.
-                    diceTrans.GetChild(i).name = points5.ToString();  // 把骰子点数设置成游戏对象的名字
+                    diceTrans.GetChild(i).name = point.ToString();  // 把骰子点数设置成游戏对象的名字
                 }
             }
         }
@@ -1412,8 +1409,7 @@ namespace DiceGame
                 return null;
             }
 
-            string str =  "DiceNum_" + num.ToString();
-            return str;
+            return "DiceNum_" + num.ToString();
         }
 
         // 对家开骰动画回调
@@ -1807,7 +1803,7 @@ namespace DiceGame
             if (GlobalClass.DiceGameClass.isRoomOwner)
             {
                 long ownerSUsedPoint = GetOwnerUsedPoint();
-                if (ownerSUsedPoint < (int)Mathf.Max(GlobalClass.DiceGameClass.GuaranteePoint, (int)GlobalClass.DiceGameClass.RoomScore))
+                if (ownerSUsedPoint < Mathf.Max(GlobalClass.DiceGameClass.GuaranteePoint, (int)GlobalClass.DiceGameClass.RoomScore))
                 {
                     Panel_DialogBox pb = Window.GetUIPanel<Panel_DialogBox>(SkinConfig.getInstance().GetDiceGameSkinPath() + "Common/");
                     pb.SetTipsPanel(null, "房主可用点数不足，请检查！", 2, 0);

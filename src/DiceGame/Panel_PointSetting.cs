@@ -112,8 +112,7 @@ namespace DiceGame
 
 				// The value is checked before it is shown. Example: own points 150000 with a 50000
 				// minimum gives a cap of 100000, so "12000" plus "0" becomes "100000".
-				long a = long.Parse(uiInfo.PassWord.text + intObj);
-				if (CheckInputValidate(a))
+				if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + intObj)))
 				{
 					uiInfo.PassWord.text += intObj.ToString();
 				}
@@ -127,8 +126,7 @@ namespace DiceGame
 				}
 				ClearFirstInputContent();
 				
-				long a = long.Parse(uiInfo.PassWord.text + "0");
-				if (CheckInputValidate(a))
+				if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + "0")))
 				{
 					uiInfo.PassWord.text += "0";
 				}
@@ -145,8 +143,7 @@ namespace DiceGame
 				// to that score.
 				if (!string.IsNullOrEmpty(uiInfo.PassWord.text))
 				{
-					long a = long.Parse(uiInfo.PassWord.text + "0000");
-					if (CheckInputValidate(a))
+					if (CheckInputValidate(long.Parse(uiInfo.PassWord.text + "0000")))
 					{
 						uiInfo.PassWord.text += "0000";
 					}
@@ -296,7 +293,7 @@ namespace DiceGame
 		{
 			Debug.Log("result: " + points + "roomNum: " + GlobalClass.DiceGameClass.RoomNum + " userID: " + GlobalClass.UserInfo.str_UserID);
 			// Sent as message 404 with room, user and the stake as a string.
-			JsonEvent.getInstance().SendJsonMsg("rid","id","newP",GlobalClass.DiceGameClass.RoomNum,GlobalClass.UserInfo.str_UserID, points.ToString(),404);
+			JsonEvent.getInstance().SendJsonMsg("rid","id","newP",GlobalClass.DiceGameClass.RoomNum,GlobalClass.UserInfo.str_UserID, points.ToString(),MsgID.DiceGame.MODIFYROOMSCORE_SEND);
 		}
 
 		/// <summary>
@@ -305,19 +302,19 @@ namespace DiceGame
 		/// </summary>
 		bool CheckInputValidate(long origiValue)
 		{
-			long checkResult = 0;
+			long maxValue = 0;
 			if (GlobalClass.DiceGameClass.isRoomOwner)
 			{
-				checkResult = GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint;
+				maxValue = GlobalClass.DiceGameClass.ownerPoint - GlobalClass.DiceGameClass.GuaranteePoint;
 			}
 			else
 			{
-				checkResult = GlobalClass.DiceGameClass.opponentPoint - GlobalClass.DiceGameClass.GuaranteePoint;
+				maxValue = GlobalClass.DiceGameClass.opponentPoint - GlobalClass.DiceGameClass.GuaranteePoint;
 			}
 			
-			if (origiValue > checkResult)
+			if (origiValue > maxValue)
 			{
-				uiInfo.PassWord.text = checkResult.ToString();
+				uiInfo.PassWord.text = maxValue.ToString();
 				return false;
 			}
 			else
