@@ -1652,7 +1652,7 @@ public class HallPanelController_Phone : MonoBehaviour
         switch (dataObj.MainID)
         {
             /*开始游戏*/
-            case 100:
+            case MsgID.BSFB.BEGIN_BSFB:
 
                 GlobalClass.UserInfo.str_Game_lastTotalScore = Sstr[2];
                 GlobalClass.UserInfo.str_Game_lastTodayScore = Sstr[3];
@@ -1715,7 +1715,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
                 break;
 
-            case 113:
+            case MsgID.USER.UPDATE_MONEY:
                 // A 113 reply only marks the balance dirty; Update then copies it to every balance
                 // label.
                 Debug.Log("收到113 处理" + GlobalClass.UserInfo.str_Hall_totalScore + "__" + Sstr[2]);
@@ -1724,7 +1724,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
                 break;
                 /*进入石头*/
-            case 301:
+            case MsgID.STONE.BEGIN_STONE:
 
 
                 // "0" enters the stone scene. "1" shows the give-up-points tip; "2" the level-too-low
@@ -1750,7 +1750,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*领取签到*/
-            case 122:
+            case MsgID.HALL.SIGNIN_RECEIVE:
                 
                 if (Sstr[2] == "0")
                 {
@@ -1772,7 +1772,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
                 break;
             /*请求动态签到信息*/
-            case 125:
+            case MsgID.USER.GET_SIGN_CONFIG:
              
                 GlobalClass.UserInfo.str_Hall_SignIn_Group = Sstr[2].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
                 GlobalClass.UserInfo.str_Hall_SignIn_PrizeType = new string[GlobalClass.UserInfo.str_Hall_SignIn_Group.Length];
@@ -1794,7 +1794,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*查询每日签到信息*/
-            case 126:
+            case MsgID.USER.GET_USERSIGN_INFO:
                 GlobalClass.UserInfo.str_Hall_isSignIn = Sstr[2];
                 GlobalClass.UserInfo.str_Hall_SignInDays = Sstr[3];
 
@@ -1803,7 +1803,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 hallClass.isUpdate_MySignInInfo = true;
                 break;
             /*修改玩家等级和经验*/
-            case 128:
+            case MsgID.USER.UPDATE_USERLEVEL:
 
                 GlobalClass.UserInfo.str_UserLevel = Sstr[2];
                 GlobalClass.UserInfo.str_MyUserExp = Sstr[3];
@@ -1814,7 +1814,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
                 //道具列表
-            case 150:
+            case MsgID.HALL.REQUEST_MALLPROPS_LIST:
                
                 Debug.Log("Hall___道具商城列表  " + gbk);
                 // The shop lists are built only while no buy buttons exist, so later 150 replies
@@ -1857,7 +1857,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*道具信息列表*/
-            case 151:
+            case MsgID.USER.UPDATE_PROPS:
 
 
                 // A reply with only the two header fields means the player holds no props, so both
@@ -1888,7 +1888,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*购买道具是否成功*/
-            case 152:
+            case MsgID.USER.BUY_PROPS:
               
                 /*购买成功*/
                 if (Sstr[4] == "0")
@@ -1933,7 +1933,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*请求VIP状态返回*/
-            case 158:
+            case MsgID.USER.CHECK_USER_VIP:
 
 
                 /*开通VIP*/
@@ -1952,7 +1952,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*查询会员信息*/
-            case 160:
+            case MsgID.HALL.GET_VIPINFO:
                 /*id,名称,价格#*/
                 Debug.Log("hall__160__查询VIP信息  " + gbk);
                 GlobalClass.TaskClass.str_VIPInfo_Group = Sstr[2].Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -1972,7 +1972,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
                 }
                 break;
-            case 162:
+            case MsgID.USER.USER_STATUS_BY360:
 
                 GlobalClass.UserInfo.str_360OnLineTime_Server = Sstr[2] ;
                 GlobalClass.UserInfo.str_360OnLineTime_Client = GlobalClass.UserInfo.str_360OnLineTime_Server;
@@ -1980,7 +1980,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 OnLineTime();
                 break;
             /*请求游戏提示语*/
-            case 174:
+            case MsgID.HALL.LEVEL_LIMITS:
             
                 GlobalClass.HallClass.str_Hall_IntLevel = Sstr[2].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
                 // This reply is a fixed comma list. Index 0 is the level shown in tip "15", and
@@ -2019,7 +2019,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*活动信息*/
-            case 176:
+            case MsgID.HALL.GET_ACTIVITY_LIST:
 
 
                 GlobalClass.TaskClass.str_ActivityInfo_Group = Sstr[2].Split(new[] { '#' }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -2053,7 +2053,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*领取活动*/
-            case 177:
+            case MsgID.HALL.ACTIVITY_AWARD:
 
                 /*系统维护*/
                 if (Sstr[2] == "1")
@@ -2115,7 +2115,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
 
             /*公告信息*/
-            case 178:
+            case MsgID.HALL.GET_BULLETIN_LIST:
                 GlobalClass.TaskClass.str_BulletinInfo_Group = Sstr[2].Split(new[] { '#' }, System.StringSplitOptions.RemoveEmptyEntries);
                 GlobalClass.TaskClass.str_Bulletin_ID = new string[GlobalClass.TaskClass.str_BulletinInfo_Group.Length];
                 GlobalClass.TaskClass.str_Bulletin_Title = new string[GlobalClass.TaskClass.str_BulletinInfo_Group.Length];
@@ -2133,7 +2133,7 @@ public class HallPanelController_Phone : MonoBehaviour
                
                 break;
             /*公告信息*/
-            case 179:
+            case MsgID.HALL.BULLETIN_DETAL:
                 // Add throws if the same bulletin body arrives twice.
                 LabelBulletinDictionary.Add(Sstr[2],Sstr[3]);
                 GlobalClass.TaskClass.str_InputBulletinID = Sstr[2];
@@ -2141,14 +2141,14 @@ public class HallPanelController_Phone : MonoBehaviour
 
                 break;
             /*领奖后返回放弃点数修改余额*/
-            case 180:
+            case MsgID.BSFB.NEWBIE_SKIP:
                 
                 JsonEvent.SendJsonMsg(113);//请求余额20150707
                 break;
                 
 
             /*查询三公是否维护返回*/
-            case 181:
+            case MsgID.USER.VISITOR_TO_PLAYER:
                 // The server value is appended to "5". For example, "1" becomes "51", which
                 // selects the matching tip in ShowTip.
                 hallClass.str_errorCause = "5"+Sstr[2];
@@ -2159,7 +2159,7 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
                 //五星宏辉
-            case 201:
+            case MsgID.WXHH.BEGIN_WXHH:
                 // On "0" the loading tip is shown while Update loads the scene on the next frame.
                 if (Sstr[2] == "0")
                 {
@@ -2191,20 +2191,20 @@ public class HallPanelController_Phone : MonoBehaviour
                 break;
 
             /*踢号*/
-            case 10002:
+            case MsgID.USER.ANOTHER_LOCATION_LOGIN:
                 TipsUI.TipsPanel.SetActive(true);
                 TipsUI.Label_Tips.text = "本账号已在其他地方登录，如果不是本人操作，请及时修改密码并保护账号信息。";
 
                 TipsUI.Btn_TipsSure.SetActive(true);
                 break;
 
-            case 401:
+            case MsgID.DiceGame.BEGIN_SEND:
                 Debug.Log ("HallPanelController:401 " + gbk);
                 JsonData jsonData = JsonMapper.ToObject (gbk);
                 // Code 401 is an entry answer and 410 is a reconnect into a running match. Any
                 // other code is ignored here.
                 int code = int.Parse (jsonData["code"].ToString());
-                if (code == 401)
+                if (code == MsgID.DiceGame.BEGIN_SEND)
                 {
 
                     string ret = jsonData["ret"].ToString();
@@ -2236,7 +2236,7 @@ public class HallPanelController_Phone : MonoBehaviour
                         hallClass.isShowTipPanel = true;
                     }
                 }
-                else if (code == 410)
+                else if (code == MsgID.DiceGame.RELINK_SEND)
                 {
                     Debug.Log ("断线重连! " + gbk);
                     JsonData RelinkJsonData = JsonMapper.ToObject (gbk);
@@ -2412,23 +2412,23 @@ public class HallPanelController_Phone : MonoBehaviour
                 }
                 break;
 
-            case 1001:
-            case 1002:
-            case 1003:
+            case MsgID.CLUB.CLUBMSG:
+            case MsgID.CLUB.CREAT_CLUB:
+            case MsgID.CLUB.SEARCH_CLUB:
             // These codes share one handler, so adding a new club code only needs a new case
             // label.
-            case 1004:
-            case 1005:
-            case 1006:
-            case 1007:
-            case 1008:
-            case 1009:
-            case 1010:
-            case 1011:
-            case 1012:
-            case 1013:
-            case 1014:
-            case 1015:
+            case MsgID.CLUB.JOIN_CLUB:
+            case MsgID.CLUB.UPGRADE_INFO_CLUB:
+            case MsgID.CLUB.UPGRADE_SURE_CLUB:
+            case MsgID.CLUB.CLUBTASKLIST_INOF:
+            case MsgID.CLUB.SIGNOUT_CLUB:
+            case MsgID.CLUB.APPLICANTION_CLUB:
+            case MsgID.CLUB.VERIFYTYPE_CLUB:
+            case MsgID.CLUB.CONTRIBUTION_DOLE:
+            case MsgID.CLUB.RECEIVE_DOLE:
+            case MsgID.CLUB.POSITIONSETTING_CLUB:
+            case MsgID.CLUB.SIGNOUT_CLUB_MEMBER:
+            case MsgID.CLUB.MEMBER_APPLY_CLUB:
                 // All club codes 1001 to 1015 are passed on unchanged to the club panel.
                 ClubPanel.clubPanel.OnExtensionResponse (dataObj);
                 break;
