@@ -274,7 +274,7 @@ public class VedioPanel : MonoBehaviour
             string[] str_ReceiveGroup = str_Object.Split(new char[] { '%' }, System.StringSplitOptions.RemoveEmptyEntries);
             switch (dataObj.MainID)
             {
-                case 182://公共视频列表
+                case MsgID.BSFB.VEDIO_ITEMS://公共视频列表
                     debug.Log("处理182Length" + str_ReceiveGroup.Length);
                     // A negative status at index 1 means there are no further pages. Rows in the
                     // payload are still added after the button is disabled.
@@ -307,7 +307,7 @@ public class VedioPanel : MonoBehaviour
                         CreatPublicVedioData();
                     }
                     break;
-                case 183://播放视频
+                case MsgID.BSFB.GET_VEDIOCODE://播放视频
                     // "-1" means the replay can't be played, and the tip with error code 65 is
                     // shown instead. Any other value is stored as the replay data and the
                     // isPlayPublicVedio flag is set.
@@ -324,7 +324,7 @@ public class VedioPanel : MonoBehaviour
                         GlobalClass.GameClass.isPlayPublicVedio = true;
                     }
                     break;
-                case 184://上传视频
+                case MsgID.BSFB.UPLOAD_VEDIOCODE://上传视频
                     // Only a "0" result closes the uploading panel. The server's text at index 3
                     // is shown in every case.
                     if (str_ReceiveGroup[2] == "0")
@@ -335,7 +335,7 @@ public class VedioPanel : MonoBehaviour
                     GamePanelController_Phone.gamepanelcontroller.gameClass.str_errorCause = "67";
                     GamePanelController_Phone.gamepanelcontroller.gameClass.isShowPropsTips = true;
                     break;
-                case 185://上传视频评论
+                case MsgID.BSFB.UPLOAD_VEDIOCOMMENTS://上传视频评论
                     GlobalClass.GameClass.str_VedioReturn = str_ReceiveGroup[1];
                     GamePanelController_Phone.gamepanelcontroller.gameClass.str_errorCause = "67";
                     GamePanelController_Phone.gamepanelcontroller.gameClass.isShowPropsTips = true;
@@ -345,7 +345,7 @@ public class VedioPanel : MonoBehaviour
                     OnBtn_LoadMoreCommentClick(null);
                     JsonEvent.SendJsonMsg(151);
                     break;
-                case 187://视频评论列表
+                case MsgID.BSFB.PUBLICVEDIOCOMMENTS://视频评论列表
                     // The first page replaces the text, and later pages append to it.
                     if (int_CommentPage == 1)
                     {
