@@ -1079,16 +1079,16 @@ public class HallPanelController_Phone : MonoBehaviour
     }
 
     /*公告的内容*/
-    void ShowBulletinInfoText(string _str)
+    void ShowBulletinInfoText(string bulletinID)
     {
 
         // This reads a bulletin body only when at least one has arrived. The ID must then be
         // present in both dictionaries.
         if (LabelBulletinDictionary.Count > 0)
         {
-            string str = LabelBulletinDictionary[_str];
+            string str = LabelBulletinDictionary[bulletinID];
             // "#" inside a bulletin body marks a line break.
-            GoBulletinDictionary[_str].transform.parent.Find("Tween/Label_Description").GetComponent<UILabel>().text = str.Replace("#","\n\r");
+            GoBulletinDictionary[bulletinID].transform.parent.Find("Tween/Label_Description").GetComponent<UILabel>().text = str.Replace("#","\n\r");
         }
     }
 
@@ -1960,8 +1960,8 @@ public class HallPanelController_Phone : MonoBehaviour
                 GlobalClass.TaskClass.str_VIPName_Group = new string[GlobalClass.TaskClass.str_VIPInfo_Group.Length];
                 GlobalClass.TaskClass.str_VIPPrice = new string[GlobalClass.TaskClass.str_VIPInfo_Group.Length];
                 GlobalClass.TaskClass.str_VIPType = new string[GlobalClass.TaskClass.str_VIPInfo_Group.Length];
-                int count8 = GlobalClass.TaskClass.str_VIPInfo_Group.Length;
-                for (int i = 0; i < count8; i++)
+                int vipCount = GlobalClass.TaskClass.str_VIPInfo_Group.Length;
+                for (int i = 0; i < vipCount; i++)
                 {
                     string[] VIPInfo = GlobalClass.TaskClass.str_VIPInfo_Group[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
                     GlobalClass.TaskClass.str_VIPID_Group[i] = VIPInfo[0];
@@ -2035,17 +2035,17 @@ public class HallPanelController_Phone : MonoBehaviour
                 GlobalClass.TaskClass.str_Activity_IconID = new string[GlobalClass.TaskClass.str_ActivityInfo_Group.Length];
                 for (int i = 0; i < GlobalClass.TaskClass.str_ActivityInfo_Group.Length; i++)
                 {
-                    string[] _1 = GlobalClass.TaskClass.str_ActivityInfo_Group[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-                    GlobalClass.TaskClass.str_Activity_ID[i] = _1[0];//活动ID
-                    GlobalClass.TaskClass.str_Activity_Title[i] = _1[1];//活动标题
-                    GlobalClass.TaskClass.str_Activity_StartTime[i] = _1[2];//活动开始时间
-                    GlobalClass.TaskClass.str_Activity_EndTime[i] = _1[3];//活动结束时间
-                    GlobalClass.TaskClass.str_Activity_Info[i] = _1[4];//活动内容
-                    GlobalClass.TaskClass.str_Activity_isTop[i] = _1[5];//是否置顶
-                    GlobalClass.TaskClass.str_Activity_isReceive[i] = _1[6];
-                    GlobalClass.TaskClass.str_Activity_HasReceive[i] = _1[7];//已领取
-                    GlobalClass.TaskClass.str_Activity_Progress[i] = _1[8];//进度百分比
-                    GlobalClass.TaskClass.str_Activity_IconID[i] = _1[9];//图标ID
+                    string[] activityInfo = GlobalClass.TaskClass.str_ActivityInfo_Group[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                    GlobalClass.TaskClass.str_Activity_ID[i] = activityInfo[0];//活动ID
+                    GlobalClass.TaskClass.str_Activity_Title[i] = activityInfo[1];//活动标题
+                    GlobalClass.TaskClass.str_Activity_StartTime[i] = activityInfo[2];//活动开始时间
+                    GlobalClass.TaskClass.str_Activity_EndTime[i] = activityInfo[3];//活动结束时间
+                    GlobalClass.TaskClass.str_Activity_Info[i] = activityInfo[4];//活动内容
+                    GlobalClass.TaskClass.str_Activity_isTop[i] = activityInfo[5];//是否置顶
+                    GlobalClass.TaskClass.str_Activity_isReceive[i] = activityInfo[6];
+                    GlobalClass.TaskClass.str_Activity_HasReceive[i] = activityInfo[7];//已领取
+                    GlobalClass.TaskClass.str_Activity_Progress[i] = activityInfo[8];//进度百分比
+                    GlobalClass.TaskClass.str_Activity_IconID[i] = activityInfo[9];//图标ID
 
                 }
                 GlobalClass.TaskClass.isCreatActivity = true;
@@ -2121,9 +2121,9 @@ public class HallPanelController_Phone : MonoBehaviour
                 GlobalClass.TaskClass.str_Bulletin_Title = new string[GlobalClass.TaskClass.str_BulletinInfo_Group.Length];
                 for (int i = 0; i < GlobalClass.TaskClass.str_BulletinInfo_Group.Length; i++)
                 {
-                    string[] _1 = GlobalClass.TaskClass.str_BulletinInfo_Group[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-                    GlobalClass.TaskClass.str_Bulletin_ID[i] = _1[0];//公告ID
-                    GlobalClass.TaskClass.str_Bulletin_Title[i] = _1[1];//公告标题
+                    string[] bulletinInfo = GlobalClass.TaskClass.str_BulletinInfo_Group[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                    GlobalClass.TaskClass.str_Bulletin_ID[i] = bulletinInfo[0];//公告ID
+                    GlobalClass.TaskClass.str_Bulletin_Title[i] = bulletinInfo[1];//公告标题
                 }
                 // Index 0 is read before any check, so the bulletin reply must hold at least one
                 // entry.
