@@ -126,14 +126,14 @@ public class BindingPanel : MonoBehaviour {
 	}
 	/// <summary>
 	/// The payload is "%"-separated: [0] is a status code, where "0" means success, and [1] is the
-	/// text to show. A payload with no "%" is ignored. One with a single part makes NameList[1]
+	/// text to show. A payload with no "%" is ignored. One with a single part makes replyParts[1]
 	/// throw.
 	/// </summary>
 	public void OnExtensionResponse(SocketClass.MessageStruct dataObj)
 	{
-		string a = ComClass.ByteToString(dataObj.Data);
-		if(a.Contains("%")){
-			string[] NameList = a.Split(new Char[] { '%' }, StringSplitOptions.RemoveEmptyEntries);
+		string reply = ComClass.ByteToString(dataObj.Data);
+		if(reply.Contains("%")){
+			string[] replyParts = reply.Split(new Char[] { '%' }, StringSplitOptions.RemoveEmptyEntries);
 			switch (dataObj.MainID.ToString()) {
 			case "191":
 			case "192":
@@ -142,13 +142,13 @@ public class BindingPanel : MonoBehaviour {
 			case "195":
 				if (Application.loadedLevelName == "2_Hall")
 				{
-					HallPanelController_Phone.TipsUI.Label_Tips.text=NameList[1];
+					HallPanelController_Phone.TipsUI.Label_Tips.text=replyParts[1];
 					HallPanelController_Phone.TipsUI.TipsPanel.SetActive(true);
 					HallPanelController_Phone.TipsUI.Btn_TipsSure.SetActive(false);
 				}
 				else if(Application.loadedLevelName == "3_BSFB")
 				{
-					GamePanelController_Phone.gamepanelcontroller.TipsUI.Label_Tips.text=NameList[1];
+					GamePanelController_Phone.gamepanelcontroller.TipsUI.Label_Tips.text=replyParts[1];
 					GamePanelController_Phone.gamepanelcontroller.TipsUI.TipsPanel.SetActive(true);
 					GamePanelController_Phone.gamepanelcontroller.TipsUI.Btn_TipsSure.SetActive (false);
 				}
@@ -156,7 +156,7 @@ public class BindingPanel : MonoBehaviour {
 				// A successful bind or unbind stores the phone field as the bound number. For 194
 				// the field is cleared first, so the stored value becomes empty and UpdateInfo
 				// shows bind mode.
-				if (dataObj.MainID.ToString()!="195"&&NameList[0]=="0") {
+				if (dataObj.MainID.ToString()!="195"&&replyParts[0]=="0") {
 					if (dataObj.MainID.ToString()=="194") {
 						if (Application.loadedLevelName == "2_Hall")
 						{
@@ -169,11 +169,11 @@ public class BindingPanel : MonoBehaviour {
 					BindingUI.Input_SecurityCode.value=string.Empty;
 					debug.Log("###__"+BindingUI.Input_SecurityCode.value);
 					UpdateInfo();
-				}else if(dataObj.MainID.ToString()=="195"&&NameList[0]=="0"){
+				}else if(dataObj.MainID.ToString()=="195"&&replyParts[0]=="0"){
 					InvokeRepeating("Resend",0f,1f);
 					BindingUI.Btn_GetCode.GetComponent<UIButton>().isEnabled = false;
 				}
-				if (dataObj.MainID.ToString()=="192"&&NameList[0]=="0") {
+				if (dataObj.MainID.ToString()=="192"&&replyParts[0]=="0") {
 					ResendOver();
 					if (Application.loadedLevelName == "2_Hall")
 					{
