@@ -148,10 +148,10 @@ public class ClubDolePanel : MonoBehaviour, IEventListener
         JsonData jsonData = JsonMapper.ToObject(tempstr);
         int result = int.Parse(jsonData["code"].ToString());
 
-        int smallID = msgStruct.MainID;
+        int mainID = msgStruct.MainID;
         if (Application.loadedLevelName != "2_Hall")
         {
-            switch (smallID)
+            switch (mainID)
             {
                 case (int)MsgTypeFromClient.ContributionDole:
                     ContributionDoleMsg(jsonData);
