@@ -1075,8 +1075,8 @@ public class ClubPanel : MonoBehaviour
     public enum ClubTipsEnum
     {
         /// <summary>
-        /// Values must match the numeric desc codes the server sends; ClubTipsPanel presumably
-        /// shows the Description text for a code.
+        /// Values must match the numeric desc codes the server sends; ClubTipsPanel shows
+        /// the Description text for a code.
         /// </summary>
         [Description("找不到此公会")]
         NOT_FIND_GUILD = 5001,
