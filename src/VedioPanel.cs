@@ -122,18 +122,18 @@ public class VedioPanel : MonoBehaviour
         // duplicate rows under the grids.
         if (MyVedioList.Count != 0)
         {
-            foreach (GameObject var in MyVedioList)
+            foreach (GameObject row in MyVedioList)
             {
-                Destroy(var);
+                Destroy(row);
             }
             MyVedioList.Clear();
         }
 
         if (PublicVedioList.Count != 0)
         {
-            foreach (GameObject var in PublicVedioList)
+            foreach (GameObject row in PublicVedioList)
             {
-                Destroy(var);
+                Destroy(row);
             }
             PublicVedioList.Clear();
         }
