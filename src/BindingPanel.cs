@@ -75,11 +75,11 @@ public class BindingPanel : MonoBehaviour {
 	{
 		if (GlobalClass.HallClass.str_BindingPhone=="0"||string.IsNullOrEmpty(GlobalClass.HallClass.str_BindingPhone))
 		{
-			JsonEvent.getInstance().SendJsonMsg("CheckCode",BindingUI.Input_SecurityCode.value,192);
+			JsonEvent.getInstance().SendJsonMsg("CheckCode",BindingUI.Input_SecurityCode.value,MsgID.HALL.SEND_BINDING_CODE);
 		}
 		else
 		{
-			JsonEvent.getInstance().SendJsonMsg("CheckCode",BindingUI.Input_SecurityCode.value,194);
+			JsonEvent.getInstance().SendJsonMsg("CheckCode",BindingUI.Input_SecurityCode.value,MsgID.HALL.SEND_UNBINDING_CODE);
 		}
 	}
 	/// <summary>
@@ -89,10 +89,10 @@ public class BindingPanel : MonoBehaviour {
 	{
 		if (GlobalClass.HallClass.str_BindingPhone=="0"||string.IsNullOrEmpty(GlobalClass.HallClass.str_BindingPhone))
 		{
-			JsonEvent.getInstance().SendJsonMsg("PhoneNumber",BindingUI.Input_PhoneNum.value,191);
+			JsonEvent.getInstance().SendJsonMsg("PhoneNumber",BindingUI.Input_PhoneNum.value,MsgID.HALL.SEND_BINDING_PHONENUMBER);
 		}
 		else{
-			JsonEvent.getInstance().SendJsonMsg("PhoneNumber",BindingUI.Input_PhoneNum.value,193);
+			JsonEvent.getInstance().SendJsonMsg("PhoneNumber",BindingUI.Input_PhoneNum.value,MsgID.HALL.SEND_UNBINDING__PHONENUMBER);
 		}
 	}
 	private void OnBtn_CloseClick(GameObject go)
@@ -187,7 +187,7 @@ public class BindingPanel : MonoBehaviour {
 					}
 				}
 					// Sent after every handled reply from 191 to 195, whether it succeeded or not.
-					JsonEvent.SendJsonMsg(113);
+					JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 				break;
 			// Other IDs show "unknown error" only in 2_Hall. In 3_BSFB nothing is shown.
 			default:

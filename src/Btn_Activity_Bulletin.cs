@@ -40,7 +40,7 @@ public class Btn_Activity_Bulletin : MonoBehaviour {
         if (name == "Btn_ReceiveActivity" && str_Activity_ID != string.Empty)
         {
             Debug.Log("活动ID————" + str_Activity_ID);
-            JsonEvent.getInstance().SendJsonMsg("KEY", str_Activity_ID, 177);//活动点击消息
+            JsonEvent.getInstance().SendJsonMsg("KEY", str_Activity_ID, MsgID.HALL.ACTIVITY_AWARD);//活动点击消息
         }
 
         if (name == "Button" && str_Bulletin_ID != string.Empty)
@@ -48,7 +48,7 @@ public class Btn_Activity_Bulletin : MonoBehaviour {
             if (!HallPanelController_Phone.LabelBulletinDictionary.ContainsKey(str_Bulletin_ID))//如果本地没有公告
             {
                 Debug.Log("公告————" + str_Bulletin_ID);
-                JsonEvent.getInstance().SendJsonMsg("KEY", str_Bulletin_ID, 179);//查询公告信息消息
+                JsonEvent.getInstance().SendJsonMsg("KEY", str_Bulletin_ID, MsgID.HALL.BULLETIN_DETAL);//查询公告信息消息
             }
             else//如果本地有此公告就显示此公告
             {

@@ -43,7 +43,7 @@ public class ClubTipsPanel : MonoBehaviour {
 	private void OnBtn_CloseClubTipsClick(GameObject _go){
 		ClubTipsUI.ClubTipsPanel.SetActive (false);
 		if(ClubTipsUI.Lb_ClubTips.text == "恭喜您！创建公会成功！"){
-			JsonEvent.SendJsonMsg(1001);//发送协议
+			JsonEvent.SendJsonMsg(MsgID.CLUB.CLUBMSG);//发送协议
 		}
 		//如果收到设置申请条件成功协议
 		if(ClubTipsUI.Lb_ClubTips.text == "入会申请条件修改成功")

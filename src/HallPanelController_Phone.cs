@@ -105,27 +105,27 @@ public class HallPanelController_Phone : MonoBehaviour
             // session.
             GlobalClass.ServerInfo.isOpen360Web_Addiction = false;
             /*查询360用户在线时间*/
-            JsonEvent.SendJsonMsg(162);
+            JsonEvent.SendJsonMsg(MsgID.USER.USER_STATUS_BY360);
         }
 
-        JsonEvent.SendJsonMsg(113);
-        JsonEvent.SendJsonMsg(128);
+        JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+        JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_USERLEVEL);
         if (GlobalClass.HallClass.isOpenSignInPanel)
         {
             //游客请求动态签到
-            JsonEvent.SendJsonMsg(174);
+            JsonEvent.SendJsonMsg(MsgID.HALL.LEVEL_LIMITS);
         }
 
         /*请求签到信息*/
-        JsonEvent.SendJsonMsg(125);
+        JsonEvent.SendJsonMsg(MsgID.USER.GET_SIGN_CONFIG);
         /*查询每日签到信息*/
-        JsonEvent.SendJsonMsg(126);
+        JsonEvent.SendJsonMsg(MsgID.USER.GET_USERSIGN_INFO);
         /*查询VIP情况*/
-        JsonEvent.SendJsonMsg(158);
+        JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
 
         // This marks the club request below as the first one of this hall entry.
         GlobalClass.ClubClass.isFirstSendClubMsg = true;
-        JsonEvent.SendJsonMsg(1001);
+        JsonEvent.SendJsonMsg(MsgID.CLUB.CLUBMSG);
 
         // These flags are cleared after the requests are sent. Replies are handled as socket
         // messages and acted on in later Update calls, so clearing them here does not drop those
@@ -163,11 +163,11 @@ public class HallPanelController_Phone : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         /*是否绑定 为了绑定类型*/
-        JsonEvent.getInstance().SendJsonMsg("key", GlobalClass.GameInfoForConfig.UniqueSerial, 160);
+        JsonEvent.getInstance().SendJsonMsg("key", GlobalClass.GameInfoForConfig.UniqueSerial, MsgID.HALL.GET_VIPINFO);
         /*查询会员信息*/
-        JsonEvent.SendJsonMsg(176);
+        JsonEvent.SendJsonMsg(MsgID.HALL.GET_ACTIVITY_LIST);
         /*请求签到信息*/
-        JsonEvent.SendJsonMsg(178);
+        JsonEvent.SendJsonMsg(MsgID.HALL.GET_BULLETIN_LIST);
 
 
 
@@ -177,9 +177,9 @@ public class HallPanelController_Phone : MonoBehaviour
              // The reward request is sent only for the sign-in entry, and the flag is cleared
              // afterwards. Code 174 handling reads the flag, so a 174 reply arriving after this
              // point no longer opens the binding panel.
-             JsonEvent.getInstance().SendJsonMsg("key", GlobalClass.GameInfoForConfig.UniqueSerial, 150);
+             JsonEvent.getInstance().SendJsonMsg("key", GlobalClass.GameInfoForConfig.UniqueSerial, MsgID.HALL.REQUEST_MALLPROPS_LIST);
             //请求查询道具数
-            JsonEvent.SendJsonMsg(151);
+            JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
             GlobalClass.HallClass.isOpenSignInPanel = false;
             if (GlobalClass.UserInfo.isAnonymous)
             {
@@ -764,7 +764,7 @@ public class HallPanelController_Phone : MonoBehaviour
         hallClass.f_publicTime = 0;
         StartCoroutine("ShowTip");
 
-        JsonEvent.SendJsonMsg(100);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.BEGIN_BSFB);
     }
 
     /*反馈*/
@@ -794,7 +794,7 @@ public class HallPanelController_Phone : MonoBehaviour
 
     void OnBtn_ClubClick(GameObject _go)
     {
-        JsonEvent.SendJsonMsg(1001);
+        JsonEvent.SendJsonMsg(MsgID.CLUB.CLUBMSG);
     }
 
     void OnBtn_SettingHallClick(GameObject _go)
@@ -805,12 +805,12 @@ public class HallPanelController_Phone : MonoBehaviour
 
     void OnBtn_StoneClick(GameObject go)
     {
-        JsonEvent.SendJsonMsg(301);
+        JsonEvent.SendJsonMsg(MsgID.STONE.BEGIN_STONE);
     }
 
     void OnBtn_FiveClick(GameObject _go)
     {
-        JsonEvent.SendJsonMsg(201);
+        JsonEvent.SendJsonMsg(MsgID.WXHH.BEGIN_WXHH);
     }
 
     void OnBtn_DiceClick(GameObject go)
@@ -961,7 +961,7 @@ public class HallPanelController_Phone : MonoBehaviour
     void OnBtn_ReceiveHallClick(GameObject _go)
     {
         /*领取签到*/
-         JsonEvent.SendJsonMsg(122);
+         JsonEvent.SendJsonMsg(MsgID.HALL.SIGNIN_RECEIVE);
     }
     #endregion
     #region VIP界面
@@ -1171,7 +1171,7 @@ public class HallPanelController_Phone : MonoBehaviour
         // The scene change takes effect at the end of the frame, so the logout message and socket
         // close below still run first.
         Application.LoadLevel("1_Login");
-        JsonEvent.SendJsonMsg(10001);
+        JsonEvent.SendJsonMsg(MsgID.USER.QUIT);
         PySocket.CloseSocket(0);
         GlobalClass.LoginClass.isclearEdit = true;
 
@@ -1607,8 +1607,8 @@ public class HallPanelController_Phone : MonoBehaviour
                 //请求刷新余额
                 if (hallClass.str_errorCause == "30")
                 {
-                    JsonEvent.SendJsonMsg(113);
-                    JsonEvent.SendJsonMsg(158);
+                    JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+                    JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
                 }
             }
             else if (hallClass.str_errorCause == "35")
@@ -1757,8 +1757,8 @@ public class HallPanelController_Phone : MonoBehaviour
                     // A successful claim also refreshes the balance and the daily sign-in state.
                     hallClass.str_errorCause = "13";
                     hallClass.isshowTip = true;
-                    JsonEvent.SendJsonMsg(113);//请求余额20150707
-                    JsonEvent.SendJsonMsg(126);
+                    JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);//请求余额20150707
+                    JsonEvent.SendJsonMsg(MsgID.USER.GET_USERSIGN_INFO);
                 }
                 else if (Sstr[2] == "4")
                 {
@@ -1927,8 +1927,8 @@ public class HallPanelController_Phone : MonoBehaviour
                
                 // Prop counts and balance are refreshed after every purchase reply, whatever the
                 // result.
-                JsonEvent.SendJsonMsg(151);
-                JsonEvent.SendJsonMsg(113);
+                JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
+                JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
                 gameClass.isShowPropsTips = true;
                 break;
 
@@ -2069,11 +2069,11 @@ public class HallPanelController_Phone : MonoBehaviour
                     // The "-4" value refreshes VIP status instead of the balance.
                     if (Sstr[4] == "-4")//发奖异常
                     {
-                        JsonEvent.SendJsonMsg(158);//更新VIP状态
+                        JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);//更新VIP状态
                     }
                     else 
                     {
-                        JsonEvent.SendJsonMsg(113);//请求余额20150707
+                        JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);//请求余额20150707
                     }
                     
                     // "-1" in this field means no red packet. Any other value is the packet
@@ -2143,7 +2143,7 @@ public class HallPanelController_Phone : MonoBehaviour
             /*领奖后返回放弃点数修改余额*/
             case MsgID.BSFB.NEWBIE_SKIP:
                 
-                JsonEvent.SendJsonMsg(113);//请求余额20150707
+                JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);//请求余额20150707
                 break;
                 
 

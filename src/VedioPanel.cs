@@ -149,7 +149,7 @@ public class VedioPanel : MonoBehaviour
         // The reply arrives as 185 in OnExtensionResponse, which reloads the comments from page 1.
         JsonEvent.getInstance().SendJsonMsg(
             "VedioID", "VedioComments", "666666", VedioUI.Input_Comment.value, 
-            185);
+            MsgID.BSFB.UPLOAD_VEDIOCOMMENTS);
     }
 
     private void OnBtn_LoadMoreCommentClick(GameObject go)
@@ -343,7 +343,7 @@ public class VedioPanel : MonoBehaviour
                     // clears and redraws the comment list.
                     int_CommentPage = 0;
                     OnBtn_LoadMoreCommentClick(null);
-                    JsonEvent.SendJsonMsg(151);
+                    JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
                     break;
                 case MsgID.BSFB.PUBLICVEDIOCOMMENTS://视频评论列表
                     // The first page replaces the text, and later pages append to it.
