@@ -630,8 +630,7 @@ public class SearchPanelController_Phone : MonoBehaviour
     /// <param name="dataObj"></param>
     public void OnExtensionResponse(SocketClass.MessageStruct dataObj)//回调方法中更新界面
     {
-        byte[] dataBuf = dataObj.Data;
-        string str_BodyContent = ComClass.ByteToString(dataBuf);
+        string str_BodyContent = ComClass.ByteToString(dataObj.Data);
         if (str_BodyContent.Contains("%"))
         {
             string[] str_Array = str_BodyContent.Split(new Char[] { '%' }, StringSplitOptions.RemoveEmptyEntries);
