@@ -352,7 +352,7 @@ public class SearchPanelController_Phone : MonoBehaviour
         print("colliderName:" + GlobalClass.SearchClass.str_colliderName);
         // Every peg sets only a sideways speed of 0.8, either left or right, and gravity supplies
         // the fall; a peg that is not on the chosen path leaves the velocity as it is.
-        float temp = 0.8f;
+        float sideSpeed = 0.8f;
         // The collider name is a static field, presumably filled by the collision handler before
         // this runs; it is cleared in Start so a new round never starts from an old hit.
         switch (GlobalClass.SearchClass.str_colliderName)
@@ -360,53 +360,53 @@ public class SearchPanelController_Phone : MonoBehaviour
             case "Cube00":
                 if (searchClass.str_path[0] == "10")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.str_path[0] == "11")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
             case "Cube10":
                 if (searchClass.str_path[1] == "21")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube11":
                 if (searchClass.str_path[1] == "21")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube20":
                 if (searchClass.str_path[2] == "31")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube21":
                 if (searchClass.str_path[2] == "31")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.str_path[2] == "32")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube22":
                 if (searchClass.str_path[2] == "32")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.str_path[2] == "33")
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
@@ -415,40 +415,40 @@ public class SearchPanelController_Phone : MonoBehaviour
             case "Cube30":
                 if (searchClass.int_targetPos == 1)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube31":
                 if (searchClass.int_targetPos == 1)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.int_targetPos == 2)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube32":
                 if (searchClass.int_targetPos == 2)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.int_targetPos == 3)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
 
             case "Cube33":
                 if (searchClass.int_targetPos == 3)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(-sideSpeed, 0f, 0f);
                 }
                 else if (searchClass.int_targetPos == 4)
                 {
-                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(temp, 0f, 0f);
+                    searchClass.Go_fireBall.rigidbody.velocity = new Vector3(sideSpeed, 0f, 0f);
                 }
                 break;
             // Any name that is not a peg counts as reaching the end; only Cube0 to Cube4 position
