@@ -22,8 +22,6 @@ public class SearchPanelController_Phone : MonoBehaviour
     //存放拥有UIPlaySound的GameObject
     List<UIPlaySound> SoundVolumeList = new List<UIPlaySound>();
 
-    static Dictionary<string, int> gk;
-    static Dictionary<string, int> gl;
     //最早执行
     void Awake()
     {
