@@ -351,8 +351,8 @@ public class SearchPanelController_Phone : MonoBehaviour
         // Every peg sets only a sideways speed of 0.8, either left or right, and gravity supplies
         // the fall; a peg that is not on the chosen path leaves the velocity as it is.
         float sideSpeed = 0.8f;
-        // The collider name is a static field, presumably filled by the collision handler before
-        // this runs; it is cleared in Start so a new round never starts from an old hit.
+        // The collider name is a static field that fireball's collision handlers fill before they
+        // send NextFloor; it is cleared in Start so a new round never starts from an old hit.
         switch (GlobalClass.SearchClass.str_colliderName)
         {
             case "Cube00":
