@@ -32,71 +32,71 @@ public partial class GamePanelController_Phone : MonoBehaviour {
             // grid starts at -1.0 to stay centred. Example: x=3 on level 0 gives 1.8. Every spawn
             // starts at height 5, and Piece moves it to its target.
             int xPos = int.Parse(p.x);
-            Vector3 posX;
+            Vector3 position;
             if (GameClass.int_level == 0)
             {
-                posX = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
             }
             else if (GameClass.int_level == 1)
             {
-                posX = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
             }
             else
             {
-                posX = new Vector3(-1.0F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-1.0F + xPos * 0.7F, 5F, -0.2F);
             }
             switch (p.type)
             {
                 case 1: // 白宝石
-                    (Instantiate(gameClass.Go_jewel1_White, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_White, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 2: // 绿宝石
-                    (Instantiate(gameClass.Go_jewel1_Green, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Green, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 3: // 黑宝石
-                    (Instantiate(gameClass.Go_jewel1_Black, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Black, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 4: // 玛瑙
-                    (Instantiate(gameClass.Go_jewel1_Agate, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Agate, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 5: // 琥珀
-                    (Instantiate(gameClass.Go_jewel1_Amber, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Amber, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 11:// 翡翠
-                    (Instantiate(gameClass.Go_jewel2_emerald, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_emerald, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 12:// 猫眼石
-                    (Instantiate(gameClass.Go_jewel2_CatEye, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_CatEye, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 13:// 紫晶
-                    (Instantiate(gameClass.Go_jewel2_Amethyst, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Amethyst, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 14:// 玉
-                    (Instantiate(gameClass.Go_jewel2_Jade, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Jade, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 15:// 珍珠
-                    (Instantiate(gameClass.Go_jewel2_Pearl, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Pearl, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 21://红宝石
-                    (Instantiate(gameClass.Go_jewel3_Ruby, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Ruby, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 22://祖母绿
-                    (Instantiate(gameClass.Go_jewel3_Green, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Green, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 23://黄宝石
-                    (Instantiate(gameClass.Go_jewel3_Topaz, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Topaz, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 24://蓝宝石
-                    (Instantiate(gameClass.Go_jewel3_Sapphire, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Sapphire, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 25://钻石
-                    (Instantiate(gameClass.Go_jewel3_Diamond, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Diamond, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 30://挖土机
                     // The digger keeps its own prefab rotation and fixed name "digger". It is
                     // stored on gameClass so ShowDiggerExplosion can reach it, and it is added to
                     // pieceList here because the generic block below skips type 30.
-                    gameClass.Go_digger_obj = Instantiate(gameClass.Go_digger, posX, gameClass.Go_digger.transform.rotation) as GameObject;
+                    gameClass.Go_digger_obj = Instantiate(gameClass.Go_digger, position, gameClass.Go_digger.transform.rotation) as GameObject;
                     gameClass.Go_digger_obj.name = "digger";
                     Piece digger = gameClass.Go_digger_obj.GetComponent<Piece>();
                     digger.targetX = p.x;
@@ -128,65 +128,65 @@ public partial class GamePanelController_Phone : MonoBehaviour {
         foreach (PStruct p in supplimentList)
         {
             int xPos = int.Parse(p.x);
-            Vector3 posX;
+            Vector3 position;
             if (GameClass.int_level == 0)
             {
-                posX = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
             }
             else if (GameClass.int_level == 1)
             {
-                posX = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-0.3F + xPos * 0.7F, 5F, -0.2F);
             }
             else
             {
-                posX = new Vector3(-1.0F + xPos * 0.7F, 5F, -0.2F);
+                position = new Vector3(-1.0F + xPos * 0.7F, 5F, -0.2F);
             }
             switch (p.type)
             {
                 case 1: // 白宝石
-                    (Instantiate(gameClass.Go_jewel1_White, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_White, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 2: // 绿宝石
-                    (Instantiate(gameClass.Go_jewel1_Green, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Green, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 3: // 黑宝石
-                    (Instantiate(gameClass.Go_jewel1_Black, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Black, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 4: // 玛瑙
-                    (Instantiate(gameClass.Go_jewel1_Agate, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Agate, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 5: // 琥珀
-                    (Instantiate(gameClass.Go_jewel1_Amber, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel1_Amber, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 11:// 翡翠
-                    (Instantiate(gameClass.Go_jewel2_emerald, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_emerald, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 12:// 猫眼石
-                    (Instantiate(gameClass.Go_jewel2_CatEye, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_CatEye, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 13:// 紫晶
-                    (Instantiate(gameClass.Go_jewel2_Amethyst, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Amethyst, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 14:// 玉
-                    (Instantiate(gameClass.Go_jewel2_Jade, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Jade, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 15:// 珍珠
-                    (Instantiate(gameClass.Go_jewel2_Pearl, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel2_Pearl, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 21://红宝石
-                    (Instantiate(gameClass.Go_jewel3_Ruby, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Ruby, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 22://祖母绿
-                    (Instantiate(gameClass.Go_jewel3_Green, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Green, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 23://黄宝石
-                    (Instantiate(gameClass.Go_jewel3_Topaz, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Topaz, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 24://蓝宝石
-                    (Instantiate(gameClass.Go_jewel3_Sapphire, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Sapphire, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
                 case 25://钻石
-                    (Instantiate(gameClass.Go_jewel3_Diamond, posX, gameObject.transform.rotation) as GameObject).name = p.name;
+                    (Instantiate(gameClass.Go_jewel3_Diamond, position, gameObject.transform.rotation) as GameObject).name = p.name;
                     break;
             }
             GameObject go = GameObject.Find(p.name);
@@ -381,24 +381,24 @@ public partial class GamePanelController_Phone : MonoBehaviour {
             GameObject go = GetPieceByCurrentXY(p.x, p.y);
             pieceList.Remove(go);                                     //删除当前列表中的该宝石gameobject
             Destroy(go);                                              //删除该宝石gameobject
-            Vector3 posX;
+            Vector3 position;
             int x = int.Parse(p.x);
             int y = int.Parse(p.y);
             if (GlobalClass.GameClass.int_level == 0)
             {
                 // The explosion sits at the grid cell: y = -2.2 + 0.7*row. Example: row 2 gives
                 // -0.8.
-                posX = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+                position = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
             }
             else if (GlobalClass.GameClass.int_level == 1)
             {
-                posX = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+                position = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
             }
             else
             {
-                posX = new Vector3(-1F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+                position = new Vector3(-1F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
             }
-            GameObject addAni = (GameObject)Instantiate(gameClass.Go_ani_obj, posX, UnityEngine.Quaternion.identity);
+            GameObject addAni = (GameObject)Instantiate(gameClass.Go_ani_obj, position, UnityEngine.Quaternion.identity);
             aniList.Add(addAni);
             NGUITools.PlaySound(GlobalClass.MusicInfo.Go_Radio_Bomb);
         }
@@ -452,22 +452,22 @@ public partial class GamePanelController_Phone : MonoBehaviour {
         gameClass.Go_digger_obj = null;
         // Starts at zero so a level other than 0 to 2 still compiles. The animation then appears
         // at the origin.
-        Vector3 posX = Vector3.zero;
+        Vector3 position = Vector3.zero;
         int x = int.Parse(digger.targetX);
         int y = int.Parse(digger.targetY);
         if (GlobalClass.GameClass.int_level == 0)
         {
-            posX = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+            position = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
         }
         else if (GlobalClass.GameClass.int_level == 1)
         {
-            posX = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+            position = new Vector3(-0.3F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
         }
         else if (GlobalClass.GameClass.int_level == 2)
         {
-            posX = new Vector3(-1F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
+            position = new Vector3(-1F + x * 0.7F, -2.2F + y * 0.7F, -0.2F);
         }
-        GameObject addAni = (GameObject)Instantiate(gameClass.Go_ani_obj, posX, UnityEngine.Quaternion.identity);
+        GameObject addAni = (GameObject)Instantiate(gameClass.Go_ani_obj, position, UnityEngine.Quaternion.identity);
         addAni.name = "digger_ani";
         NGUITools.PlaySound(GlobalClass.MusicInfo.Go_Radio_Bomb);
         aniList.Add(addAni);
