@@ -306,17 +306,17 @@ public partial class GamePanelController_Phone : MonoBehaviour {
     List<PStruct> GetInitPieces(string str)
     {
         List<PStruct> pList = new List<PStruct> { };
-        string[] b1 = str.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);//用分号区分行（max=GameClass.int_grid行）
-        for (int i = 0; i < b1.Length; i++)
+        string[] rowStr = str.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);//用分号区分行（max=GameClass.int_grid行）
+        for (int i = 0; i < rowStr.Length; i++)
         {
-            string[] b2 = b1[i].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);//用逗号区分列（max=GameClass.int_grid列）
-            for (int j = 0; j < b2.Length; j++)
+            string[] cellStr = rowStr[i].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);//用逗号区分列（max=GameClass.int_grid列）
+            for (int j = 0; j < cellStr.Length; j++)
             {
                 // The name encodes column j then row i, matching targetX and targetY. Rows are
                 // split by ';', and cells within a row by ','. Example: "1,2;3,4" gives x0y0=1,
                 // x1y0=2, x0y1=3, x1y1=4. A non-numeric cell makes int.Parse throw.
-                string ss = "x" + j + "y" + i;
-                PStruct p = new PStruct(ss, int.Parse(b2[j]), j + "", i + "");
+                string pieceName = "x" + j + "y" + i;
+                PStruct p = new PStruct(pieceName, int.Parse(cellStr[j]), j + "", i + "");
                 pList.Add(p);
             }
         }
@@ -331,32 +331,32 @@ public partial class GamePanelController_Phone : MonoBehaviour {
     List<PStruct> GetSuppliment(string str)
     {
         List<PStruct> pList = new List<PStruct> { };
-        string[] b1 = str.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);//用分号区分行（max=GameClass.int_grid行）
-        for (int i = 0; i < b1.Length; i++)
+        string[] columnStr = str.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);//用分号区分行（max=GameClass.int_grid行）
+        for (int i = 0; i < columnStr.Length; i++)
         {
-            string[] b2 = b1[i].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);//用逗号区分列（max=GameClass.int_grid列）
-            for (int j = 0; j < b2.Length; j++)
+            string[] cellStr = columnStr[i].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);//用逗号区分列（max=GameClass.int_grid列）
+            for (int j = 0; j < cellStr.Length; j++)
             {
                 // Supplement rows are placed at y = int_grid (4, 5 or 6 per level), one row above
                 // the grid. Here i, the ';' group, becomes the column, so the string is
                 // column-major, unlike GetInitPieces.
-                int x;
+                int y;
                 if (GlobalClass.GameClass.int_level == 0)
                 {
-                    x = j + 4;
+                    y = j + 4;
                 }
                 else if (GlobalClass.GameClass.int_level == 1)
                 {
-                    x = j + 5;
+                    y = j + 5;
                 }
                 else
                 {
-                    x = j + 6;
+                    y = j + 6;
                 }
                 // Example on level 0: "7;8" gives x0y4=7 and x1y4=8. More than one ',' entry per
                 // group gives y5, y6 and so on, above the row that CreateAndShow drops.
-                string ss = "x" + i + "y" + x;
-                PStruct p = new PStruct(ss, int.Parse(b2[j]), i + "", x + "");
+                string pieceName = "x" + i + "y" + y;
+                PStruct p = new PStruct(pieceName, int.Parse(cellStr[j]), i + "", y + "");
                 pList.Add(p);
             }
         }
@@ -676,9 +676,9 @@ public partial class GamePanelController_Phone : MonoBehaviour {
         // group, indexed by int_groupInRound. Field 0 is the type, field 1 the count, field 3 the
         // score.
         int groupType = 21;
-        string[] a1 = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-        string[] a2 = a1[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-        groupType = int.Parse(a2[0]);
+        string[] groupStr = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] fieldStr = groupStr[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        groupType = int.Parse(fieldStr[0]);
         return groupType;
     }
 
@@ -689,9 +689,9 @@ public partial class GamePanelController_Phone : MonoBehaviour {
     int GetGroupPieceAmount()
     {
         int groupPieceAmount = 11;
-        string[] a1 = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-        string[] a2 = a1[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-        groupPieceAmount = int.Parse(a2[1]);
+        string[] groupStr = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] fieldStr = groupStr[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        groupPieceAmount = int.Parse(fieldStr[1]);
         return groupPieceAmount;
     }
 
@@ -702,9 +702,9 @@ public partial class GamePanelController_Phone : MonoBehaviour {
     int GetGroupTotalScore()
     {
         int groupTotalMoney = 250;
-        string[] a1 = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-        string[] a2 = a1[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-        groupTotalMoney = int.Parse(a2[3]);
+        string[] groupStr = GlobalClass.GameClass.str_groupBallanceData.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] fieldStr = groupStr[gameClass.int_groupInRound].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        groupTotalMoney = int.Parse(fieldStr[3]);
         return groupTotalMoney;
     }
     #endregion
