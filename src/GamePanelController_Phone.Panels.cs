@@ -396,10 +396,10 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		}
 		// Empty entries are dropped before counting, so "a&&b" gives 2. An upload is accepted only
 		// with exactly 18 '&'-separated fields.
-		string[] List_boll = GlobalClass.GameClass.str_Game_UpDataBy102.Split(new char[]{'&'},System.StringSplitOptions.RemoveEmptyEntries);
-		if(List_boll.Length!=18)
+		string[] str_UpDataArray = GlobalClass.GameClass.str_Game_UpDataBy102.Split(new char[]{'&'},System.StringSplitOptions.RemoveEmptyEntries);
+		if(str_UpDataArray.Length!=18)
 		{
-			Debug.Log(List_boll.Length);
+			Debug.Log(str_UpDataArray.Length);
 			TipsUI.Label_Tips.text = "视频格式出错,\n\r请选择其他视频上传";
 			TipsUI.TipsPanel.SetActive(true);
 			TipsUI.Btn_TipsSure.SetActive(false);
@@ -416,7 +416,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		UpLoadingUI.Go_UpLoadingPanel.SetActive(false);
 	}
 	
-	IEnumerator PlayVedio(string ss)
+	IEnumerator PlayVedio(string recording)
 	{
 		// Any running pieces, balance objects and slot are wound down before the replay. The
 		// 1-second wait lets them finish before the lists are cleared.
@@ -441,14 +441,14 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		gameClass.int_currentTurn = 0;
 		gameClass.int_groupInRound = 0;
 		ClearList();
-		SocketClass.MessageStruct s;
-		s = new SocketClass.MessageStruct();
-		s.MainID = 102;
-		s.AssistantID = 0;
-		s.Data = ComClass.StringToByte(ss);
+		SocketClass.MessageStruct message;
+		message = new SocketClass.MessageStruct();
+		message.MainID = 102;
+		message.AssistantID = 0;
+		message.Data = ComClass.StringToByte(recording);
 		// The replay is fed through the live response handler as a fake message with MainID 102,
 		// so a recording follows exactly the same path as a real round.
-		OnExtensionResponse(s);
+		OnExtensionResponse(message);
 	}
 	
 	private void VedioData(string groupType,string PieceAccount)
@@ -538,12 +538,12 @@ public partial class GamePanelController_Phone : MonoBehaviour
 			VedioKeyList.Reverse();
 			VedioKeyList.Add(GlobalClass.GameClass.str_Game_DataBy102Key);
 			VedioKeyList.Reverse();
-			string ss = string.Empty;
-			foreach(string str in VedioKeyList)
+			string joinedKeys = string.Empty;
+			foreach(string key in VedioKeyList)
 			{
-				ss += str+"&";
+				joinedKeys += key+"&";
 			}
-			GlobalClass.GameClass.str_Game_VedioKey = ss;
+			GlobalClass.GameClass.str_Game_VedioKey = joinedKeys;
 			// The key list is saved under the account name plus "MyVedioKey", so each account keeps
 			// its own recordings.
 			SaveDate.SetString(GlobalClass.UserInfo.str_lastUserAccount+"MyVedioKey",GlobalClass.GameClass.str_Game_VedioKey);
