@@ -25,7 +25,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		// str_Ranklist_Type is 1-based from the server, so type "1" maps to index 0 (CFPH) and
 		// type "5" to index 4 (GDJ). Any value outside 1..5 makes the Go_RanklistInfo and
 		// Go_Panel_Ranklist lookups throw.
-		int int_t = int.Parse(GlobalClass.Ranklist.str_Ranklist_Type) - 1;
+		int int_board = int.Parse(GlobalClass.Ranklist.str_Ranklist_Type) - 1;
 
 		for (int i = 0; i< int_Length; i++)
 		{
@@ -41,9 +41,9 @@ public partial class GamePanelController_Phone : MonoBehaviour
 
 			// Clones the template row for this board. The clone is placed in the per-board list
 			// below so that the rows can be cleared later.
-			GameObject Go_Clone = Instantiate(RanklistUI.Go_RanklistInfo[int_t].gameObject,
-			                                          RanklistUI.Go_RanklistInfo[int_t].transform.localPosition,Quaternion.identity) as GameObject;
-			switch (int_t)
+			GameObject Go_Clone = Instantiate(RanklistUI.Go_RanklistInfo[int_board].gameObject,
+			                                          RanklistUI.Go_RanklistInfo[int_board].transform.localPosition,Quaternion.identity) as GameObject;
+			switch (int_board)
 			{
 			case 0:
 				Go_RanklistInfoList_CFPH.Add (Go_Clone);
@@ -63,12 +63,12 @@ public partial class GamePanelController_Phone : MonoBehaviour
 			}
 			// Reparenting after Instantiate keeps the world position, so the scale is reset to one
 			// at the end of the loop and the grid lays out the rows.
-			Go_Clone.transform.parent = RanklistUI.Go_Panel_Ranklist[int_t].transform.Find("Grid");
+			Go_Clone.transform.parent = RanklistUI.Go_Panel_Ranklist[int_board].transform.Find("Grid");
 
 			Go_Clone.transform.Find("Label_NickName").GetComponent<UILabel>().text = GlobalClass.Ranklist.str_NickName[i];
 			Go_Clone.transform.Find("Label_Count").GetComponent<UILabel>().text = GlobalClass.Ranklist.str_UserCount[i];
 			// Boards 3 and 4 have no rank label. Their fifth field is shown as a time instead.
-			if (int_t != 3 && int_t != 4)
+			if (int_board != 3 && int_board != 4)
 			{
 				UILabel Label_Rank = Go_Clone.transform.Find("Label_Rank").GetComponent<UILabel>();
 				Label_Rank.text = GlobalClass.Ranklist.str_Ranklist[i];
@@ -84,7 +84,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 			}
 			// Only board 1 has like and unlike buttons. Both buttons of every row are added to
 			// Btn_MyLikeOrUnLikeList, so the list grows by two per row.
-			if (int_t == 1)
+			if (int_board == 1)
 			{
 				//今日信誉的没有领取按钮
 				Go_Clone.transform.Find("Label_UserCP").GetComponent<UILabel>().text = GlobalClass.Ranklist.str_UserCP[i];
@@ -142,7 +142,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 					Go_Clone.transform.Find("Btn_UnLike").GetComponent<UIButton>().isEnabled = true;
 				}
 			}
-			if (int_t == 2)
+			if (int_board == 2)
 			{
 				// On board 2 the fifth field is the reward amount. The text "0" means no reward
 				// and shows the no-reward label.
@@ -155,7 +155,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 					Go_Clone.transform.Find("Label_AwardCount").GetComponent<UILabel>().text = "无奖励";
 				}
 			}
-			if (int_t == 3 || int_t == 4)
+			if (int_board == 3 || int_board == 4)
 			{
 				Go_Clone.transform.Find("Label_Time").GetComponent<UILabel>().text = GlobalClass.Ranklist.str_UserCP[i];
 			}
@@ -163,9 +163,9 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		}
 		// Enables the grid only once all rows are in place, so it arranges the full set in one
 		// pass.
-		RanklistUI.Go_Panel_Ranklist[int_t].transform.Find("Grid").GetComponent<UIGrid>().enabled = true;
+		RanklistUI.Go_Panel_Ranklist[int_board].transform.Find("Grid").GetComponent<UIGrid>().enabled = true;
 
-		if (int_t == 0)
+		if (int_board == 0)
 		{
 			// int.Parse runs before the empty and null checks in the last branch, so an empty or
 			// null rank throws before those checks are reached. Ranks above 100 or below 0 match
@@ -188,7 +188,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				RanklistUI.Label_MyRanklistInfo_CFPH.text = "您当前拥有的点数未进入排行榜，请继续努力。";
 			}
 		}
-		else if (int_t == 1)
+		else if (int_board == 1)
 		{
 			if (int.Parse(GlobalClass.Ranklist.str_Ranklist_MyRanklist) == 1)
 			{
@@ -208,7 +208,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				RanklistUI.Label_MyRanklistInfo_JRXYX.text = "您今日累计中奖点数不够进入排行榜，请继续努力";
 			}
 		}
-		else if (int_t == 2)
+		else if (int_board == 2)
 		{
 			// On board 2 the fields change roles. MyLessCount holds yesterday's total and MyCP
 			// holds the reward, so a rank from 1 to 100 with a non-zero reward can be claimed.
@@ -632,10 +632,10 @@ public partial class GamePanelController_Phone : MonoBehaviour
 					    && str_strArray[2] != string.Empty)
 					{
 						GlobalClass.Ranklist.str_LikeOrUnLike_Group = str_strArray[2].Split(new char[] {';'},StringSplitOptions.RemoveEmptyEntries);
-						int int_t = GlobalClass.Ranklist.str_LikeOrUnLike_Group.Length;
-						GlobalClass.Ranklist.str_MyLikeOrUnLikeID = new string[int_t];
+						int int_count = GlobalClass.Ranklist.str_LikeOrUnLike_Group.Length;
+						GlobalClass.Ranklist.str_MyLikeOrUnLikeID = new string[int_count];
 
-						for (int int_i = 0; int_i < int_t; int_i++)
+						for (int int_i = 0; int_i < int_count; int_i++)
 						{
 							string[] str_temp = GlobalClass.Ranklist.str_LikeOrUnLike_Group[int_i].Split(new char[]{','},StringSplitOptions.RemoveEmptyEntries);
 
