@@ -195,11 +195,11 @@ public partial class GamePanelController_Phone : MonoBehaviour {
         // entry after the flag was set.
         if (GlobalClass.GameClass.isSendVIPLoginMessage)
         {
-            JsonEvent.SendJsonMsg(161);
+            JsonEvent.SendJsonMsg(MsgID.USER.VIPLOGIN_LOUDSPEAKER);
             GlobalClass.GameClass.isSendVIPLoginMessage = false;
         }
-        JsonEvent.SendJsonMsg(173);
-        JsonEvent.getInstance().SendJsonMsg("KEY", "0", 172);//发送免费墙消息
+        JsonEvent.SendJsonMsg(MsgID.BSFB.CHECK_LIKE_UNLIKEINFO);
+        JsonEvent.getInstance().SendJsonMsg("KEY", "0", MsgID.BSFB.AWARD_LUCKYSTAR);//发送免费墙消息
 
         //音乐开关检测
         isPlay_Music_Sound();

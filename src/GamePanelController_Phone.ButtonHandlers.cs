@@ -58,14 +58,14 @@ public partial class GamePanelController_Phone : MonoBehaviour
             // Any int_NewBitID outside 1..6 skips the switch, so the last str_NewBit_102 is sent
             // again.
             SocketClass.MessageStruct message = new SocketClass.MessageStruct();
-            message.MainID = 102;
+            message.MainID = MsgID.BSFB.BET;
             message.AssistantID = 0;
             message.Data = ComClass.StringToByte(str_NewBit_102);
             OnExtensionResponse(message);
         }
         else
         {
-            JsonEvent.getInstance().SendJsonMsg("Count", "Line", GameUI.Label_Count.text, GameUI.Label_Line.text, 102);
+            JsonEvent.getInstance().SendJsonMsg("Count", "Line", GameUI.Label_Count.text, GameUI.Label_Line.text, MsgID.BSFB.BET);
         }
     }
     /// <summary>
@@ -337,7 +337,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
     void OnBtn_TaskGameClick(GameObject _go)
     {
         TaskUI.Go_TaskPanel.SetActive(true);
-        JsonEvent.getInstance().SendJsonMsg("KEY", "0", 127);
+        JsonEvent.getInstance().SendJsonMsg("KEY", "0", MsgID.BSFB.RECEIVE_MONEY);
     }
 
     void OnBtn_SettingClick(GameObject go)
@@ -358,7 +358,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
     void OnBtn_RanklistClick(GameObject _go)
     {
         // The rows already liked today (173) are asked again, so the rebuilt board disables them.
-        JsonEvent.SendJsonMsg(173);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.CHECK_LIKE_UNLIKEINFO);
         RanklistUI.Go_RanklistPanel.SetActive(true);
         RanklistUI.Toggle_Ranklist[3].value = true;
         OnToggle_RanklistClick(RanklistUI.Toggle_Ranklist[3].gameObject);
@@ -607,7 +607,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
     /// </summary>
     public void ShowNewBie()
     {
-        JsonEvent.SendJsonMsg(180);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.NEWBIE_SKIP);
         GameUI.Go_NewBie.SetActive(false);
         GameBtnDisPlay();
         GlobalClass.GameClass.f_brickArray[0] = 15f;
@@ -689,7 +689,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         if (GameUI.Input_LoudSpeaker.value != string.Empty)
         {
             gameClass.str_LoudSpeaker = GameUI.Input_LoudSpeaker.value;
-            JsonEvent.getInstance().SendJsonMsg("PropsID", "LoudSpeakerInfo", GlobalClass.GameClass.str_PropsId[0], gameClass.str_LoudSpeaker, 153);
+            JsonEvent.getInstance().SendJsonMsg("PropsID", "LoudSpeakerInfo", GlobalClass.GameClass.str_PropsId[0], gameClass.str_LoudSpeaker, MsgID.USER.USE_PROPS);
             PluginsSDK.Use(GlobalClass.GameClass.str_PropsId[0], 1, System.Convert.ToDouble(GlobalClass.GameClass.str_PropsPrices[0]));
             GameUI.Go_Props_LoudSpeaker.SetActive(false);
         }
@@ -704,7 +704,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
     }
     void OnBtn_LuckySureClick(GameObject go)
     {
-        JsonEvent.getInstance().SendJsonMsg("PropsID", GlobalClass.GameClass.str_PropsId[1], 153);
+        JsonEvent.getInstance().SendJsonMsg("PropsID", GlobalClass.GameClass.str_PropsId[1], MsgID.USER.USE_PROPS);
         PluginsSDK.Use(GlobalClass.GameClass.str_PropsId[1], 1, System.Convert.ToDouble(GlobalClass.GameClass.str_PropsPrices[1]));
         GameUI.Go_Props_Lucky.SetActive(false);
     }
@@ -729,7 +729,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         ClearList();
         // Leaving without giving up sends 104; giving up sends 114. CancelInvoke stops any
         // repeating speaker animation before the scene change.
-        JsonEvent.SendJsonMsg(104);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.SAVEGAME_EXIT);
         CancelInvoke();
         PluginsSDK.FailLevel("Game_Phone");
         Application.LoadLevel("2_Hall");
@@ -741,7 +741,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         {
             gameClass.isAutoPay = false;
         }
-        JsonEvent.SendJsonMsg(114);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.GIVE_UP_EXIT);
         CancelInvoke();
         PluginsSDK.FailLevel("Game_Phone");
         Application.LoadLevel("2_Hall");
@@ -770,8 +770,8 @@ public partial class GamePanelController_Phone : MonoBehaviour
                     gameClass.isAutoPay = false;
                 }
                 // The slider exit sends 116 before the same 114 as the exit button.
-                JsonEvent.SendJsonMsg(116);
-                JsonEvent.SendJsonMsg(114);
+                JsonEvent.SendJsonMsg(MsgID.BSFB.GIVE_UP_EXIT_BYUSER);
+                JsonEvent.SendJsonMsg(MsgID.BSFB.GIVE_UP_EXIT);
                 CancelInvoke();
                 PluginsSDK.FailLevel("Game_Phone");
                 Application.LoadLevel("2_Hall");

@@ -227,7 +227,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	{
 		// Message 108 is sent before the scene changes, because this controller is destroyed once
 		// LoadLevel leaves the scene.
-		JsonEvent.SendJsonMsg(108);
+		JsonEvent.SendJsonMsg(MsgID.BSFB.EXIT_BSFB);
 		
 		PluginsSDK.FinishLevel("Game_Phone");
 		
@@ -252,7 +252,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		else
 		{
 			
-			JsonEvent.getInstance().SendJsonMsg("KEY","1",127);
+			JsonEvent.getInstance().SendJsonMsg("KEY","1",MsgID.BSFB.RECEIVE_MONEY);
 		} 
 	}
 	#endregion
@@ -264,7 +264,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		// list (panel 4) and TopType 4 the jackpot list (panel 3).
 		if(Go_RanklistInfoList_GDJ.Count==0)
 		{
-			JsonEvent.getInstance().SendJsonMsg("TopType","5",170);
+			JsonEvent.getInstance().SendJsonMsg("TopType","5",MsgID.BSFB.TOP_MSG);
 		}
 		RanklistUI.Toggle_AwardFixed.value=true;;
 		RanklistUI.Go_Panel_Ranklist[3].SetActive(false);
@@ -275,7 +275,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	{
 		if(Go_RanklistInfoList_LJJ.Count==0)
 		{
-			JsonEvent.getInstance().SendJsonMsg("TopType","4",170);
+			JsonEvent.getInstance().SendJsonMsg("TopType","4",MsgID.BSFB.TOP_MSG);
 		}
 		RanklistUI.Toggle_JackPot.value=true;
 		RanklistUI.Go_Panel_Ranklist[3].SetActive(true);
@@ -291,7 +291,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	void OnBtn_ReceiveClick (GameObject _go)
 	{
 		Debug.Log("领取奖励按钮");
-		JsonEvent.getInstance().SendJsonMsg("KEY", GlobalClass.Ranklist.str_Ranklist_MyRanklist, 172);
+		JsonEvent.getInstance().SendJsonMsg("KEY", GlobalClass.Ranklist.str_Ranklist_MyRanklist, MsgID.BSFB.AWARD_LUCKYSTAR);
 	}
 
 	//	关闭排行面板
@@ -409,7 +409,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		}
 		// Sends the title and raw recording under the keys VedioTitle and VedioCode as message
 		// 184.
-		JsonEvent.getInstance().SendJsonMsg("VedioTitle", "VedioCode", UpLoadingUI.Input_VedioTitle.value, GlobalClass.GameClass.str_Game_UpDataBy102, 184);
+		JsonEvent.getInstance().SendJsonMsg("VedioTitle", "VedioCode", UpLoadingUI.Input_VedioTitle.value, GlobalClass.GameClass.str_Game_UpDataBy102, MsgID.BSFB.UPLOAD_VEDIOCODE);
 	}
 	void OnBtn_CloseUpLoadingClick (GameObject go)
 	{
@@ -443,7 +443,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		ClearList();
 		SocketClass.MessageStruct message;
 		message = new SocketClass.MessageStruct();
-		message.MainID = 102;
+		message.MainID = MsgID.BSFB.BET;
 		message.AssistantID = 0;
 		message.Data = ComClass.StringToByte(recording);
 		// The replay is fed through the live response handler as a fake message with MainID 102,

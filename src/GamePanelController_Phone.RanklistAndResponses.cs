@@ -482,7 +482,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				if(str_strArray[3]=="0")
 				{
 					gameClass.str_errorCause ="19";
-					JsonEvent.SendJsonMsg(151);
+					JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
 				}
 				else if(str_strArray[3]=="1")
 				{
@@ -645,7 +645,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				}
 				break;
 			case "180":
-				JsonEvent.SendJsonMsg(113);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 				break;
 			case "186":
 				GameUI.Go_VedioTip1.SetActive(true);

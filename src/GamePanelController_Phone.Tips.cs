@@ -280,7 +280,7 @@ public partial class GamePanelController_Phone : MonoBehaviour {
 					}
 					if(gameClass.str_errorCause == "40")
 					{
-						JsonEvent.getInstance().SendJsonMsg("KEY", "0", 127);
+						JsonEvent.getInstance().SendJsonMsg("KEY", "0", MsgID.BSFB.RECEIVE_MONEY);
 					}
 					if(gameClass.str_errorCause == "50")
 					{

@@ -90,7 +90,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
         GameUI.Bg_GameLevel.gameObject.SetActive(true);
         if (GlobalClass.UserInfo.isNewbie == true)
         {
-            JsonEvent.SendJsonMsg(188);
+            JsonEvent.SendJsonMsg(MsgID.BSFB.NEWBIE_102MSG);
             #region Newbie1
             // Placeholder figures shown during the tutorial, not the player's real line count or
             // score; the slider's 0.05 is a fraction of its 0 to 1 range.
