@@ -238,7 +238,7 @@ public class SearchPanelController_Phone : MonoBehaviour
         }
 
         //发送寻回失落的宝藏事件
-        JsonEvent.SendJsonMsg(103);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.SEARCH_BEGIN);
     }
 
 
@@ -570,7 +570,7 @@ public class SearchPanelController_Phone : MonoBehaviour
     void OnBtn_BackHallClick(GameObject go)
     {
         //发送json事件，再需求图腾
-        JsonEvent.SendJsonMsg(108);
+        JsonEvent.SendJsonMsg(MsgID.BSFB.EXIT_BSFB);
         PluginsSDK.FinishLevel("Search_Phone");
         //跳转到大厅场景
         Application.LoadLevel("2_Hall");
