@@ -227,7 +227,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	{
 		// Message 108 is sent before the scene changes, because this controller is destroyed once
 		// LoadLevel leaves the scene.
-		JsonEvent.SendJsonMsg(108);
+		JsonEvent.SendJsonMsg(MsgID.BSFB.EXIT_BSFB);
 		
 		PluginsSDK.FinishLevel("Game_Phone");
 		
@@ -252,7 +252,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		else
 		{
 			
-			JsonEvent.getInstance().SendJsonMsg("KEY","1",127);
+			JsonEvent.getInstance().SendJsonMsg("KEY","1",MsgID.BSFB.RECEIVE_MONEY);
 		} 
 	}
 	#endregion
@@ -264,7 +264,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		// list (panel 4) and TopType 4 the jackpot list (panel 3).
 		if(Go_RanklistInfoList_GDJ.Count==0)
 		{
-			JsonEvent.getInstance().SendJsonMsg("TopType","5",170);
+			JsonEvent.getInstance().SendJsonMsg("TopType","5",MsgID.BSFB.TOP_MSG);
 		}
 		RanklistUI.Toggle_AwardFixed.value=true;;
 		RanklistUI.Go_Panel_Ranklist[3].SetActive(false);
@@ -275,7 +275,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	{
 		if(Go_RanklistInfoList_LJJ.Count==0)
 		{
-			JsonEvent.getInstance().SendJsonMsg("TopType","4",170);
+			JsonEvent.getInstance().SendJsonMsg("TopType","4",MsgID.BSFB.TOP_MSG);
 		}
 		RanklistUI.Toggle_JackPot.value=true;
 		RanklistUI.Go_Panel_Ranklist[3].SetActive(true);
@@ -291,7 +291,7 @@ public partial class GamePanelController_Phone : MonoBehaviour
 	void OnBtn_ReceiveClick (GameObject _go)
 	{
 		Debug.Log("领取奖励按钮");
-		JsonEvent.getInstance().SendJsonMsg("KEY", GlobalClass.Ranklist.str_Ranklist_MyRanklist, 172);
+		JsonEvent.getInstance().SendJsonMsg("KEY", GlobalClass.Ranklist.str_Ranklist_MyRanklist, MsgID.BSFB.AWARD_LUCKYSTAR);
 	}
 
 	//	关闭排行面板
@@ -396,10 +396,10 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		}
 		// Empty entries are dropped before counting, so "a&&b" gives 2. An upload is accepted only
 		// with exactly 18 '&'-separated fields.
-		string[] List_boll = GlobalClass.GameClass.str_Game_UpDataBy102.Split(new char[]{'&'},System.StringSplitOptions.RemoveEmptyEntries);
-		if(List_boll.Length!=18)
+		string[] str_UpDataArray = GlobalClass.GameClass.str_Game_UpDataBy102.Split(new char[]{'&'},System.StringSplitOptions.RemoveEmptyEntries);
+		if(str_UpDataArray.Length!=18)
 		{
-			Debug.Log(List_boll.Length);
+			Debug.Log(str_UpDataArray.Length);
 			TipsUI.Label_Tips.text = "视频格式出错,\n\r请选择其他视频上传";
 			TipsUI.TipsPanel.SetActive(true);
 			TipsUI.Btn_TipsSure.SetActive(false);
@@ -409,14 +409,14 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		}
 		// Sends the title and raw recording under the keys VedioTitle and VedioCode as message
 		// 184.
-		JsonEvent.getInstance().SendJsonMsg("VedioTitle", "VedioCode", UpLoadingUI.Input_VedioTitle.value, GlobalClass.GameClass.str_Game_UpDataBy102, 184);
+		JsonEvent.getInstance().SendJsonMsg("VedioTitle", "VedioCode", UpLoadingUI.Input_VedioTitle.value, GlobalClass.GameClass.str_Game_UpDataBy102, MsgID.BSFB.UPLOAD_VEDIOCODE);
 	}
 	void OnBtn_CloseUpLoadingClick (GameObject go)
 	{
 		UpLoadingUI.Go_UpLoadingPanel.SetActive(false);
 	}
 	
-	IEnumerator PlayVedio(string ss)
+	IEnumerator PlayVedio(string recording)
 	{
 		// Any running pieces, balance objects and slot are wound down before the replay. The
 		// 1-second wait lets them finish before the lists are cleared.
@@ -441,14 +441,14 @@ public partial class GamePanelController_Phone : MonoBehaviour
 		gameClass.int_currentTurn = 0;
 		gameClass.int_groupInRound = 0;
 		ClearList();
-		SocketClass.MessageStruct s;
-		s = new SocketClass.MessageStruct();
-		s.MainID = 102;
-		s.AssistantID = 0;
-		s.Data = ComClass.StringToByte(ss);
+		SocketClass.MessageStruct message;
+		message = new SocketClass.MessageStruct();
+		message.MainID = MsgID.BSFB.BET;
+		message.AssistantID = 0;
+		message.Data = ComClass.StringToByte(recording);
 		// The replay is fed through the live response handler as a fake message with MainID 102,
 		// so a recording follows exactly the same path as a real round.
-		OnExtensionResponse(s);
+		OnExtensionResponse(message);
 	}
 	
 	private void VedioData(string groupType,string PieceAccount)
@@ -538,12 +538,12 @@ public partial class GamePanelController_Phone : MonoBehaviour
 			VedioKeyList.Reverse();
 			VedioKeyList.Add(GlobalClass.GameClass.str_Game_DataBy102Key);
 			VedioKeyList.Reverse();
-			string ss = string.Empty;
-			foreach(string str in VedioKeyList)
+			string joinedKeys = string.Empty;
+			foreach(string key in VedioKeyList)
 			{
-				ss += str+"&";
+				joinedKeys += key+"&";
 			}
-			GlobalClass.GameClass.str_Game_VedioKey = ss;
+			GlobalClass.GameClass.str_Game_VedioKey = joinedKeys;
 			// The key list is saved under the account name plus "MyVedioKey", so each account keeps
 			// its own recordings.
 			SaveDate.SetString(GlobalClass.UserInfo.str_lastUserAccount+"MyVedioKey",GlobalClass.GameClass.str_Game_VedioKey);
