@@ -194,7 +194,7 @@ public class ClubDolePanel : MonoBehaviour, IEventListener
                         = jsonData["info"]["point"].ToString();                
                 }
 
-                JsonEvent.SendJsonMsg(113);
+                JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
                 break;
         }
     }
@@ -226,7 +226,7 @@ public class ClubDolePanel : MonoBehaviour, IEventListener
                     ClubPanel.ClubUI.Go_MyClubMemberInfo.transform.Find("Lb_Received").GetComponent<UILabel>().text
                         = jsonData["info"]["point"].ToString();                
                 }
-                JsonEvent.SendJsonMsg(113);
+                JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
                 break;
         }
     }

@@ -102,8 +102,8 @@ public partial class GamePanelController_Phone : MonoBehaviour
                 // close the panel.
                 if (gameClass.str_errorCause == "30")
                 {
-                    JsonEvent.SendJsonMsg(113);
-                    JsonEvent.SendJsonMsg(158);
+                    JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+                    JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
                 }
             }
             else if (gameClass.str_errorCause == "101")

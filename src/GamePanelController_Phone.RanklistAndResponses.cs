@@ -472,8 +472,8 @@ public partial class GamePanelController_Phone : MonoBehaviour
 				}
 				// After any purchase result, the inventory (151) and the score (113) are requested
 				// again so that both refresh.
-				JsonEvent.SendJsonMsg(151);
-				JsonEvent.SendJsonMsg(113);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_PROPS);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 
 				gameClass.isShowPropsTips = true;
 				break;

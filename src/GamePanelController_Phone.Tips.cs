@@ -291,15 +291,15 @@ public partial class GamePanelController_Phone : MonoBehaviour {
 				}
 				// This sits outside the timeout check, so message 113 is sent on every pass while
 				// one of these codes is shown, not once.
-				JsonEvent.SendJsonMsg(113);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
 			}
 			else if(gameClass.str_errorCause == "30" || gameClass.str_errorCause == "31" || gameClass.str_errorCause == "32" || gameClass.str_errorCause == "33" || gameClass.str_errorCause == "34"){
 				// Payment results end the loop on the first pass without hiding TipsPanel. For
 				// code "30", 113 and 158 are sent once.
 				if(gameClass.str_errorCause == "30")
 				{
-					JsonEvent.SendJsonMsg(113);
-					JsonEvent.SendJsonMsg(158);
+					JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+					JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
 				}
 				gameClass.isshowTip = false;
 				StopCoroutine("ShowTip");

@@ -209,9 +209,9 @@ public class GlobalPanel : MonoBehaviour
 		debug.Log("PaySuccess__"+GlobalClass.PayInfo.str_Pay_errorCause);
 		{
 			GlobalClass.PayInfo.double_PayMoney = System.Convert.ToDouble(vMsg[0]);
-			JsonEvent.SendJsonMsg(189);
-			JsonEvent.SendJsonMsg(113);
-			JsonEvent.SendJsonMsg(158);
+			JsonEvent.SendJsonMsg(MsgID.BSFB.PAYSUCCESS_189MSG);
+			JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+			JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
 			//大厅显示充值使用不同的方法
 			if (Application.loadedLevelName == "DiceGame")
 			{
@@ -236,8 +236,8 @@ public class GlobalPanel : MonoBehaviour
 
 			if(strs[0]=="0"||strs[0]=="4")
 			{
-				JsonEvent.SendJsonMsg(113);
-				JsonEvent.SendJsonMsg(158);
+				JsonEvent.SendJsonMsg(MsgID.USER.UPDATE_MONEY);
+				JsonEvent.SendJsonMsg(MsgID.USER.CHECK_USER_VIP);
 			}
 				GlobalPanel.isPayiOS=true;
 			}

@@ -25,7 +25,7 @@ public class PublicVedioInfo : MonoBehaviour {
 			VedioPanel.vedioPanel.VedioUI.Label_ShareVedioByPeople.gameObject.SetActive(true);
 			VedioPanel.vedioPanel.VedioUI.Label_ShareVedioByPeople.text = str_VedioSharer;
 			VedioPanel.vedioPanel.VedioUI.Btn_CloseVedio.GetComponent<UIButton> ().isEnabled = false;//属于获得金币两个条件之1
-			JsonEvent.getInstance().SendJsonMsg("VedioID",str_VedioID,183);//播放视频协议
+			JsonEvent.getInstance().SendJsonMsg("VedioID",str_VedioID,MsgID.BSFB.GET_VEDIOCODE);//播放视频协议
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class Ranklist_LikeOrUnLike : MonoBehaviour {
 		Label_ChangeCP.gameObject.SetActive (true);
 		Label_UserCP.text = (int.Parse (Label_UserCP.text) + 10).ToString ();
 		Debug.Log ("赞————玩家ID" + str_UserID);
-		JsonEvent.getInstance().SendJsonMsg("UserID","Type",str_UserID,"1",171);//点赞消息
+		JsonEvent.getInstance().SendJsonMsg("UserID","Type",str_UserID,"1",MsgID.BSFB.LIKE_UNLIKE);//点赞消息
 		Go_Btn_Like.GetComponent<UIButton> ().isEnabled = false;
 		Go_Btn_UnLike.GetComponent<UIButton> ().isEnabled = false;
 		StartCoroutine ("ChangeCP");
@@ -42,7 +42,7 @@ public class Ranklist_LikeOrUnLike : MonoBehaviour {
 		Label_ChangeCP.gameObject.SetActive (true);
 		Label_UserCP.text = (int.Parse (Label_UserCP.text) - 10).ToString ();
 		Debug.Log ("踩————玩家ID" + str_UserID);
-		JsonEvent.getInstance().SendJsonMsg("UserID","Type",str_UserID,"0",171);//点赞消息
+		JsonEvent.getInstance().SendJsonMsg("UserID","Type",str_UserID,"0",MsgID.BSFB.LIKE_UNLIKE);//点赞消息
 		Go_Btn_Like.GetComponent<UIButton> ().isEnabled = false;
 		Go_Btn_UnLike.GetComponent<UIButton> ().isEnabled = false;
 		StartCoroutine ("ChangeCP");
