@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The project's event hub and its helpers: Singleton<T>, the event names of EventID, and the callback delegates.
+// The event hub and its helpers: Singleton<T>, the event names of EventID, and the callback delegates.
 public delegate void Callback();
 public delegate void ArgCallback(object arg);
 

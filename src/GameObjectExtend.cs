@@ -1,4 +1,4 @@
-// The project's GameObject helpers: panel prefab loading, child clearing, UIInfo binding and click wiring.
+// GameObject helpers: panel prefab loading, child clearing, UIInfo binding and click wiring.
 using System;
 using System.Reflection;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The project's view base (of Client.UIScript.UIPanel) and its event listener interface.
+// The view base (of Client.UIScript.UIPanel) and its event listener interface.
 using UnityEngine;
 
 public interface IEventListener

@@ -1,4 +1,4 @@
-// The project's message ids used as case labels and listener keys.
+// Message ids used as case labels and listener keys.
 public enum MsgTypeFromClient { ContributionDole = 1011, ReceiveDole = 1012, ModifyPassWord = 2002 }
 
 namespace DataCtrl

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The project's sound player. There is no sound device here: a clip is named in the log and kept as
+/// The sound player. There is no sound device here: a clip is named in the log and kept as
 /// the last one played, and onEnd is called at once.
 /// </summary>
 public class SoundMgr

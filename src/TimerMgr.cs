@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The project's timers: a callback after a delay, or every interval a number of times, counted in the
+/// Timers: a callback after a delay, or every interval a number of times, counted in the
 /// player loop's time (LoopHost's Update). CancelAll drops every timer whose callback method has that name.
 /// </summary>
 public class TimerMgr

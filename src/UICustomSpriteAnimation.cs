@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The project's sprite animation: steps the object's UISprite through the frames namePrefix_01 to
+/// A sprite animation: steps the object's UISprite through the frames namePrefix_01 to
 /// namePrefix_16 with the player loop, and calls onEnd when a play that doesn't loop ends.
 /// </summary>
 public class UICustomSpriteAnimation : MonoBehaviour

@@ -1,4 +1,4 @@
-// The project's UI look-up helper: a descendant by name or by "a/b" path, at any depth.
+// The UI look-up helper: a descendant by name or by "a/b" path, at any depth.
 using UnityEngine;
 
 namespace GameUtility
