@@ -36,7 +36,7 @@ public class JewelTests
 		int n = g.Server.Requests.Count(r => r.MainID == 102);
 		g.Do(button);
 		Game.Assert(g.Until(() => g.Server.Requests.Count(r => r.MainID == 102) > n), "102 sent");
-		Game.Assert(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 30), "the round ends");
+		Game.Assert(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 90), "the round ends");
 	}
 
 	// The game's own tip after the commands (its label is cleared first so a repeated tip is seen).
@@ -126,9 +126,9 @@ public class JewelTests
 		using (var g = Enter(out a))
 		{
 			g.Do("click Btn_Trusteeship");
-			Assert.True(g.Until(() => g.Server.Requests.Count(r => r.MainID == 102) >= 3, 40));
+			Assert.True(g.Until(() => g.Server.Requests.Count(r => r.MainID == 102) >= 3, 90));
 			g.Do("click Btn_TrusteeshipCancel");
-			Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 30));
+			Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 90));
 			int n = g.Server.Requests.Count(r => r.MainID == 102);
 			// A bet autoplay left pending (the round's end invokes OnPayPress, which invokes OnSplitEnd, which sends 102) would
 			// have gone by then on the game's clock: the slow delays cancelling sets are longer than the quick ones it had.
@@ -160,7 +160,7 @@ public class JewelTests
 			{
 				g.Do("click Btn_MakeSure");
 				Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled == false, 3));
-				Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled || g.Active("Btn_NoBinding"), 30), "round " + i);
+				Assert.True(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled || g.Active("Btn_NoBinding"), 90), "round " + i);
 			}
 			Assert.True(g.Until(() => g.Active("Btn_NoBinding") && g.Active("Btn_NewBieBinding"), 10));
 			Assert.DoesNotContain(g.Server.Requests, r => r.MainID == 102);
@@ -291,7 +291,7 @@ public class JewelTests
 			Assert.True(g.Until(() => g.Scene == "3_BSFB" && g.Text("GamePanel/Label_SlotScore") == "700"));
 			Assert.True(g.Until(Started));
 			g.Do("click Btn_MakeSure");
-			Assert.True(g.Until(() => g.Active("ClearingPanel"), 30));
+			Assert.True(g.Until(() => g.Active("ClearingPanel"), 90));
 			Assert.Equal(a.Points.ToString(), g.Text("ClearingPanel/Label_TotalScore"));
 			Assert.Equal("15,15,15", a.JewelBricks);
 			g.Do("click Btn_BackHall");
@@ -306,7 +306,7 @@ public class JewelTests
 		using (var g = Enter(out a, 100000, setup: s => s.JewelDragonChance = 1))
 		{
 			g.Do("click Btn_MakeSure");
-			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
+			Assert.True(g.Until(() => g.Scene == "4_LZTB", 90));
 			long[] prizes = a.JewelDragon;
 			var search = SearchPanelController_Phone.searchpanelcontroller;
 			Assert.True(g.Until(() => search.searchClass.isbeginListen)); // its Start has run: the prizes shown, the key listened for

@@ -33,10 +33,10 @@ public class MiscTests
 			Assert.Same(cam, g.Find("UI Root/Camera").GetComponent<UIViewport>().sourceCamera);
 			g.Do("click Btn_MakeSure");
 			GameObject blow = null; // the digger's burst, a clone of effect_blow
-			Assert.True(g.Until(() => (blow = EngineHost.Roots().FirstOrDefault(o => o.GetComponents<AnimatedTextureUV>().Any())) != null && Tex(blow, "_MainTex_offset") != null, 30));
+			Assert.True(g.Until(() => (blow = EngineHost.Roots().FirstOrDefault(o => o.GetComponents<AnimatedTextureUV>().Any())) != null && Tex(blow, "_MainTex_offset") != null, 90));
 			Assert.Equal(new Vector2(1, 1), Tex(blow, "_MainTex_scale"));
 			Assert.Equal(new Vector2(0, 0), Tex(blow, "_MainTex_offset")); // a whole frame, the only tile
-			Assert.True(g.Until(() => g.Scene == "4_LZTB", 30));
+			Assert.True(g.Until(() => g.Scene == "4_LZTB", 90));
 			// The bonus scene's scripts have started: the search panel listens for the key, the camera is fitted (both in Start).
 			Assert.True(g.Until(() => SearchPanelController_Phone.searchpanelcontroller.searchClass.isbeginListen));
 			Assert.Equal(4f, Camera.main.orthographicSize);

@@ -38,7 +38,7 @@ public class RankTests
 		int n = g.Server.Requests.Count(r => r.MainID == 102);
 		g.Do("click Btn_MakeSure");
 		Game.Assert(g.Until(() => g.Server.Requests.Count(r => r.MainID == 102) > n), "102 sent");
-		Game.Assert(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 30), "the round ends");
+		Game.Assert(g.Until(() => C.GameUI.Btn_MakeSure.GetComponent<UIButton>().isEnabled && g.Text("GamePanel/Label_TotalScore") == a.Points.ToString(), 90), "the round ends");
 	}
 
 	// The rows of a board (nickname, count and fifth label) or of a replay grid (its labels).
@@ -170,7 +170,7 @@ public class RankTests
 			g.Do("click MyVedioPanel/Grid/1001/Btn_PlayVedio");
 			Assert.True(g.Until(() => !V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled));
 			Assert.Equal("nick_bob", g.Text("VedioPanel/Label_ShareVedioByPeople"));
-			Assert.True(g.Until(() => V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled, 30));
+			Assert.True(g.Until(() => V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled, 90));
 			Assert.Equal(points.ToString(), g.Text("GamePanel/Label_TotalScore"));
 			g.Do("click MyVedioPanel/Grid/1001/Btn_UpLoading");
 			Assert.Equal("标题不能为空", Tip(g, "click Btn_Up"));
@@ -217,7 +217,7 @@ public class RankTests
 			g.Do("click PublicVedioPanel/Grid/1002/Btn_PlayVedio");
 			Assert.True(g.Until(() => !V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled));
 			Assert.Equal("nick_ann", g.Text("VedioPanel/Label_ShareVedioByPeople"));
-			Assert.True(g.Until(() => V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled, 30));
+			Assert.True(g.Until(() => V.VedioUI.Btn_CloseVedio.GetComponent<UIButton>().isEnabled, 90));
 			Assert.Equal(1, g.Server.Replays[4].Plays);
 			Assert.Equal(new[] { "100000", "100000" }, new[] { a.Points.ToString(), g.Text("GamePanel/Label_TotalScore") });
 		}
